@@ -1,0 +1,61 @@
+using System;
+using Android.Content;
+using Android.Graphics;
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+using Android.Webkit;
+using Android.Widget;
+using Newtonsoft.Json.Linq;
+
+namespace LorlaLix
+{
+    public class HySidebridWebViewClient : WebViewClient
+    {
+        public delegate void FromJsHandler(string url);
+        BaseController Controller;
+        private MyView waitingFor;
+        public static FromJsHandler FromJsLoading;
+        MyActivityIndicatorView IndicatorView;
+        public HySidebridWebViewClient(BaseController controller,MyView myView, FromJsHandler fromJsLoading, MyActivityIndicatorView indicatorView)
+        {
+            Controller = controller;
+            waitingFor = myView;
+            FromJsLoading = fromJsLoading;
+            IndicatorView = indicatorView;
+        }
+        [Obsolete]
+        public override bool ShouldOverrideUrlLoading(WebView view, string url)
+        {
+            var protain = url.Substring(0, 6);
+            if (protain.Equals("app://"))
+            {
+                FromJsLoading(url);
+            }
+            else
+            {
+                view.LoadUrl(url);
+            }
+            return true;
+        }
+
+        public override void OnPageStarted(WebView view, string url, Bitmap favicon)
+        {
+            base.OnPageStarted(view, url, favicon);
+        }
+
+        public override void OnPageFinished(WebView view, string url)
+        {
+            if (waitingFor != null)
+            {
+                waitingFor.SetHidden(true);
+            }
+            base.OnPageFinished(view, url);
+            if (IndicatorView != null)
+            {
+                IndicatorView.StopAnima();
+            }
+        }
+
+    }
+}
