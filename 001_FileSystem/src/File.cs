@@ -784,6 +784,14 @@ namespace CommonTool
         /** 显示WEB **/
         [DataMember]
         public PageUrlInfo showDetailForWebPage = new PageUrlInfo();
+
+        /** 一覧・バージョン **/
+        [DataMember]
+        public PageUrlInfo showListForBook = new PageUrlInfo();
+        [DataMember]
+        public PageUrlInfo showListForOnlinev = new PageUrlInfo();
+        [DataMember]
+        public PageUrlInfo showSetForVersion = new PageUrlInfo();
     }
 
     [DataContract]
@@ -811,11 +819,11 @@ namespace CommonTool
     /** 类型 */
     public enum LoopType
     {
-        None = 0,
-        ForAll = 1,
-        ForSection = 2,
-        ForSingle = 3,
-        ForOne = 4,
+        NONE = 0,
+        ALL = 1,
+        SECTION = 2,
+        SINGLE = 3,
+        ONE = 4,
     }
 }
 
@@ -846,6 +854,8 @@ namespace CommonTool
         TYPE_ENG_JPN = 840392,
         TYPE_JPN_CHN = 392156,
         TYPE_CHN_JPN = 156392,
+        // 読み上げ言語（1：日本語）
+        JapLang = 1,
     }
 
 }

@@ -13,14 +13,10 @@ using Android.Bluetooth;
 using Android.Graphics;
 using Android.Content.Res;
 using System.Text;
-using Android.Media;
-using BELTELIOForForm;
 using System.Net;
 using Java.Net;
 using System.Runtime.Serialization.Json;
 using CommonTool;
-using YQRCode.Android;
-using YQRCode.Interface;
 
 namespace LorlaLix
 {

@@ -1,5 +1,4 @@
 using CommonTool;
-using BELTELIOForForm;
 using System;
 using System.Web;
 using Android.Content;

@@ -66,5 +66,7 @@ namespace LorlaLix
 
         public static bool IsFeedbackOpen { get; set; }
 
+        public static TransLang TransLang { get; set; }
+
     }
 }

@@ -87,7 +87,7 @@ namespace LorlaLix
             this.SetBackgroundColor(Android.Graphics.Color.Argb(0, 0, 0, 0));
         }
 
-        public void SetBorderInfo(float width, Android.Graphics.Color color, float cornerRadius)
+        public void SetBorderInfo(float width, Android.Graphics.Color color, float cornerRadius = 0)
         {
             GradientDrawable gDrawable = new GradientDrawable();
             gDrawable.SetShape(ShapeType.Rectangle);

@@ -258,7 +258,7 @@ namespace LorlaLix
             }
         }
 
-        public void SetBorderInfo(float width, Android.Graphics.Color color, float cornerRadius)
+        public void SetBorderInfo(float width, Android.Graphics.Color color, float cornerRadius = 0)
         {
             GradientDrawable gDrawable = new GradientDrawable();
             gDrawable.SetShape(ShapeType.Rectangle);

@@ -100,7 +100,7 @@ namespace LorlaLix
 			}
 		}
 
-		public void SetBorderInfo(float width, Android.Graphics.Color color, float cornerRadius)
+		public void SetBorderInfo(float width, Android.Graphics.Color color, float cornerRadius = 0)
 		{
 			GradientDrawable gdrawable = new GradientDrawable();
 			gdrawable.SetShape(Android.Graphics.Drawables.ShapeType.Rectangle);

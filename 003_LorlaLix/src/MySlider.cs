@@ -36,7 +36,7 @@ namespace LorlaLix
             this.Background = mDrawable;
         }
 
-        public void SetTrackColorAndThumbImg(Color minColor, Color maxColor, string img)
+        public void SetTrackColorAndThumbImg(Color minColor, Color maxColor, string img = null)
         {
 
         }

@@ -87,7 +87,7 @@ namespace LorlaLix
             this.AddView(child, new AbsoluteLayout.LayoutParams(child.LayoutParameters.Width, child.LayoutParameters.Height, child.Left, child.Top));
         }
 
-        public void SetBorderInfo(float width, Android.Graphics.Color color, float cornerRadius)
+        public void SetBorderInfo(float width, Android.Graphics.Color color, float cornerRadius = 0)
         {
             GradientDrawable gdrawable = new GradientDrawable();
             gdrawable.SetShape(Android.Graphics.Drawables.ShapeType.Rectangle);

@@ -6,8 +6,6 @@ using Android.App;
 using Android.OS;
 using Android.Support.V4.App;
 using Android.Content;
-using DSB.Android;
-using Tool;
 
 namespace LorlaLix
 {

@@ -12,7 +12,6 @@ using Newtonsoft.Json;
 using System.Threading.Tasks;
 using FileSystem;
 using CommonTool;
-using ReadYQRCode;
 using System.Timers;
 using Android.Graphics;
 using Android.Graphics.Drawables;

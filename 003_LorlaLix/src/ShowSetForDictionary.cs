@@ -7,7 +7,7 @@ using Android.Graphics;
 using Android.Views.InputMethods;
 using Android.Widget;
 
-using Common;
+using static LorlaLix.Common;
 using CommonTool;
 using FileSystem;
 

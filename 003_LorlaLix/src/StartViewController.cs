@@ -12,10 +12,8 @@ using FileSystem;
 using Java.Lang;
 using Newtonsoft.Json;
 using static Android.Provider.Telephony;
-using static FileSystem.JsonHelper;
 using Object = Java.Lang.Object;
 using Toolbar = Android.Support.V7.Widget.Toolbar;
-using static FileSystem.KeyConst;
 
 namespace LorlaLix
 {
@@ -128,7 +126,7 @@ namespace LorlaLix
                                 {
                                     count = gpsInfo.Count;
                                 }
-                                CommonToolBar.UpdateForNotificationCount(count, NotifiType.gpsLine);
+                                CommonToolBar.UpdateForNotificationCount(count, NotifiType.ForOther);
                             });
                         }
                         RunOnUiThread(() =>
@@ -156,7 +154,7 @@ namespace LorlaLix
                             }
 
                             int newTimelineCount = NotificationContent.GetCountNotification();
-                            CommonToolBar.UpdateForNotificationCount(newTimelineCount, NotifiType.timeLine);
+                            CommonToolBar.UpdateForNotificationCount(newTimelineCount, NotifiType.ForMy);
                         });
                         System.Threading.Thread.Sleep(3000);
                     }

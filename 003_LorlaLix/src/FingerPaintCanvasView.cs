@@ -1,0 +1,102 @@
+using System;
+using System.Collections.Generic;
+using Android.Graphics;
+using Android.Views;
+
+namespace LorlaLix
+{
+    /// <summary>
+    /// 指で書くキャンバス（手書きの回答用）。線は点のリストで持ち、imageに描く
+    /// </summary>
+    public class FingerPaintCanvasView : View
+    {
+        // 書いた線（一筆ずつ）
+        private List<List<PointF>> Strokes = new List<List<PointF>>();
+        private List<PointF> CurrentStroke;
+        private Paint StrokePaint = new Paint();
+
+        public Color StrokeColor { get; set; } = Color.Red;
+        public float StrokeWidth { get; set; } = 2;
+
+        // 書いた結果の画像
+        public Bitmap image { get; private set; }
+
+        public FingerPaintCanvasView(BaseController controller) : base(controller)
+        {
+            this.LayoutParameters = new ViewGroup.LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
+            StrokePaint.SetStyle(Paint.Style.Stroke);
+            StrokePaint.StrokeCap = Paint.Cap.Round;
+        }
+
+        public void SetFrame(float left, float top, float width, float height)
+        {
+            if (left > 0)
+            {
+                this.Left = (int)left;
+            }
+            if (top > 0)
+            {
+                this.Top = (int)top;
+            }
+            this.LayoutParameters.Width = (int)width;
+            this.LayoutParameters.Height = (int)height;
+            image = Bitmap.CreateBitmap(Math.Max(1, (int)width), Math.Max(1, (int)height), Bitmap.Config.Argb8888);
+            Strokes.Clear();
+        }
+
+        public override bool OnTouchEvent(MotionEvent e)
+        {
+            PointF point = new PointF(e.GetX(), e.GetY());
+            switch (e.Action)
+            {
+                case MotionEventActions.Down:
+                    // 一筆開始
+                    CurrentStroke = new List<PointF>();
+                    CurrentStroke.Add(point);
+                    Strokes.Add(CurrentStroke);
+                    break;
+                case MotionEventActions.Move:
+                    if (CurrentStroke != null)
+                    {
+                        DrawLine(CurrentStroke[CurrentStroke.Count - 1], point);
+                        CurrentStroke.Add(point);
+                    }
+                    break;
+                case MotionEventActions.Up:
+                    if (CurrentStroke != null)
+                    {
+                        DrawLine(CurrentStroke[CurrentStroke.Count - 1], point);
+                        CurrentStroke.Add(point);
+                        CurrentStroke = null;
+                    }
+                    break;
+                default:
+                    return false;
+            }
+            Invalidate();
+            return true;
+        }
+
+        // imageに線を描く
+        private void DrawLine(PointF from, PointF to)
+        {
+            if (image == null)
+            {
+                return;
+            }
+            StrokePaint.Color = StrokeColor;
+            StrokePaint.StrokeWidth = StrokeWidth;
+            Canvas canvas = new Canvas(image);
+            canvas.DrawLine(from.X, from.Y, to.X, to.Y, StrokePaint);
+        }
+
+        protected override void OnDraw(Canvas canvas)
+        {
+            base.OnDraw(canvas);
+            if (image != null)
+            {
+                canvas.DrawBitmap(image, 0, 0, null);
+            }
+        }
+    }
+}
