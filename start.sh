@@ -1,20 +1,27 @@
 #!/usr/bin/env bash
-# Starts LorlaLix: builds if needed, starts the DSB backend replacement (stubs/DSBServer) on a local port,
+# Starts LorlaLix: builds if needed, starts the DSB backend replacement (stubs/DSBServer) on a free local port,
 # then the app's example (the host's part), which reads typed commands from stdin. Stops the server at exit.
-#   PORT           the server's port (default 8080)
+#   PORT           the server's port (default 0: a free one)
 #   LORLALIX_DATA  the app's data folder (default ./.lorlalix-data; HOME for the app, as Mono's SpecialFolder.Personal)
 set -euo pipefail
 cd "$(dirname "$0")"
-PORT=${PORT:-8080}
 DATA=${LORLALIX_DATA:-$PWD/.lorlalix-data}
 APP=003_LorlaLix/Example/bin/Debug/net48/LorlaLix.Example.exe
 SERVER=stubs/DSBServer/bin/Debug/net48/DSBServer.exe
-if [ ! -f "$APP" ] || [ ! -f "$SERVER" ] || [ -n "$(find 001_FileSystem 002_FileSystem 003_LorlaLix 004_ReadYQRCode stubs -name '*.cs' -newer "$APP" -print -quit)" ]; then
+if [ ! -f "$APP" ] || [ ! -f "$SERVER" ] || [ -n "$(find 001_FileSystem 002_FileSystem 003_LorlaLix 004_ReadYQRCode stubs \( -name '*.cs' -o -name '*.json' -o -name '*.xml' \) -newer "$APP" -print -quit)" ]; then
     dotnet build LorlaLix.sln -v q -nologo >&2
 fi
-mono "$SERVER" "$PORT" > .dsbserver.log 2>&1 &
+LOG=$(mktemp)
+mono "$SERVER" "${PORT:-0}" > "$LOG" 2>&1 &
 SERVER_PID=$!
-trap 'kill $SERVER_PID 2>/dev/null' EXIT
-for _ in $(seq 50); do grep -q . .dsbserver.log 2>/dev/null && break; sleep 0.1; done
+trap 'kill $SERVER_PID 2>/dev/null; rm -f "$LOG"' EXIT
+URL=
+for _ in $(seq 100); do
+    URL=$(sed -n 's/.*listening on \(http[^ ]*\).*/\1/p' "$LOG")
+    [ -n "$URL" ] && break
+    sleep 0.1
+done
+[ -n "$URL" ] || { cat "$LOG" >&2; exit 1; }
+echo "DSB backend replacement at $URL" >&2
 mkdir -p "$DATA"
-DSB_SERVER_URL="http://127.0.0.1:$PORT/" HOME="$DATA" mono "$APP"
+DSB_SERVER_URL="$URL" HOME="$DATA" mono "$APP"

@@ -133,7 +133,7 @@ namespace Android.App
             set { appAssembly = value; resourceType = null; byName.Clear(); byId.Clear(); manifest = null; }
         }
 
-        static string AppDir => Path.GetDirectoryName((appAssembly ?? Assembly.GetEntryAssembly() ?? typeof(AndroidHost).Assembly).Location);
+        static string AppDir => AppDomain.CurrentDomain.BaseDirectory;
 
         static string resourcesDir, assetsDir;
         public static string ResourcesDir { get => resourcesDir ?? Path.Combine(AppDir, "Resources"); set => resourcesDir = value; }

@@ -43,10 +43,10 @@ namespace DSBServer
             Register();
         }
 
-        /// <summary>既定の data.json（アセンブリの隣）</summary>
+        /// <summary>既定の data.json（実行フォルダ）</summary>
         public static string DefaultDataPath
         {
-            get { return Path.Combine(Path.GetDirectoryName(typeof(Server).Assembly.Location), "data.json"); }
+            get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data.json"); }
         }
 
         /// <summary>
@@ -232,7 +232,7 @@ namespace DSBServer
 
         static void Main(string[] args)
         {
-            int port = args.Length > 0 ? int.Parse(args[0]) : 8080;
+            int port = args.Length > 0 ? int.Parse(args[0]) : 0;
             var server = new Server { Log = Console.Out };
             server.Start(port, args.Length > 1 ? args[1] : null);
             Console.WriteLine("DSBServer (replacement of the DSB backend) listening on " + server.BaseUrl);

@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Android.App;
+using Android.Views;
+using Android.Widget;
+using LorlaLix.Example;
+using Xunit;
+
+namespace LorlaLix.Tests
+{
+    /// <summary>
+    /// The DSB backend replacement in-process on a free loopback port, and the app's data folder (HOME for Mono's
+    /// SpecialFolder.Personal) set before the app's first use; both shared by the app's tests, which run one at a time.
+    /// </summary>
+    public class AppFixture : IDisposable
+    {
+        public DSBServer.Server Server { get; } = new DSBServer.Server();
+        public string DataDir { get; } = Path.Combine(Path.GetTempPath(), "lorlalix_app_" + Guid.NewGuid().ToString("N"));
+
+        public AppFixture()
+        {
+            Directory.CreateDirectory(DataDir);
+            Environment.SetEnvironmentVariable("HOME", DataDir);
+            Server.Start(0);
+            Environment.SetEnvironmentVariable("DSB_SERVER_URL", Server.BaseUrl);
+        }
+
+        public void Dispose()
+        {
+            Server.Stop();
+            Directory.Delete(DataDir, true);
+        }
+    }
+
+    [CollectionDefinition("app")]
+    public class AppCollection : ICollectionFixture<AppFixture> { }
+
+    /// <summary>Each app test: the server's data as at start, a fresh data folder, and the app not started yet.</summary>
+    [Collection("app")]
+    public abstract class AppTest
+    {
+        protected readonly AppFixture Fixture;
+        protected DSBServer.Data Data => Fixture.Server.Data;
+
+        protected AppTest(AppFixture fixture)
+        {
+            Fixture = fixture;
+            Fixture.Server.Load(DSBServer.Server.DefaultDataPath);
+            foreach (var f in Directory.GetFileSystemEntries(fixture.DataDir))
+                if (Directory.Exists(f)) Directory.Delete(f, true); else File.Delete(f);
+        }
+
+        /// <summary>Starts the app as the example does, with the policy already accepted and no newer version unless asked.</summary>
+        protected void Start(bool policyAccepted = true, bool newVersion = false)
+        {
+            if (policyAccepted) FileSystem.FileSystemForUserInfo.WriteJsonForPrivacyPolicy(CommonFileNameConst.JSON_PATH_USER, true);
+            if (!newVersion) Data.version["2"] = "1.0.0";
+            Host.Start();
+            WaitFor(() => AndroidHost.TopActivity is StartViewController);
+        }
+
+        protected static List<string> Texts() =>
+            Host.Views().OfType<TextView>().Select(t => t.Text).Where(t => !string.IsNullOrEmpty(t)).ToList();
+
+        protected static void WaitFor(Func<bool> done, int seconds = 10)
+        {
+            var until = DateTime.Now.AddSeconds(seconds);
+            while (!done())
+            {
+                Assert.True(DateTime.Now < until, "timed out; the screen shows: " + string.Join(" | ", Texts()) + "; recorded: " + string.Join(" | ", AndroidHost.Records));
+                Thread.Sleep(100);
+            }
+            Host.Settle(200);
+        }
+
+        /// <summary>Taps the first visible view showing this text (or image name).</summary>
+        protected static void Tap(string textOrImage)
+        {
+            var views = Host.Views();
+            int i = views.FindIndex(v => (v as TextView)?.Text == textOrImage || Host.Describe(v).Contains("img=" + textOrImage + " "));
+            Assert.True(i >= 0, "no view '" + textOrImage + "'; the screen shows: " + string.Join(" | ", Texts()));
+            Host.Execute("tap " + (i + 1));
+        }
+
+        protected static List<string> Records() => AndroidHost.Records.ToList();
+    }
+}
