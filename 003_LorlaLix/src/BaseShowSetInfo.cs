@@ -301,7 +301,7 @@ namespace LorlaLix
             labelUname.SetTextFontSize(CommonConst.INTERVAL * 15 / 20);
             myView.AddSubview(labelUname);
 
-            MyLabel labelTime = new MyLabel(Controller, entity.userId);
+            MyLabel labelTime = new MyLabel(Controller, entity.updateDt);
             labelTime.SetBackgroundColor(Android.Graphics.Color.White);
             labelTime.SetFrame(CommonConst.INTERVAL * 3, CommonConst.INTERVAL / 2 + labelUname.LayoutParameters.Height, View.LayoutParameters.Width - CommonConst.INTERVAL * 4, CommonConst.INTERVAL);
             labelTime.SetTextAlignment(GravityFlags.Left);

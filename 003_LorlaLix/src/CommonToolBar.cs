@@ -203,6 +203,11 @@ namespace LorlaLix
         // ページを切り替える（初めてのページはここで作る）
         private static void ShowPage(string mode)
         {
+            // ホームは道具の履歴（その他で使った道具）を映すので、開くたびに作り直す
+            if (CommonConst.START_WITH_HOME.Equals(mode) && !mode.Equals(CurrentMode))
+            {
+                Refresh(mode);
+            }
             foreach (KeyValuePair<string, List<View>> page in PageViews)
             {
                 foreach (View v in page.Value)

@@ -26,6 +26,8 @@ namespace LorlaLix
             this.LayoutParameters = new ViewGroup.LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
             StrokePaint.SetStyle(Paint.Style.Stroke);
             StrokePaint.StrokeCap = Paint.Cap.Round;
+            // 指の動きを受けるビュー
+            this.Clickable = true;
         }
 
         public void SetFrame(float left, float top, float width, float height)

@@ -8,7 +8,7 @@ namespace LorlaLix
         private BaseController Controller;
         private MyView waitingFor;
 
-        public static FromJsHandler FromJsLoading;
+        public FromJsHandler FromJsLoading;
 
         public HybridWebViewClient(BaseController controller, MyView myView, FromJsHandler fromJsLoading)
         {

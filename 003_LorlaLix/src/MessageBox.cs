@@ -68,8 +68,8 @@ namespace LorlaLix
             btnOK.SetBorderInfo(1, Android.Graphics.Color.DarkGray, 0);
             btnOK.Click += delegate
             {
-                if(MessageBoxOk != null)
-                    MessageBoxOk("");
+                if(messageBoxOk != null)
+                    messageBoxOk("");
                 MessageBoxOk = null;
                 MessageCancel = null;
 
@@ -88,8 +88,8 @@ namespace LorlaLix
             btnCancel.SetBorderInfo(1, Android.Graphics.Color.DarkGray, 0);
             btnCancel.Click += delegate
             {
-                if(MessageCancel != null)
-                    MessageCancel();
+                if(messageCancel != null)
+                    messageCancel();
                 MessageBoxOk = null;
                 MessageCancel = null;
 
@@ -145,15 +145,15 @@ namespace LorlaLix
             alert.SetMessage(message);
             alert.SetButton(btnCancelName, (sender, e) =>
             {
-                if(MessageCancel != null)
-                    MessageCancel();
+                if(messageCancel != null)
+                    messageCancel();
                 MessageBoxOk = null;
                 MessageCancel = null;
             });
             alert.SetButton2(btnOkName, (sender, e) =>
             {
-                if(MessageBoxOk != null)
-                    MessageBoxOk("");
+                if(messageBoxOk != null)
+                    messageBoxOk("");
                 MessageBoxOk = null;
                 MessageCancel = null;
             });

@@ -73,8 +73,8 @@ namespace LorlaLix
             string rirekiFile = CommonFileNameConst.JSON_PATH_ONLINEV_RIREKI + Common.UserId + ".json";
             FileSystemForOnlinevRireki.WriteJsonForRireki(rirekiFile, Common.UserId, entity);
             ((ShowDetailViewController)this.Controller).onlineYqr = entity.countyCd + entity.onlineGrpCd +
-                                                                    string.Format("{0:d3}", entity.sectionBang) +
-                                                                    string.Format("{0:d3}", entity.snBang);
+                                                                    entity.sectionBang.PadLeft(3, '0') +
+                                                                    entity.snBang.PadLeft(3, '0');
             uiConfig(entity);
             initForWebService();
         }

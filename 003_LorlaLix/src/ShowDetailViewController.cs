@@ -138,8 +138,8 @@ namespace LorlaLix
 
         public void ReViewOnlinevPage()
         {
-            List<OnlinevDetailEntity> listOnlinev = Newtonsoft.Json.JsonConvert.DeserializeObject<List<OnlinevDetailEntity>>(ObjectData.ToString());
-            OnlinevDetailEntity showDetailInfo = listOnlinev[int.Parse(YqrCode)];
+            OnlinevDetailEntity showDetailInfo = string.IsNullOrEmpty(YqrCode) ? Newtonsoft.Json.JsonConvert.DeserializeObject<OnlinevDetailEntity>(ObjectData.ToString())
+                : Newtonsoft.Json.JsonConvert.DeserializeObject<List<OnlinevDetailEntity>>(ObjectData.ToString())[int.Parse(YqrCode)];
 
             if (!showDetailInfo.bookViewKbn.Equals("00"))
             {
@@ -233,7 +233,7 @@ namespace LorlaLix
                 }
                 else if (classForPicPage != null)
                 {
-                    intent.PutExtra("ObjectData", CommonFunction.GetDownLoadLink(classForPicPage.VideoURL, YqrCode));
+                    intent.PutExtra("ObjectData", CommonFunction.GetDownLoadLink(classForPicPage.ToVideoURL, YqrCode));
                 }
                 else if (classForOnlinev != null)
                 {

@@ -544,7 +544,7 @@ namespace LorlaLix
 					Android.Views.View item = UserScrollView.ForAddViews.GetChildAt(i);
 					if (item is MyButton)
 					{
-						if (count == 0)
+						if (i == 0)
 						{
 							count += 1;
 							continue;
@@ -948,6 +948,7 @@ namespace LorlaLix
 			mapView.RemoveAllAnnotations();
 			mapView.SetLocationCoordinate2D(entity);
             BasicMapAnnotation theMapAnnotation = new BasicMapAnnotation(entity.longitude, entity.latitude, userInfo.nickName, "更新日時:" + entity.datetime);
+			mapView.AddAnnotation(theMapAnnotation);
 		}
 
 		/// <summary>

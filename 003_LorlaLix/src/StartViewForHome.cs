@@ -89,7 +89,7 @@ namespace LorlaLix
                 list.Add(tool5);
                 foreach (ToolsEntity tool in list) {
                     if (jsonContent.Rireki[i].toolType.Equals(tool.toolType)) {
-                        if (!jsonContent.Rireki[i].toolIcon.Equals(tool.toolIcon)) {
+                        if (!jsonContent.Rireki[i].toolIcon.ToString().Equals(tool.toolIcon.ToString())) {
                             jsonContent.Rireki[i].toolIcon = tool.toolIcon;
                             FileSystemForToolsRireki.WriteJsonForRireki(CommonFileNameConst.JSON_PATH_TOOLS_RIREKI, jsonContent.Rireki[i]);
                         }

@@ -71,8 +71,16 @@ namespace Android.App
             uiThread.Start();
         }
 
+        // 端末の main looper と同じく、UI スレッドの SynchronizationContext は UI キューに積む（WebClient の *Async の通知が順に UI スレッドで届く）
+        class UiContext : SynchronizationContext
+        {
+            public override void Post(SendOrPostCallback d, object state) => AndroidHost.Post(() => d(state));
+            public override SynchronizationContext CreateCopy() => this;
+        }
+
         static void Loop()
         {
+            SynchronizationContext.SetSynchronizationContext(new UiContext());
             while (true)
             {
                 Item next;
@@ -220,10 +228,13 @@ namespace Android.App
         public static Activity TopActivity { get { lock (stack) return stack.LastOrDefault(); } }
         public static IList<Dialog> OpenDialogs { get { lock (dialogs) return dialogs.ToList(); } }
         public static bool Ended { get; internal set; }
+        /// <summary>Each Start is a new process: the work of an earlier start's activities no longer reaches the UI thread.</summary>
+        public static int Generation { get; private set; }
 
         /// <summary>Starts the app: the class with [Activity(MainLauncher = true)].</summary>
         public static void Start(Assembly app)
         {
+            Generation++;
             lock (gate) queue.Clear();
             RunOnUi(() =>
             {

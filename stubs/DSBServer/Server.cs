@@ -235,6 +235,9 @@ namespace DSBServer
             int port = args.Length > 0 ? int.Parse(args[0]) : 0;
             var server = new Server { Log = Console.Out };
             server.Start(port, args.Length > 1 ? args[1] : null);
+            // DSB_WEB_PAGES=startMainView,showSetForSetting: そのページ設定をウェブ表示（ispage "1"）にする
+            foreach (string page in (Environment.GetEnvironmentVariable("DSB_WEB_PAGES") ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                ((PageUrlInfo)typeof(PageIsWebEntity).GetField(page.Trim()).GetValue(server.Data.pageIsWeb)).ispage = "1";
             Console.WriteLine("DSBServer (replacement of the DSB backend) listening on " + server.BaseUrl);
             var stop = new ManualResetEvent(false);
             Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };

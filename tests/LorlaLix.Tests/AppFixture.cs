@@ -12,18 +12,19 @@ using Xunit;
 namespace LorlaLix.Tests
 {
     /// <summary>
-    /// The DSB backend replacement in-process on a free loopback port, and the app's data folder (HOME for Mono's
-    /// SpecialFolder.Personal) set before the app's first use; both shared by the app's tests, which run one at a time.
+    /// The DSB backend replacement in-process on a free loopback port, and the app's data folder (Mono's
+    /// SpecialFolder.Personal, from the HOME that test.runsettings gives the test host); shared by the app's tests,
+    /// which run one at a time.
     /// </summary>
     public class AppFixture : IDisposable
     {
         public DSBServer.Server Server { get; } = new DSBServer.Server();
-        public string DataDir { get; } = Path.Combine(Path.GetTempPath(), "lorlalix_app_" + Guid.NewGuid().ToString("N"));
+        public string DataDir { get; } = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
 
         public AppFixture()
         {
+            Assert.Contains("lorlalix-tests-home", DataDir);
             Directory.CreateDirectory(DataDir);
-            Environment.SetEnvironmentVariable("HOME", DataDir);
             Server.Start(0);
             Environment.SetEnvironmentVariable("DSB_SERVER_URL", Server.BaseUrl);
         }
@@ -31,7 +32,6 @@ namespace LorlaLix.Tests
         public void Dispose()
         {
             Server.Stop();
-            Directory.Delete(DataDir, true);
         }
     }
 

@@ -85,7 +85,7 @@ namespace LorlaLix.Tests
         public void HomeworkTypesOfOneBookAndNoneForAnother()
         {
             var types = WebHwkService.getHomeworkTypeListWithBookcd(null, "9784062748681");
-            Assert.Equal(new[] { "A1", "A2", "A4", "B1" }, types.Select(t => t.homeworkKbn));
+            Assert.Equal(new[] { "1", "2", "5", "4" }, types.Select(t => t.homeworkKbn));
             Assert.True(WebHwkService.getIsHaveHomework(null, "9784062748681"));
             Assert.False(WebHwkService.getIsHaveHomework(null, "9780141036144"));
             Assert.Empty(WebHwkService.getHomeworkTypeListWithBookcd(null, "9780141036144"));

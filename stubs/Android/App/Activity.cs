@@ -63,7 +63,8 @@ namespace Android.App
 
         public bool RequestWindowFeature(WindowFeatures featureId) => true;
 
-        public void RunOnUiThread(Action action) => AndroidHost.RunOnUi(action);
+        readonly int generation = AndroidHost.Generation;
+        public void RunOnUiThread(Action action) { if (generation == AndroidHost.Generation) AndroidHost.RunOnUi(action); }
 
         // ---------------- navigation ----------------
         public override void StartActivity(Intent intent) => Start(this, intent, -1);

@@ -1,0 +1,101 @@
+using System.IO;
+using System.Linq;
+using Android.App;
+using FileSystem;
+using LorlaLix.Example;
+using Xunit;
+
+namespace LorlaLix.Tests
+{
+    /// <summary>Online video: J16 courses, lessons and viewing history; J17 the video screen (and downloads).</summary>
+    public class OnlineVideoTests : AppTest
+    {
+        public OnlineVideoTests(AppFixture fixture) : base(fixture) { }
+
+        static string Base => CommonFileNameConst.BASE_PERSONAL_PATH;
+        static string RirekiFile => CommonFileNameConst.JSON_PATH_ONLINEV_RIREKI + Common.UserId + ".json";
+
+        static System.Collections.Generic.List<OnlinevDetailEntity> Rireki() =>
+            FileSystemForOnlinevRireki.ReadJsonForRireki(RirekiFile)?.Rireki ?? new System.Collections.Generic.List<OnlinevDetailEntity>();
+
+        /// <summary>Taps the tappable view that carries the group, section or lesson with this title (its objData).</summary>
+        static void TapEntry(string title)
+        {
+            var views = Host.Views();
+            int i = views.FindIndex(v => v.Clickable && v.GetType().GetField("objData")?.GetValue(v) is object o
+                && o.GetType().GetProperty("title")?.GetValue(o) as string == title);
+            Assert.True(i >= 0, "no entry '" + title + "'; the screen shows: " + string.Join(" | ", Texts()));
+            Host.Execute("tap " + (i + 1));
+        }
+
+        void OpenOnlineTab()
+        {
+            Start();
+            WaitFor(() => Texts().Contains(LANG.getString("LANG_TOOLBAR_HOME")));
+            Tap(LANG.getString("LANG_ONLINE_VIDEO_TITLE"));
+            WaitFor(() => Texts().Contains(Data.onvGrps[0].title));
+        }
+
+        [Fact]
+        public void J16_GroupListFilterLessonHistoryAndDelete()
+        {
+            OpenOnlineTab();
+            TapEntry(Data.onvGrps[0].title);
+            WaitFor(() => Texts().Contains(" In the park"));
+            Assert.Contains(" Breakfast", Texts());
+            TapEntry("Outside"); // section filter
+            Assert.Contains(" In the park", Texts());
+            Assert.DoesNotContain(" Breakfast", Texts());
+            TapEntry("In the park");
+            WaitFor(() => AndroidHost.TopActivity is ShowDetailViewController && Texts().Contains("Playing in the park."));
+            Tap("btn_RedArrow"); // previous lesson of the list
+            WaitFor(() => Texts().Contains("Things in my room."));
+            Assert.Equal(new[] { "My room", "In the park" }, Rireki().Select(r => r.title));
+
+            Host.Execute("back");
+            Host.Execute("back"); // the tab refreshes: history strip, newest first
+            WaitFor(() => AndroidHost.TopActivity is StartViewController && Texts().Contains(LANG.getString("LANG_ONLINE_VIDEO_RIREKI")));
+            TapEntry("In the park"); // a history entry opens its lesson
+            WaitFor(() => AndroidHost.TopActivity is ShowDetailViewController && Texts().Contains("Playing in the park."));
+            Assert.Equal("In the park", Rireki()[0].title);
+            Host.Execute("back");
+            WaitFor(() => Texts().Contains(LANG.getString("LANG_ONLINE_VIDEO_RIREKI")));
+            Tap("delete4");
+            Tap("delete4");
+            Assert.Empty(Rireki());
+            Assert.DoesNotContain(LANG.getString("LANG_ONLINE_VIDEO_RIREKI"), Texts());
+        }
+
+        [Fact]
+        public void J17_PlayFromUrlThenDownloadAndPlayTheFile()
+        {
+            OpenOnlineTab();
+            TapEntry(Data.onvGrps[1].title);
+            WaitFor(() => Texts().Contains(" Ni hao"));
+            TapEntry("Ni hao");
+            WaitFor(() => Texts().Contains("Say hello."));
+            var url = Data.onvDetails.Single(d => d.title == "Ni hao").videoPath;
+            Tap("video_play_ic");
+            WaitFor(() => AndroidHost.TopActivity is ShowVideoController);
+            Assert.Contains("video " + url, Records());
+            Host.Execute("back");
+            WaitFor(() => AndroidHost.TopActivity is ShowDetailViewController);
+
+            Tap("download_ic");
+            var file = Path.Combine(Base, "V000000000002", "156V000000000002001001.mp4");
+            WaitFor(() => File.Exists(file) && Host.Views().Any(v => Host.Describe(v).Contains("img=download_over_ic")));
+            Tap("video_play_ic");
+            WaitFor(() => Records().Contains("video " + file));
+            Assert.Contains(Host.Views(), v => v is Android.Widget.SeekBar); // the media controller is shown
+        }
+
+        [Fact]
+        public void J16_GroupWithoutLessonsShowsAnEmptyList()
+        {
+            OpenOnlineTab();
+            TapEntry(Data.onvGrps[2].title);
+            WaitFor(() => AndroidHost.TopActivity is ShowDetailListViewController);
+            Assert.Equal(new[] { Data.onvGrps[2].title }, Texts());
+        }
+    }
+}

@@ -1,0 +1,94 @@
+using System;
+using System.IO;
+using Android.App;
+using Android.Webkit;
+using FileSystem;
+using LorlaLix.Example;
+using Xunit;
+
+namespace LorlaLix.Tests
+{
+    /// <summary>Web mode (J4): the server's page config makes pages web pages, driven through their app:// bridge.</summary>
+    public class WebModeTests : AppTest, IDisposable
+    {
+        public WebModeTests(AppFixture fixture) : base(fixture)
+        {
+            ForgetPageConfig();
+            Data.pageIsWeb.startMainView.ispage = "1";
+        }
+
+        public void Dispose()
+        {
+            ForgetPageConfig();
+            Common.UserInfoApp = new UserInfoEntity();
+        }
+
+        // the app keeps the page config for the process and caches it in key_rireki.json: gone, it asks the server
+        static void ForgetPageConfig()
+        {
+            Common.PageIsWebInfo = null;
+            File.Delete(CommonFileNameConst.JSON_PATH_KEY_RIREKI + ".json");
+        }
+
+        // the page's link on the first web view of the top screen
+        static void Link(string url)
+        {
+            int i = Host.Views().FindIndex(v => v is WebView);
+            Assert.True(i >= 0, "no web view; the screen shows: " + string.Join(" | ", Texts()));
+            Host.Execute("link " + (i + 1) + " " + url);
+        }
+
+        static bool Answered(string key, string value) =>
+            Records().Contains("script javascript:WEB_COMMON.doLinkPageByApp('" + key + "','" + value + "');");
+
+        [Fact]
+        public void StartPageLogsInThroughTheBridgeAndSeguesToAPage()
+        {
+            Data.pageIsWeb.startViewForMy.title = "Skip,Ready,Wait,5";
+            Start();
+            Assert.Contains("load " + Fixture.Server.BaseUrl + "page/startMainView", Records());
+            Assert.Contains(Texts(), t => t.StartsWith("Skip\n("));
+
+            Link("app://action_connect?setmethod=CallSetMethodByJs=login__user01__pass01");
+            Assert.Equal("user01", FileSystemForUserInfo.ReadJsonForUserInfo(CommonFileNameConst.JSON_PATH_USER).userId);
+            Link("app://action_connect?getmethod=GetCommonInfo=UserId");
+            Assert.True(Answered("GetCommonInfo", "user01"));
+
+            Link("app://action_connect?setvariable=ScreenMode=3");
+            Link("app://action_connect?segue=to_set");
+            WaitFor(() => AndroidHost.TopActivity is ShowSetController);
+            Assert.Equal("3", ((ShowSetController)AndroidHost.TopActivity).ScreenMode);
+        }
+
+        [Fact]
+        public void SetPageWebVariantAnswersItsPageAndReturnsToTheStartPage()
+        {
+            Data.pageIsWeb.showSetForSetting.ispage = "1";
+            Start();
+            Link("app://action_connect?setmethod=CallSetMethodByJs=login__user01__pass01");
+            Link("app://action_connect?setvariable=ScreenMode=3");
+            Link("app://action_connect?segue=to_set");
+            WaitFor(() => AndroidHost.TopActivity is ShowSetController);
+            Assert.Contains("load " + Fixture.Server.BaseUrl + "page/showSetForSetting", Records());
+
+            Link("app://action_connect?chgtitle=My%20settings");
+            Assert.Contains("My settings", Texts());
+            Link("app://action_connect?getvariable=ScreenMode");
+            Assert.True(Answered("ScreenMode", "3"));
+            Link("app://action_connect?setmethod=CallSetMethodByJs=clearuserinfo");
+            Assert.False(Common.IsLogin);
+            Assert.Null(FileSystemForUserInfo.ReadJsonForUserInfo(CommonFileNameConst.JSON_PATH_USER).userId);
+
+            Host.Execute("back"); // the page decides
+            Assert.Contains("script javascript:WEB_COMMON.doBackPageByApp();", Records());
+            Assert.IsType<ShowSetController>(AndroidHost.TopActivity);
+
+            Link("app://action_finish");
+            WaitFor(() => AndroidHost.TopActivity is StartViewController);
+            Assert.True(Answered("to_start", "3__"));
+            // the start page's links reach the start page again
+            Link("app://action_connect?getvariable=FromPage");
+            Assert.True(Answered("FromPage", "to_start"));
+        }
+    }
+}
