@@ -228,13 +228,10 @@ namespace Android.App
         public static Activity TopActivity { get { lock (stack) return stack.LastOrDefault(); } }
         public static IList<Dialog> OpenDialogs { get { lock (dialogs) return dialogs.ToList(); } }
         public static bool Ended { get; internal set; }
-        /// <summary>Each Start is a new process: the work of an earlier start's activities no longer reaches the UI thread.</summary>
-        public static int Generation { get; private set; }
 
         /// <summary>Starts the app: the class with [Activity(MainLauncher = true)].</summary>
         public static void Start(Assembly app)
         {
-            Generation++;
             lock (gate) queue.Clear();
             RunOnUi(() =>
             {

@@ -63,8 +63,7 @@ namespace Android.App
 
         public bool RequestWindowFeature(WindowFeatures featureId) => true;
 
-        readonly int generation = AndroidHost.Generation;
-        public void RunOnUiThread(Action action) { if (generation == AndroidHost.Generation) AndroidHost.RunOnUi(action); }
+        public void RunOnUiThread(Action action) => AndroidHost.RunOnUi(action);
 
         // ---------------- navigation ----------------
         public override void StartActivity(Intent intent) => Start(this, intent, -1);
