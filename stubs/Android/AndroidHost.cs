@@ -232,6 +232,9 @@ namespace Android.App
         /// <summary>Starts the app: the class with [Activity(MainLauncher = true)].</summary>
         public static void Start(Assembly app)
         {
+            // 端末の Mono（MOBILE プロファイル）と同じ接続数：UI スレッドで始めた WebClient の *Async は続きを UI スレッドで待つので、
+            // デスクトップの既定 2 では UI スレッドの同期通信が接続待ちのまま止まる
+            System.Net.ServicePointManager.DefaultConnectionLimit = 10;
             lock (gate) queue.Clear();
             RunOnUi(() =>
             {

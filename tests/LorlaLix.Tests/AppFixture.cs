@@ -24,6 +24,8 @@ namespace LorlaLix.Tests
         public AppFixture()
         {
             Assert.Contains("lorlalix-tests-home", DataDir);
+            // each start of the app leaves its polling loops on pool threads for the life of the process, as on a device
+            ThreadPool.SetMinThreads(32, 32);
             Directory.CreateDirectory(DataDir);
             Server.Start(0);
             Environment.SetEnvironmentVariable("DSB_SERVER_URL", Server.BaseUrl);
