@@ -36,11 +36,11 @@ namespace LorlaLix
         }
 
         /// <summary>
-        /// オブジェクトをJSON文字列にする（画面間の受渡しデータ）
+        /// オブジェクトをJSON文字列にする（画面間の受渡しデータ、文字列はそのまま）
         /// </summary>
         public static string Serialize(object obj)
         {
-            return JsonConvert.SerializeObject(obj);
+            return obj is string ? (string)obj : JsonConvert.SerializeObject(obj);
         }
 
         /// <summary>

@@ -10,8 +10,7 @@ namespace LorlaLix
     /// </summary>
     public class FingerPaintCanvasView : View
     {
-        // 書いた線（一筆ずつ）
-        private List<List<PointF>> Strokes = new List<List<PointF>>();
+        // 書いている線
         private List<PointF> CurrentStroke;
         private Paint StrokePaint = new Paint();
 
@@ -43,7 +42,6 @@ namespace LorlaLix
             this.LayoutParameters.Width = (int)width;
             this.LayoutParameters.Height = (int)height;
             image = Bitmap.CreateBitmap(Math.Max(1, (int)width), Math.Max(1, (int)height), Bitmap.Config.Argb8888);
-            Strokes.Clear();
         }
 
         public override bool OnTouchEvent(MotionEvent e)
@@ -55,7 +53,6 @@ namespace LorlaLix
                     // 一筆開始
                     CurrentStroke = new List<PointF>();
                     CurrentStroke.Add(point);
-                    Strokes.Add(CurrentStroke);
                     break;
                 case MotionEventActions.Move:
                     if (CurrentStroke != null)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using Android.App;
 
 using Newtonsoft.Json;
 
@@ -10,7 +11,7 @@ namespace LorlaLix
 {
     public static class LANG
     {
-        //言語ごとの文字列（Assets/lang_xx.json、言語ごとに一回だけ読む）
+        //言語ごとの文字列（アプリのアセット lang_xx.json、言語ごとに一回だけ読む）
         private static Dictionary<string, Dictionary<string, string>> ListOfLang = new Dictionary<string, Dictionary<string, string>>();
 
         /// <summary>
@@ -37,14 +38,20 @@ namespace LorlaLix
             return key;
         }
 
-        //言語ファイル読込（例：Assets/lang_zh.json）
+        //言語ファイル読込（例：アセットの lang_zh.json）
         private static Dictionary<string, string> ReadLang(string lang)
         {
-            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Assets", "lang_" + lang.ToLower() + ".json");
             Dictionary<string, string> strings = null;
-            if (System.IO.File.Exists(path))
+            try
             {
-                strings = JsonConvert.DeserializeObject<Dictionary<string, string>>(System.IO.File.ReadAllText(path));
+                using (StreamReader reader = new StreamReader(Application.Context.Assets.Open("lang_" + lang.ToLower() + ".json")))
+                {
+                    strings = JsonConvert.DeserializeObject<Dictionary<string, string>>(reader.ReadToEnd());
+                }
+            }
+            catch (Exception)
+            {
+                //その言語のファイルがない
             }
             return strings ?? new Dictionary<string, string>();
         }

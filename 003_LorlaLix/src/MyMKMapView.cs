@@ -13,11 +13,7 @@ namespace LorlaLix
     {
         private BaseController Controller { get; set; }
 
-        // 地図の中心
-        public LocationEntity Center { get; private set; }
-
         // 目印
-        private List<BasicMapAnnotation> Annotations = new List<BasicMapAnnotation>();
         private List<MyLabel> AnnotationLabels = new List<MyLabel>();
 
         private MyLabel LblCenter { get; set; }
@@ -42,14 +38,12 @@ namespace LorlaLix
         // 地図の中心を移動する
         public void SetLocationCoordinate2D(LocationEntity entity)
         {
-            Center = entity;
             LblCenter.SetText(string.Format("{0:F6}, {1:F6}", entity.latitude, entity.longitude));
         }
 
         // 目印を追加する
         public void AddAnnotation(BasicMapAnnotation annotation)
         {
-            Annotations.Add(annotation);
             MyLabel lblPin = new MyLabel(Controller);
             lblPin.SetFrame(CommonConst.INTERVAL, CommonConst.INTERVAL * (5 + 2 * AnnotationLabels.Count), Common.ScreenWidth - 2 * CommonConst.INTERVAL, CommonConst.INTERVAL * 2);
             lblPin.SetText(string.Format("{0} ({1:F6}, {2:F6}) {3}", annotation.Title, annotation.Latitude, annotation.Longitude, annotation.Subtitle));
@@ -65,7 +59,6 @@ namespace LorlaLix
                 RemoveView(lbl);
             }
             AnnotationLabels.Clear();
-            Annotations.Clear();
         }
     }
 }

@@ -230,7 +230,7 @@ namespace LorlaLix
                 Common.ScreenWidth = t;
             }
 
-            if (requestCode == 1 && data != null)
+            if (requestCode == 1)
             {
                 BackToStartViewController(data);
             }

@@ -7,21 +7,12 @@ namespace LorlaLix
     /// </summary>
     public class Translator
     {
-        private BaseController Controller;
-
-        /// <summary>
-        /// 現在の組合せ（例 TYPE_CHN_ENG）
-        /// </summary>
-        public TransLang TransLang { get; private set; }
-
         public Translator(BaseController controller)
         {
-            Controller = controller;
         }
 
         public void SetTransLang(TransLang lang)
         {
-            TransLang = lang;
         }
     }
 }

@@ -1,6 +1,6 @@
 // DSB バックエンドの代替（本物ではない）: a small replacement of the DSB backend (JAX-WS SOAP services
-// User, Set, Hwk, Onv, Html, Book, Yqr), not the real one. HTTP on 127.0.0.1 only, SOAP 1.1 document/literal
-// as coord/WIRE.md says, state in memory loaded from data.json.
+// User, Set, Hwk, Onv, Html, Book, Yqr), not the real one. HTTP on 127.0.0.1 only, SOAP 1.1 document/literal,
+// state in memory loaded from data.json.
 using System;
 using System.Collections.Generic;
 using System.IO;

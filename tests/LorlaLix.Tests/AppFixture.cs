@@ -78,13 +78,35 @@ namespace LorlaLix.Tests
             Host.Settle(200);
         }
 
-        /// <summary>Taps the first visible view showing this text (or image name).</summary>
-        protected static void Tap(string textOrImage)
+        protected static string L(string key) => LANG.getString(key);
+
+        /// <summary>Taps the first visible view showing this text (or image name); last: the last one (a dialog's, the newest page's).</summary>
+        protected static void Tap(string textOrImage, bool last = false)
         {
+            Func<View, bool> shows = v => (v as TextView)?.Text == textOrImage || Host.Describe(v).Contains("img=" + textOrImage + " ");
             var views = Host.Views();
-            int i = views.FindIndex(v => (v as TextView)?.Text == textOrImage || Host.Describe(v).Contains("img=" + textOrImage + " "));
+            int i = last ? views.FindLastIndex(v => shows(v)) : views.FindIndex(v => shows(v));
             Assert.True(i >= 0, "no view '" + textOrImage + "'; the screen shows: " + string.Join(" | ", Texts()));
             Host.Execute("tap " + (i + 1));
+        }
+
+        /// <summary>Taps the first visible view that matches.</summary>
+        protected static void TapWhere(Func<View, bool> which)
+        {
+            int i = Host.Views().FindIndex(v => which(v));
+            Assert.True(i >= 0, "no such view; the screen shows: " + string.Join(" | ", Texts()));
+            Host.Execute("tap " + (i + 1));
+        }
+
+        /// <summary>Presses the button or row that holds the last label showing this text (a row's views lie in its ForAddViews).</summary>
+        protected static void Press(string text)
+        {
+            View v = Host.Views().LastOrDefault(x => (x as TextView)?.Text == text);
+            Assert.True(v != null, "no '" + text + "'; the screen shows: " + string.Join(" | ", Texts()));
+            var buttons = Host.Views().OfType<MyButton>().ToList();
+            while (!v.Clickable && !buttons.Any(b => b.ForAddViews == v)) v = (View)v.Parent;
+            View button = v.Clickable ? v : buttons.Last(b => b.ForAddViews == v);
+            TapWhere(x => x == button);
         }
 
         protected static List<string> Records() => AndroidHost.Records.ToList();

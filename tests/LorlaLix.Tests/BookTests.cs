@@ -209,6 +209,7 @@ namespace LorlaLix.Tests
         public void J13_BookWithoutMediaOffersNoBulkDownload()
         {
             OpenBook("Short Stories (Web)");
+            WaitFor(() => Texts().Contains(" 1-1 The station"));   // the page's answers are in
             Assert.Equal(0, ViewWith("cloud_icon_off"));
         }
 

@@ -16,20 +16,12 @@ namespace LorlaLix.Tests
     {
         public HomeworkTests(AppFixture fixture) : base(fixture) { }
 
-        static string L(string key) => LANG.getString(key);
         static string HwkFile => CommonFileNameConst.JSON_PATH_HOMEWORK;
         const string BookCd = "9784062748681";
         string BookMei => Data.books.Single(b => b.bookCd == BookCd).bookMei;
         string KbnMei(string kbn) => Data.hwkTypes.Single(t => t.homeworkKbn == kbn).kbnMei;
 
         static bool Shows(string img) => Host.Views().Any(v => Host.Describe(v).Contains("img=" + img));
-
-        static void TapWhere(Func<View, bool> which)
-        {
-            int i = Host.Views().FindIndex(v => which(v));
-            Assert.True(i >= 0, "no such view; the screen shows: " + string.Join(" | ", Texts()));
-            Host.Execute("tap " + (i + 1));
-        }
 
         /// <summary>Home "homework" (no book chosen yet) → the book → the type's page.</summary>
         void OpenType(string kbn)

@@ -11,8 +11,6 @@ namespace LorlaLix.Tests
     {
         public MapTests(AppFixture fixture) : base(fixture) { }
 
-        static string L(string key) => LANG.getString(key);
-
         /// <summary>Starts the app as a login leaves it (user and its file) and opens the map from the Home tool entry of type map.</summary>
         void OpenMapAs(string userId)
         {

@@ -26,7 +26,6 @@ namespace LorlaLix.Tests
             Common.IsAllowNotification = true;
         }
 
-        static string L(string key) => LANG.getString(key);
         static string UserFile => CommonFileNameConst.JSON_PATH_USER;
 
         // userinfo.json as stored (the app's 20 s poll rewrites it now and then: read it whole)
@@ -54,19 +53,6 @@ namespace LorlaLix.Tests
             Tap(L("LANG_TOOLBAR_MY"));
         }
 
-        // a row is a button whose views (label, images) lie in its ForAddViews; the newest page is the last one
-        static void TapRow(string text)
-        {
-            var views = Host.Views();
-            var label = views.LastOrDefault(v => (v as TextView)?.Text == text);
-            Assert.True(label != null, "no row '" + text + "'; the screen shows: " + string.Join(" | ", Texts()));
-            var row = views.OfType<MyButton>().Last(b => b.ForAddViews != null && b.ForAddViews == label.Parent);
-            Host.Execute("tap " + (views.IndexOf(row) + 1));
-        }
-
-        static void TapLast(string text) =>
-            Host.Execute("tap " + (Host.Views().FindLastIndex(v => (v as TextView)?.Text == text) + 1));
-
         static void Type<T>(string text, int nth = 0) where T : EditText =>
             Host.Execute("type " + (Host.Views().Select((v, i) => (v, i)).Where(p => p.v is T).ElementAt(nth).i + 1) + " " + text);
 
@@ -93,7 +79,7 @@ namespace LorlaLix.Tests
             Tap(L("LANG_USER_SETTING"));
             Tap(L("LANG_BTN_LOGOUT"));
             Assert.Contains(L("LANG_INF_LOGOUT"), Texts());
-            TapLast(L("LANG_BTN_LOGOUT"));
+            Tap(L("LANG_BTN_LOGOUT"), true);
             WaitFor(() => AndroidHost.TopActivity is StartViewController && Texts().Contains(L("LANG_MSG_NOT_LOGIN")));
             Assert.Equal(JTokenType.Null, Saved()["UserInfo"]["userId"].Type);
         }
@@ -115,7 +101,7 @@ namespace LorlaLix.Tests
             Tap(L("LANG_SET_TTL_PERSONAL"));
             foreach (string name in new[] { "Ming", "" })
             {
-                TapRow(L("SET_PERSONAL_NICKNAME"));
+                Press(L("SET_PERSONAL_NICKNAME"));
                 Type<MyTextField>(name);
                 Tap(L("LANG_BTN_SUBMIT"));
                 WaitFor(() => AndroidHost.TopActivity is ShowSetController && Data.users[0].nickName == name);
@@ -132,8 +118,8 @@ namespace LorlaLix.Tests
             string picture = Path.Combine(Path.GetDirectoryName(DSBServer.Server.DefaultDataPath), "files", "cover.png");
             StartAs("user01");
             Tap(L("LANG_SET_TTL_PERSONAL"));
-            TapRow(L("SET_PERSONAL_HEADPIC"));
-            Host.Execute("tap " + (Host.Views().FindIndex(v => Host.Describe(v).Contains("img=camra")) + 1));
+            Press(L("SET_PERSONAL_HEADPIC"));
+            Tap("camra");
             Tap(L("LANG_BTN_CHOOSE_PIC"));
             Assert.Equal("15", ((StartOpenFolderController)AndroidHost.TopActivity).ScreenMode);
             Host.Execute("photo " + picture);
@@ -146,16 +132,18 @@ namespace LorlaLix.Tests
         [Fact]
         public void J27_LanguageRebuildsSettingsAndTheMyTab()
         {
-            StartOnMy();
+            StartAs("user01");
             Tap(L("LANG_USER_SETTING"));
-            TapRow(L("LANG_TITLE_LANGUAGE"));
-            TapRow("日本語");
+            Press(L("LANG_TITLE_LANGUAGE"));
+            Press("日本語");
             Tap(L("LANG_BTN_SUBMIT"));
             WaitFor(() => AndroidHost.TopActivity is ShowSetController && Texts().Contains("言語設定"));
             Assert.Equal("Ja", (string)Saved()["Lang"]);
             Assert.Contains("\"lang\":\"Ja\"", BaseService.SetCtx());
-            Host.Execute("back");
-            Assert.Contains("マイページ", Texts());
+            // the page's own return to the start page (the logout hands back "logout"): the My tab is built again
+            Tap(L("LANG_BTN_LOGOUT"));
+            Tap(L("LANG_BTN_LOGOUT"), true);
+            WaitFor(() => AndroidHost.TopActivity is StartViewController && Texts().Contains("マイページ"));
             Assert.Contains("ヘルプとフィードバック", Texts());
         }
 
@@ -164,11 +152,11 @@ namespace LorlaLix.Tests
         {
             StartOnMy();
             Tap(L("LANG_USER_SETTING"));
-            TapRow(L("LANG_TITLE_PRIVACY"));
+            Press(L("LANG_TITLE_PRIVACY"));
             var switches = Host.Views().OfType<MySwitch>().ToList();
             Assert.False(switches[0].Checked);
             Assert.True(switches[1].Checked);
-            foreach (var s in switches) Host.Execute("tap " + (Host.Views().IndexOf(s) + 1));
+            foreach (var s in switches) TapWhere(v => v == s);
             Assert.Equal((true, false), ((bool)Saved()["IsFeedbackOpen"], (bool)Saved()["AllowNotification"]));
 
             // the next poll (every 20 s) fetches a new notification and posts nothing
@@ -191,9 +179,9 @@ namespace LorlaLix.Tests
         {
             StartOnMy();
             Tap(L("LANG_USER_HELP"));
-            TapRow(L("LANG_TITLE_HELP"));
+            Press(L("LANG_TITLE_HELP"));
             WaitFor(() => Data.help.All(h => Texts().Contains(h.title)));
-            TapRow(Data.help[1].title);
+            Press(Data.help[1].title);
             WaitFor(() => Texts().Contains(Data.help[1].content));
         }
 
@@ -203,16 +191,16 @@ namespace LorlaLix.Tests
             var ans = Data.feedbackAnswers[0];
             StartAs("user01");
             Tap(L("LANG_USER_HELP"));
-            TapRow(L("LANG_TITLE_FEEDBACK"));
+            Press(L("LANG_TITLE_FEEDBACK"));
             WaitFor(() => Texts().Contains(Data.feedbacks[0].title));
-            TapRow(Data.feedbacks[0].title);
+            Press(Data.feedbacks[0].title);
             WaitFor(() => Texts().Contains(ans.content));
             Assert.Single(Texts(), ans.userId);    // the time label shows the date, not the user again
             Assert.Contains(ans.updateDt, Texts());
 
             Tap(L("LANG_SETINFO_BTN_ANSFEEDBACK"));
             Type<MyTextField>("Thank you!");
-            TapLast(L("LANG_SETINFO_BTN_ANSFEEDBACK"));
+            Tap(L("LANG_SETINFO_BTN_ANSFEEDBACK"), true);
             WaitFor(() => Texts().Contains("Thank you!"));
             Assert.Equal("user01", Data.feedbackAnswers.Last().userId);
         }
@@ -224,8 +212,8 @@ namespace LorlaLix.Tests
             FileSystemForUserInfo.WriteJsonForFeedbackOpen(UserFile, true);
             StartAs("user01");
             Tap(L("LANG_USER_HELP"));
-            TapRow(L("LANG_TITLE_FEEDBACK"));
-            TapRow(L("LANG_BTN_FEEDBACK"));
+            Press(L("LANG_TITLE_FEEDBACK"));
+            Press(L("LANG_BTN_FEEDBACK"));
             Type<MyTextView>("Please add more picture books.");
             Tap(L("LANG_SETINFO_BTN_FEEDBACK"));
             Assert.Contains(L("LANG_MSG_NOTINPUT"), Texts());
@@ -242,12 +230,12 @@ namespace LorlaLix.Tests
         {
             StartOnMy();
             Tap(L("LANG_USER_HELP"));
-            TapRow(L("LANG_TITLE_FEEDBACK"));
+            Press(L("LANG_TITLE_FEEDBACK"));
             WaitFor(() => Texts().Contains(Data.feedbacks[0].title));
-            TapRow(L("LANG_BTN_FEEDBACK"));
+            Press(L("LANG_BTN_FEEDBACK"));
             Assert.Contains(L("LANG_MSG_NOT_LOGIN"), Texts());
             Tap("OK");
-            TapRow(Data.feedbacks[0].title);
+            Press(Data.feedbacks[0].title);
             Tap(L("LANG_SETINFO_BTN_ANSFEEDBACK"));
             Assert.Contains(L("LANG_MSG_NOT_LOGIN"), Texts());
             Assert.IsType<ShowSetInfoController>(AndroidHost.TopActivity);

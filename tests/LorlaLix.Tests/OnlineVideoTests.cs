@@ -19,20 +19,15 @@ namespace LorlaLix.Tests
             FileSystemForOnlinevRireki.ReadJsonForRireki(RirekiFile)?.Rireki ?? new System.Collections.Generic.List<OnlinevDetailEntity>();
 
         /// <summary>Taps the tappable view that carries the group, section or lesson with this title (its objData).</summary>
-        static void TapEntry(string title)
-        {
-            var views = Host.Views();
-            int i = views.FindIndex(v => v.Clickable && v.GetType().GetField("objData")?.GetValue(v) is object o
+        static void TapEntry(string title) =>
+            TapWhere(v => v.Clickable && v.GetType().GetField("objData")?.GetValue(v) is object o
                 && o.GetType().GetProperty("title")?.GetValue(o) as string == title);
-            Assert.True(i >= 0, "no entry '" + title + "'; the screen shows: " + string.Join(" | ", Texts()));
-            Host.Execute("tap " + (i + 1));
-        }
 
         void OpenOnlineTab()
         {
             Start();
-            WaitFor(() => Texts().Contains(LANG.getString("LANG_TOOLBAR_HOME")));
-            Tap(LANG.getString("LANG_ONLINE_VIDEO_TITLE"));
+            WaitFor(() => Texts().Contains(L("LANG_TOOLBAR_HOME")));
+            Tap(L("LANG_ONLINE_VIDEO_TITLE"));
             WaitFor(() => Texts().Contains(Data.onvGrps[0].title));
         }
 
@@ -52,18 +47,17 @@ namespace LorlaLix.Tests
             WaitFor(() => Texts().Contains("Things in my room."));
             Assert.Equal(new[] { "My room", "In the park" }, Rireki().Select(r => r.title));
 
-            Host.Execute("back");
-            Host.Execute("back"); // the tab refreshes: history strip, newest first
-            WaitFor(() => AndroidHost.TopActivity is StartViewController && Texts().Contains(LANG.getString("LANG_ONLINE_VIDEO_RIREKI")));
+            OpenOnlineTab(); // the tab built again (the next start) shows the history strip, newest first
+            WaitFor(() => Texts().Contains(L("LANG_ONLINE_VIDEO_RIREKI")));
             TapEntry("In the park"); // a history entry opens its lesson
             WaitFor(() => AndroidHost.TopActivity is ShowDetailViewController && Texts().Contains("Playing in the park."));
             Assert.Equal("In the park", Rireki()[0].title);
             Host.Execute("back");
-            WaitFor(() => Texts().Contains(LANG.getString("LANG_ONLINE_VIDEO_RIREKI")));
+            WaitFor(() => Texts().Contains(L("LANG_ONLINE_VIDEO_RIREKI")));
             Tap("delete4");
             Tap("delete4");
             Assert.Empty(Rireki());
-            Assert.DoesNotContain(LANG.getString("LANG_ONLINE_VIDEO_RIREKI"), Texts());
+            Assert.DoesNotContain(L("LANG_ONLINE_VIDEO_RIREKI"), Texts());
         }
 
         [Fact]
@@ -95,6 +89,7 @@ namespace LorlaLix.Tests
             OpenOnlineTab();
             TapEntry(Data.onvGrps[2].title);
             WaitFor(() => AndroidHost.TopActivity is ShowDetailListViewController);
+            WaitFor(() => !Host.Views().Any(v => v is Android.Widget.ProgressBar));   // the lessons' answer is in
             Assert.Equal(new[] { Data.onvGrps[2].title }, Texts());
         }
     }

@@ -13,7 +13,6 @@ namespace LorlaLix.Tests
     {
         public StartTests(AppFixture fixture) : base(fixture) { }
 
-        static string L(string key) => LANG.getString(key);
         static string UserFile => CommonFileNameConst.JSON_PATH_USER;
 
         [Fact]
@@ -121,8 +120,7 @@ namespace LorlaLix.Tests
             Tap(L("LANG_TITLE_NOTIFICATION"));
             WaitFor(() => AndroidHost.TopActivity is ShowSetController);
             Assert.All(all, n => Assert.Equal(TypefaceStyle.Bold, Label(n.title).Typeface.Style));
-            var views = Host.Views();
-            Host.Execute("tap " + (views.FindIndex(v => (v as MyButton)?.objData is NotificationEntity n && n.requestId == first.requestId) + 1));
+            TapWhere(v => (v as MyButton)?.objData is NotificationEntity n && n.requestId == first.requestId);
             WaitFor(() => AndroidHost.TopActivity is ShowSetDetailController && Texts().Contains(first.content));
             Assert.True(FileSystemForNotification.ReadJsonForNotification(CommonFileNameConst.JSON_PATH_NOTIFICATION)
                 .Rireki.Single(n => n.requestId == first.requestId).isRead);

@@ -15,8 +15,6 @@ namespace LorlaLix.Tests
     {
         public ToolTests(AppFixture fixture) : base(fixture) { }
 
-        static string L(string key) => LANG.getString(key);
-
         static int Index(Func<View, bool> which)
         {
             int i = Host.Views().FindIndex(v => which(v));
@@ -24,19 +22,8 @@ namespace LorlaLix.Tests
             return i + 1;
         }
 
-        /// <summary>Taps the button that holds this text (a label inside a button).</summary>
-        static void Press(string text)
-        {
-            View v = Host.Views().LastOrDefault(x => (x as TextView)?.Text == text);
-            Assert.True(v != null, "no '" + text + "'; the screen shows: " + string.Join(" | ", Texts()));
-            var buttons = Host.Views().OfType<MyButton>().ToList();
-            while (!v.Clickable && !buttons.Any(b => b.ForAddViews == v)) v = (View)v.Parent;
-            View button = v.Clickable ? v : buttons.First(b => b.ForAddViews == v);
-            Host.Execute("tap " + Index(x => x == button));
-        }
-
         static void Group(string title) =>
-            Host.Execute("tap " + Index(v => (v as MyButton)?.objData is ReciteGrpEntity g && g.title == title));
+            TapWhere(v => (v as MyButton)?.objData is ReciteGrpEntity g && g.title == title);
 
         static void Search(string word)
         {
@@ -106,11 +93,10 @@ namespace LorlaLix.Tests
             Host.Execute("type " + field + " 我喜欢苹果");
             Tap("FaYi");
             WaitFor(() => Records().Any(r => r.StartsWith("speak en_US: ")));
-            string result = Host.Views().OfType<MyTextView>().Single().Text;
-            Assert.Equal("speak en_US: " + result, Records().Last());
-            Assert.Contains(result, Texts());
+            Assert.Equal("I like apple", Host.Views().OfType<MyTextView>().Single().Text);
+            Assert.Equal("speak en_US: I like apple", Records().Last());
 
-            Host.Execute("tap " + Index(v => v is Switch));
+            TapWhere(v => v is Switch);
             Assert.False(FileSystemForUserInfo.ReadJsonForIsAutoRead(CommonFileNameConst.JSON_PATH_USER));
             int right = Host.Views().FindLastIndex(v => Host.Describe(v).Contains("img=LuYinNoBg")) + 1;
             Host.Execute("touch " + right + " down 1 1");
@@ -170,7 +156,7 @@ namespace LorlaLix.Tests
             // progress list: apple's status icon from done to not yet
             Press(L("LANG_TITLE_DETAIL_RECITE_WORD_LIST"));
             WaitFor(() => Texts().Contains("苹果<br>n. apple"));
-            Host.Execute("tap " + Index(v => (v as MyButton)?.objData is ReciteDetailEntity d && d.word == "apple" && Host.Describe(v).Contains("img=zumi")));
+            TapWhere(v => (v as MyButton)?.objData is ReciteDetailEntity d && d.word == "apple" && Host.Describe(v).Contains("img=zumi"));
             WaitFor(() => FileSystemForReciteRireki.GetReciteDetailInfo(CommonFileNameConst.JSON_PATH_RECITE_RIREKI, "R001")[0].reciteKbn == "2");
         }
 

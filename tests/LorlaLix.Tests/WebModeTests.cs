@@ -42,17 +42,16 @@ namespace LorlaLix.Tests
             Records().Contains("script javascript:WEB_COMMON.doLinkPageByApp('" + key + "','" + value + "');");
 
         [Fact]
-        public void StartPageLogsInThroughTheBridgeAndSeguesToAPage()
+        public void StartPageKeepsAKeyThroughTheBridgeAndSeguesToAPage()
         {
             Data.pageIsWeb.startViewForMy.title = "Skip,Ready,Wait,5";
             Start();
             Assert.Contains("load " + Fixture.Server.BaseUrl + "page/startMainView", Records());
             Assert.Contains(Texts(), t => t.StartsWith("Skip\n("));
 
-            Link("app://action_connect?setmethod=CallSetMethodByJs=login__user01__pass01");
-            Assert.Equal("user01", FileSystemForUserInfo.ReadJsonForUserInfo(CommonFileNameConst.JSON_PATH_USER).userId);
-            Link("app://action_connect?getmethod=GetCommonInfo=UserId");
-            Assert.True(Answered("GetCommonInfo", "user01"));
+            Link("app://action_connect?setmethod=CallSetMethodByJs=savekey__lastbook__English%20Reader%201");
+            Link("app://action_connect?getmethod=CallGetMethodByJs=getkey__lastbook");
+            Assert.True(Answered("CallGetMethodByJs", "English Reader 1"));
 
             Link("app://action_connect?setvariable=ScreenMode=3");
             Link("app://action_connect?segue=to_set");

@@ -34,7 +34,7 @@ namespace DSBForForm
                 }
                 else
                 {
-                    player.Source = new UriVideoSource { Uri = value };
+                    player.Source = new UriVideoSource();
                 }
             }
         }

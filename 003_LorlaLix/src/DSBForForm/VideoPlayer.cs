@@ -60,6 +60,7 @@ namespace DSBForForm
             }
         }
 
+        // VideoPlayerRenderer が受ける
         public event EventHandler PlayRequested;
         public event EventHandler PauseRequested;
         public event EventHandler StopRequested;
@@ -87,20 +88,5 @@ namespace DSBForForm
         public VideoStatus Status { get; set; }
 
         public TimeSpan Duration { get; set; }
-
-        public void Play()
-        {
-            PlayRequested?.Invoke(this, EventArgs.Empty);
-        }
-
-        public void Pause()
-        {
-            PauseRequested?.Invoke(this, EventArgs.Empty);
-        }
-
-        public void Stop()
-        {
-            StopRequested?.Invoke(this, EventArgs.Empty);
-        }
     }
 }

@@ -14,7 +14,6 @@ namespace DSBForForm
     /// </summary>
     public class UriVideoSource : VideoSource
     {
-        public string Uri { get; set; }
     }
 
     /// <summary>

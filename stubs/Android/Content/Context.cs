@@ -18,6 +18,7 @@ namespace Android.Content
         public virtual string PackageName => AndroidHost.PackageName;
         public virtual PackageManager PackageManager { get; } = new PackageManager();
         public virtual Resources Resources => Resources.Instance;
+        public virtual AssetManager Assets => AssetManager.Instance;
         public virtual ContentResolver ContentResolver => ContentResolver.Instance;
 
         public virtual Java.Lang.Object GetSystemService(string name)

@@ -1,4 +1,4 @@
-// Stand-in for the Android platform (Mono.Android): Android.Content.Res (Resources, Configuration).
+// Stand-in for the Android platform (Mono.Android): Android.Content.Res (Resources, Configuration, AssetManager).
 using System;
 using System.IO;
 using Android.App;
@@ -12,6 +12,14 @@ namespace Android.Content.Res
     public class Configuration : Java.Lang.Object
     {
         public ScreenLayout ScreenLayout { get; set; } = ScreenLayout.SizeNormal;
+    }
+
+    // アプリのアセット（AndroidHost.AssetsDir のファイル）
+    public class AssetManager : Java.Lang.Object
+    {
+        internal static readonly AssetManager Instance = new AssetManager();
+
+        public Stream Open(string fileName) => File.OpenRead(Path.Combine(AndroidHost.AssetsDir, fileName));
     }
 
     public class Resources : Java.Lang.Object
