@@ -23,6 +23,10 @@ namespace LorlaLix.Tests
             TapWhere(v => v.Clickable && v.GetType().GetField("objData")?.GetValue(v) is object o
                 && o.GetType().GetProperty("title")?.GetValue(o) as string == title);
 
+        // the page's loading indicator (a ProgressBar, which `screen` doesn't list) is still there
+        static bool Loading(Android.Views.View v) =>
+            v is Android.Widget.ProgressBar || (v is Android.Views.ViewGroup g && Enumerable.Range(0, g.ChildCount).Any(i => Loading(g.GetChildAt(i))));
+
         void OpenOnlineTab()
         {
             Start();
@@ -89,7 +93,7 @@ namespace LorlaLix.Tests
             OpenOnlineTab();
             TapEntry(Data.onvGrps[2].title);
             WaitFor(() => AndroidHost.TopActivity is ShowDetailListViewController);
-            WaitFor(() => !Host.Views().Any(v => v is Android.Widget.ProgressBar));   // the lessons' answer is in
+            WaitFor(() => !Loading(AndroidHost.TopActivity.HostContentView));   // the lessons' answer is in
             Assert.Equal(new[] { Data.onvGrps[2].title }, Texts());
         }
     }
