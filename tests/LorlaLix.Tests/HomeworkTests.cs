@@ -127,11 +127,10 @@ namespace LorlaLix.Tests
             Host.Execute("link 1 app://action_finish");
             WaitFor(() => AndroidHost.TopActivity is ShowHwkController);
 
-            Data.hwkTypes.Add(new HwkTypeInfoEntity { bookCd = BookCd, homeworkKbn = CommonConst.START_FOR_HOMEWORK_TYPE_A_3, kbnMei = "Other" });
             Host.Execute("back");
             Tap("toWorkbook");
-            WaitFor(() => Texts().Contains("Other"));
-            Tap("Other");
+            WaitFor(() => Texts().Contains(KbnMei(CommonConst.START_FOR_HOMEWORK_TYPE_A_3)));
+            Tap(KbnMei(CommonConst.START_FOR_HOMEWORK_TYPE_A_3));
             WaitFor(() => AndroidHost.TopActivity is ShowHwkDetailController);
             Assert.Equal(Common.PageIsWebInfo.showDetailForWebPage.url, Host.Views().OfType<WebView>().Single().Url);
         }

@@ -60,6 +60,19 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
+        public void HomeworkMenuPageHandsTheChosenTypeOnToItsPage()
+        {
+            Data.pageIsWeb.showHwkForMenu.ispage = "1";
+            Start();
+            Link("app://action_connect?setvariable=ScreenMode=12");
+            Link("app://action_connect?segue=to_hwk");
+            WaitFor(() => AndroidHost.TopActivity is ShowHwkController);
+            Link("app://action_connect?setvariable=ObjectData={\"bookCd\":\"9784062748681\",\"homeworkKbn\":\"1\"}");
+            Link("app://action_connect?segue=to_hwk_detail");
+            WaitFor(() => AndroidHost.TopActivity is ShowHwkDetailController && Texts().Contains("What does Tom say in the morning?"));
+        }
+
+        [Fact]
         public void SetPageWebVariantAnswersItsPageAndReturnsToTheStartPage()
         {
             Data.pageIsWeb.showSetForSetting.ispage = "1";
