@@ -83,20 +83,23 @@ namespace LorlaLix.Tests
         /// <summary>Taps the first visible view showing this text (or image name); last: the last one (a dialog's, the newest page's).</summary>
         protected static void Tap(string textOrImage, bool last = false)
         {
-            Func<View, bool> shows = v => (v as TextView)?.Text == textOrImage || Host.Describe(v).Contains("img=" + textOrImage + " ");
+            Predicate<View> shows = v => (v as TextView)?.Text == textOrImage || Host.Describe(v).Contains("img=" + textOrImage + " ");
             var views = Host.Views();
-            int i = last ? views.FindLastIndex(v => shows(v)) : views.FindIndex(v => shows(v));
+            int i = last ? views.FindLastIndex(shows) : views.FindIndex(shows);
             Assert.True(i >= 0, "no view '" + textOrImage + "'; the screen shows: " + string.Join(" | ", Texts()));
             Host.Execute("tap " + (i + 1));
         }
 
-        /// <summary>Taps the first visible view that matches.</summary>
-        protected static void TapWhere(Func<View, bool> which)
+        /// <summary>The number N (as `screen` shows it) of the first visible view that matches.</summary>
+        protected static int Index(Func<View, bool> which)
         {
             int i = Host.Views().FindIndex(v => which(v));
             Assert.True(i >= 0, "no such view; the screen shows: " + string.Join(" | ", Texts()));
-            Host.Execute("tap " + (i + 1));
+            return i + 1;
         }
+
+        /// <summary>Taps the first visible view that matches.</summary>
+        protected static void TapWhere(Func<View, bool> which) => Host.Execute("tap " + Index(which));
 
         /// <summary>Presses the button or row that holds the last label showing this text (a row's views lie in its ForAddViews).</summary>
         protected static void Press(string text)

@@ -1,8 +1,6 @@
-using System;
 using System.Linq;
 using Android.App;
 using Android.Graphics;
-using Android.Views;
 using Android.Webkit;
 using CommonTool;
 using FileSystem;

@@ -15,13 +15,6 @@ namespace LorlaLix.Tests
     {
         public ToolTests(AppFixture fixture) : base(fixture) { }
 
-        static int Index(Func<View, bool> which)
-        {
-            int i = Host.Views().FindIndex(v => which(v));
-            Assert.True(i >= 0, "no such view; the screen shows: " + string.Join(" | ", Texts()));
-            return i + 1;
-        }
-
         static void Group(string title) =>
             TapWhere(v => (v as MyButton)?.objData is ReciteGrpEntity g && g.title == title);
 
