@@ -1,17 +1,16 @@
 using System;
-using System.Collections.Generic;
 using Android.Graphics;
 using Android.Views;
 
 namespace LorlaLix
 {
     /// <summary>
-    /// 指で書くキャンバス（手書きの回答用）。線は点のリストで持ち、imageに描く
+    /// 指で書くキャンバス（手書きの回答用）。線はimageに描く
     /// </summary>
     public class FingerPaintCanvasView : View
     {
-        // 書いている線
-        private List<PointF> CurrentStroke;
+        // 書いている線の最後の点（書いていなければnull）
+        private PointF LastPoint;
         private Paint StrokePaint = new Paint();
 
         public Color StrokeColor { get; set; } = Color.Red;
@@ -51,22 +50,20 @@ namespace LorlaLix
             {
                 case MotionEventActions.Down:
                     // 一筆開始
-                    CurrentStroke = new List<PointF>();
-                    CurrentStroke.Add(point);
+                    LastPoint = point;
                     break;
                 case MotionEventActions.Move:
-                    if (CurrentStroke != null)
+                    if (LastPoint != null)
                     {
-                        DrawLine(CurrentStroke[CurrentStroke.Count - 1], point);
-                        CurrentStroke.Add(point);
+                        DrawLine(LastPoint, point);
+                        LastPoint = point;
                     }
                     break;
                 case MotionEventActions.Up:
-                    if (CurrentStroke != null)
+                    if (LastPoint != null)
                     {
-                        DrawLine(CurrentStroke[CurrentStroke.Count - 1], point);
-                        CurrentStroke.Add(point);
-                        CurrentStroke = null;
+                        DrawLine(LastPoint, point);
+                        LastPoint = null;
                     }
                     break;
                 default:

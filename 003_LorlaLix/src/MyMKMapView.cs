@@ -7,7 +7,7 @@ using CommonTool;
 namespace LorlaLix
 {
     /// <summary>
-    /// 地図ビュー：中心の位置と目印を持ち、文字で表示する
+    /// 地図ビュー：中心の位置と目印を文字で表示する
     /// </summary>
     public class MyMKMapView : MyView
     {
