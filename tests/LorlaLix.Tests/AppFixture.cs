@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using Android.App;
 using Android.Views;
+using Android.Webkit;
 using Android.Widget;
 using LorlaLix.Example;
 using Xunit;
@@ -97,6 +98,9 @@ namespace LorlaLix.Tests
             Assert.True(i >= 0, "no such view; the screen shows: " + string.Join(" | ", Texts()));
             return i + 1;
         }
+
+        /// <summary>The page's link on the first web view of the top screen.</summary>
+        protected static void Link(string url) => Host.Execute("link " + Index(v => v is WebView) + " " + url);
 
         /// <summary>Taps the first visible view that matches.</summary>
         protected static void TapWhere(Func<View, bool> which) => Host.Execute("tap " + Index(which));

@@ -26,8 +26,6 @@ namespace LorlaLix.Tests
             WaitFor(() => AndroidHost.TopActivity is ShowMapController);
         }
 
-        static int Index<T>() => Host.Views().FindIndex(v => v is T) + 1;
-
         [Fact]
         public void J22_PositionsRequestAcceptAndShowOnMap()
         {
@@ -42,10 +40,10 @@ namespace LorlaLix.Tests
 
                 // "+": search user02, also share position, request
                 Tap("person_add_grey_18x18");
-                Host.Execute("type " + Index<MyTextField>() + " user02");
+                Host.Execute("type " + Index(v => v is MyTextField) + " user02");
                 Tap("search_grey_18x18");
                 WaitFor(() => Texts().Contains("Hanako"));
-                Host.Execute("tap " + Index<MySwitch>());
+                TapWhere(v => v is MySwitch);
                 Tap(L("LANG_MAP_BTN_REQUEST"));
                 var sent = Data.gpsUsers.Single(r => r.fromUserId == "user01" && r.toUserId == "user02");
                 Assert.Equal(("0", "0"), (sent.approveKbn, sent.posShareKbn));

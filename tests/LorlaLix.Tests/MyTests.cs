@@ -56,9 +56,6 @@ namespace LorlaLix.Tests
         static void Type<T>(string text, int nth = 0) where T : EditText =>
             Host.Execute("type " + (Host.Views().Select((v, i) => (v, i)).Where(p => p.v is T).ElementAt(nth).i + 1) + " " + text);
 
-        static void Link(string url) =>
-            Host.Execute("link " + (Host.Views().FindIndex(v => v is WebView) + 1) + " " + url);
-
         [Fact]
         public void J23_LogInOnTheWebStartPageAndOutFromSettings()
         {

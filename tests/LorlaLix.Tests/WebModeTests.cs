@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using Android.App;
-using Android.Webkit;
 using FileSystem;
 using LorlaLix.Example;
 using Xunit;
@@ -28,14 +27,6 @@ namespace LorlaLix.Tests
         {
             Common.PageIsWebInfo = null;
             File.Delete(CommonFileNameConst.JSON_PATH_KEY_RIREKI + ".json");
-        }
-
-        // the page's link on the first web view of the top screen
-        static void Link(string url)
-        {
-            int i = Host.Views().FindIndex(v => v is WebView);
-            Assert.True(i >= 0, "no web view; the screen shows: " + string.Join(" | ", Texts()));
-            Host.Execute("link " + (i + 1) + " " + url);
         }
 
         static bool Answered(string key, string value) =>
