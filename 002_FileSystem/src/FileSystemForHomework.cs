@@ -90,6 +90,7 @@ namespace FileSystem
             }
 
             if (contents.hwkInfo == null) contents.hwkInfo = new List<HwkRirekiEntity>();
+            contents.hwkInfo.RemoveAll(info => info.bookCd.Equals(bookCd) && info.homeworkKbn.Equals(homeworkKbn));
             var hwkEntity = new HwkRirekiEntity();
             hwkEntity.bookCd = bookCd;
             hwkEntity.homeworkKbn = homeworkKbn;

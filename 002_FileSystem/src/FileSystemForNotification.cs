@@ -39,7 +39,7 @@ namespace FileSystem
 			}
 
             contents.Rireki.Insert(0, notiData);
-            if (contents.Rireki.Count > contents.MaxCount)
+            while (contents.Rireki.Count > contents.MaxCount)
             {
                 contents.Rireki.RemoveAt(contents.Rireki.Count - 1);
             }

@@ -38,7 +38,7 @@ namespace FileSystem
                 if (rirekiData.countyCd.Equals(contents.Rireki[i].countyCd) &&
                     rirekiData.onlineGrpCd.Equals(contents.Rireki[i].onlineGrpCd))
                 {
-                    if (rirekiData.sectionInfo != null && rirekiData.sectionInfo.Count != contents.Rireki[i].sectionInfo.Count)
+                    if (rirekiData.sectionInfo != null && (contents.Rireki[i].sectionInfo == null || rirekiData.sectionInfo.Count != contents.Rireki[i].sectionInfo.Count))
                     {
                         contents.Rireki[i].sectionInfo = rirekiData.sectionInfo;
                         contents.Rireki[i].onlineGrpPic = rirekiData.onlineGrpPic;
@@ -153,7 +153,7 @@ namespace FileSystem
 
             if (retdata != null)
             {
-                retdata.detailInfo = GetReciteDetailInfo(fileFullPath, onlineGrpCd);
+                retdata.detailInfo = GetReciteDetailInfo(fileFullPath, retdata.onlineGrpCd);
             }
 
             return retdata;

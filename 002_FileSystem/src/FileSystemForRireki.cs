@@ -35,7 +35,7 @@ namespace FileSystem
             }
 
             contents.Rireki.Insert(0, rirekiData);
-            if (contents.Rireki.Count > contents.MaxCount)
+            while (contents.Rireki.Count > contents.MaxCount)
             {
                 contents.Rireki.RemoveAt(contents.Rireki.Count - 1);
             }

@@ -35,6 +35,10 @@ namespace LorlaLix.Tests
             Assert.Equal(FileSystemForRireki.RIREKI_MAX_COUNT_DEFAULT - 1, codes.Count);
             Assert.DoesNotContain("c0", codes);
             Assert.Single(codes, "c5");
+
+            FileSystemForRireki.ChgMaxCountForRireki(path, "", 2);
+            FileSystemForRireki.WriteJsonForRireki(path, "", new BookRirekiEntity { yqrCd = "c51" });
+            Assert.Equal(new[] { "c51", "c5" }, FileSystemForRireki.ReadJsonForRireki(path).Rireki.Select(r => r.yqrCd));
         }
 
         [Fact]
@@ -142,6 +146,31 @@ namespace LorlaLix.Tests
 
             FileSystemForReciteRireki.WriteJsonForReciteDetailRireki(path, grp, words());
             Assert.Equal(new[] { "0", "1" }, FileSystemForReciteRireki.GetReciteDetailInfo(path, "r1").Select(w => w.reciteKbn));
+        }
+
+        [Fact]
+        public void ReciteGroupGetsItsSectionsOnRewriteAndAnUnknownGroupFallsBackToTheFirstWithItsOwnWords()
+        {
+            string path = PathOf("recite_rireki");
+            FileSystemForReciteRireki.WriteJsonForReciteRireki(path, new ReciteGrpEntity { countyCd = "156", onlineGrpCd = "r1", title = "g" });
+            FileSystemForReciteRireki.WriteJsonForReciteRireki(path, new ReciteGrpEntity { countyCd = "156", onlineGrpCd = "r1", title = "g",
+                sectionInfo = new List<ReciteSectionEntity> { new ReciteSectionEntity() },
+                detailInfo = new List<ReciteDetailEntity> { new ReciteDetailEntity { countyCd = "156", onlineGrpCd = "r1", word = "apple" } } });
+
+            var grp = FileSystemForReciteRireki.GetReciteGrpInfo(path, "r9");
+            Assert.Equal("r1", grp.onlineGrpCd);
+            Assert.Single(grp.sectionInfo);
+            Assert.Equal("apple", grp.detailInfo.Single().word);
+        }
+
+        [Fact]
+        public void HomeworkSavedAgainStartsOverAtTheFirstQuestion()
+        {
+            string path = PathOf("homework");
+            FileSystemForHomework.WriteJsonForHwkHwkInfo(path, "b1", "1", new List<HwkTypeAEntity>());
+            FileSystemForHomework.WriteJsonForHwkHwkPosition(path, "b1", "1", 3);
+            FileSystemForHomework.WriteJsonForHwkHwkInfo(path, "b1", "1", new List<HwkTypeAEntity>());
+            Assert.Equal(0, FileSystemForHomework.ReadJsonForHwkHwkInfo(path, "b1", "1").position);
         }
     }
 }
