@@ -472,7 +472,7 @@ namespace ReadYQRCode
             {
                 temp = 3;
             }
-            if ((pixY - temp / 2) < 0 || (pixX - temp / 2) < 0 || ((pixY + temp) > pixels_temp.GetLength(0)) || ((pixX + temp) > pixels_temp.GetLength(0)))
+            if ((pixY - temp / 2) < 0 || (pixX - temp / 2) < 0 || ((pixY + temp) > pixels_temp.GetLength(0)) || ((pixX + temp) > pixels_temp.GetLength(1)))
             {
                 return result;
             }
@@ -725,15 +725,15 @@ namespace ReadYQRCode
             }
             try
             {
-                if ((pixels.GetLength(0) >= ((x + (countX * 5 / 6)) + 1)) && (pixels.GetLength(0) >= ((y + (countY * 5 / 6)) + 1)))
+                if ((pixels.GetLength(1) >= ((x + (countX * 5 / 6)) + 1)) && (pixels.GetLength(0) >= ((y + (countY * 5 / 6)) + 1)))
                 {
                     if ((pixels[y + (countY / 2), x + (countX / 2)] < 0) || GetDataOfCenterPoint(pixels, (y + (countY / 2)), (x + (countX / 2))))
                     {
-                        if (((x + ((countX * 5) / 6)) < pixels.GetLength(0)) && ((y + ((countY * 5) / 6)) < pixels.GetLength(0)) && IsPositionBlack(pixels, x + (countX / 6), y + (countY / 2), 3) && IsPositionBlack(pixels, x + ((countX * 5) / 6), y + (countY / 2), 3) && IsPositionBlack(pixels, x + (countX / 2), y + (countY / 6), 3) && IsPositionBlack(pixels, x + (countX / 2), y + ((countY * 5) / 6), 3) && IsPositionBlack(pixels, x + (countX / 6), y + (countY / 6), 3) && IsPositionBlack(pixels, x + (countX / 6), y + ((countY * 5) / 6), 3) && IsPositionBlack(pixels, x + ((countX * 5) / 6), y + (countY / 6), 3) && IsPositionBlack(pixels, x + ((countX * 5) / 6), y + ((countY * 5) / 6), 3))
+                        if (((x + ((countX * 5) / 6)) < pixels.GetLength(1)) && ((y + ((countY * 5) / 6)) < pixels.GetLength(0)) && IsPositionBlack(pixels, x + (countX / 6), y + (countY / 2), 3) && IsPositionBlack(pixels, x + ((countX * 5) / 6), y + (countY / 2), 3) && IsPositionBlack(pixels, x + (countX / 2), y + (countY / 6), 3) && IsPositionBlack(pixels, x + (countX / 2), y + ((countY * 5) / 6), 3) && IsPositionBlack(pixels, x + (countX / 6), y + (countY / 6), 3) && IsPositionBlack(pixels, x + (countX / 6), y + ((countY * 5) / 6), 3) && IsPositionBlack(pixels, x + ((countX * 5) / 6), y + (countY / 6), 3) && IsPositionBlack(pixels, x + ((countX * 5) / 6), y + ((countY * 5) / 6), 3))
                         {
                             result.x = (uint)(x + (countX / 2));
                             result.y = (uint)(y + (countY / 2));
-                            result.width = (uint)countY;
+                            result.width = (uint)countX;
                             result.height = (uint)countY;
                         }
                     }

@@ -11,6 +11,17 @@ namespace ReadYQRCode
             {
                 return flag;
             }
+            if (bookCode.Length == CommonConst.ISBN_LEN_10)
+            {
+                // ISBN-10 的校驗位：權重 10..2，mod 11（10 為 X）
+                int sum = 0;
+                for (int i = 0; i < 9; i++)
+                {
+                    sum += int.Parse(bookCode.Substring(i, 1)) * (10 - i);
+                }
+                int digit = (11 - (sum % 11)) % 11;
+                return bookCode.Substring(9, 1).Equals(digit == 10 ? "X" : digit.ToString());
+            }
             if (bookCode.Substring(bookCode.Length - 1, 1).Equals(GetDigitNum(bookCode.Substring(0, bookCode.Length - 1)).ToString()))
             {
                 flag = true;

@@ -26,8 +26,8 @@ namespace ReadYQRCode
             {
                 return null;
             }
-            //合成信息字符串
-            string infs = countryCode + bookCode.Substring(0, bookCode.Length - 1)
+            //合成信息字符串（ISBN-10 前加 978，轉為 ISBN-13 去掉校驗位的12位）
+            string infs = countryCode + (bookCode.Length == CommonConst.ISBN_LEN_10 ? "978" + bookCode.Substring(0, 9) : bookCode.Substring(0, bookCode.Length - 1))
                 + sectionCode.ToString().PadLeft(3, '0')
                 + snCode.ToString().PadLeft(3, '0');
 

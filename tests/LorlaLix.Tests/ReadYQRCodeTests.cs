@@ -33,9 +33,25 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void IsbnWithWrongCheckDigitGivesNull()
+        public void CodeAtTheRightOfAWideImageIsRead()
+        {
+            byte[] code = Draw(CreateYQRCode.CreateYQRCodeByInf("156", "9784062748681", 1, 2), 8, 40, out int width, out int height);
+            var wide = new byte[width * 3 * height];
+            for (int i = 0; i < wide.Length; i++) wide[i] = 255;
+            for (int y = 0; y < height; y++)
+                System.Array.Copy(code, y * width, wide, y * width * 3 + width * 2, width);
+
+            Assert.Equal("1569784062748681001002", BitmapBinary.CoverToStringByBytes(wide, width * 3, height));
+        }
+
+        [Fact]
+        public void IsbnWithWrongCheckDigitGivesNullAndATenDigitIsbnIsReadAsItsIsbn13()
         {
             Assert.Null(CreateYQRCode.CreateYQRCodeByInf("156", "9784062748682", 1, 2));
+            Assert.Null(CreateYQRCode.CreateYQRCodeByInf("156", "0141036144", 1, 2));
+
+            byte[] pixels = Draw(CreateYQRCode.CreateYQRCodeByInf("156", "0141036141", 1, 2), 8, 40, out int width, out int height);
+            Assert.Equal("1569780141036144001002", BitmapBinary.CoverToStringByBytes(pixels, width, height));
         }
 
         [Fact]
