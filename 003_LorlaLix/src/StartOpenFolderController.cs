@@ -57,7 +57,7 @@ namespace LorlaLix
                     bitmap = BitmapFactory.DecodeStream(stream);
                 }
 
-                if (SCREEN_MODE_AVATAR.Equals(ScreenMode))
+                if (SCREEN_MODE_AVATAR.Equals(ScreenMode) && bitmap != null)
                 {
                     // 頭像は正方形に切り取り、縮めて戻す
                     using (Stream stream = ContentResolver.OpenInputStream(data.Data))

@@ -12,6 +12,7 @@ namespace LorlaLix
 
         private float HeightOfHead;
         private List<BookMastInfoEntity> listOfRecommend;
+        private int shopLoadNo;  // 削除で作り直すたびに増やす（前の読み込みの続きは捨てる）
 
         public StartViewForBookShop(StartViewController controller, string title) : base(controller, title)
         {
@@ -104,6 +105,7 @@ namespace LorlaLix
             int maxCount = 60;
             int pageNo = 0;
             MyActivityIndicatorView indicatorView = null;
+            int loadNo = shopLoadNo;
             if (langCode.Equals(Common.Lang)) {
                 indicatorView = new MyActivityIndicatorView(Controller, View);
             }
@@ -112,6 +114,9 @@ namespace LorlaLix
                 Controller.RunOnUiThread(() => {
                     if (langCode.Equals(Common.Lang)) {
                         indicatorView.StopAnima();
+                    }
+                    if (loadNo != shopLoadNo) {
+                        return;
                     }
                     if (entityList != null && entityList.Count > 0) {
                         // ======================= new start
@@ -256,6 +261,7 @@ namespace LorlaLix
             string path = CommonFileNameConst.JSON_PATH_BOOK_RIREKI + Common.UserId + ".json";
             FileSystemForBookRireki.RemoveJsonForRireki(path, entity.bookCd);
             ScrollView.ForAddViews.RemoveAllViews();
+            shopLoadNo++;
             uiConfig(listOfRecommend);
             initForWebService(Controller.YqrCode, Common.Lang, 0);
         }

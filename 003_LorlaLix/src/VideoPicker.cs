@@ -13,7 +13,7 @@ namespace LorlaLix
 
         public Task<string> GetVideoFileAsync()
         {
-            var imageIntent = new Intent();
+            var imageIntent = new Intent(Intent.ActionGetContent);
             imageIntent.SetType("video/*");
 
             var ViewController = ShowVideoController.Current;

@@ -69,6 +69,9 @@ namespace LorlaLix
 			if (Element != null)
 			{
 				Element.UpdateStatus -= OnUpdateStatus;
+				Element.PlayRequested -= OnPlayRequested;
+				Element.PauseRequested -= OnPauseRequested;
+				Element.StopRequested -= OnStopRequested;
 			}
 
 			base.Dispose(disposing);

@@ -145,6 +145,7 @@ namespace LorlaLix
             }
             catch
             {
+                BaseService.ShowNetErrorMsgBox(controller);
             }
             return entity;
         }
@@ -354,7 +355,7 @@ namespace LorlaLix
                             {
                                 foreach(var item in entity)
                                 {
-                                    if (!string.IsNullOrEmpty(item.bookPic))
+                                    if (string.IsNullOrEmpty(item.bookPic))
                                     {
                                          item.bookPic = bookPic;
                                     }

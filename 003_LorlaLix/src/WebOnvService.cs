@@ -227,6 +227,7 @@ namespace LorlaLix
 
         internal static OnlinevSectionEntity setOnlinevSectionInfo(BaseController controller, byte[] picBytes, OnlinevSectionEntity detailInfo)
         {
+            OnlinevSectionEntity sectionInfo = null;
             try
             {
                 using (var service = new serverOnvService.DSBOnvServiceImplService())
@@ -241,15 +242,16 @@ namespace LorlaLix
                         var serializer = new DataContractJsonSerializer(typeof(FileSystem.OnlinevSectionEntity));
                         using (MemoryStream ms = new MemoryStream(Encoding.UTF8.GetBytes(strJson)))
                         {
-                            detailInfo = (FileSystem.OnlinevSectionEntity)serializer.ReadObject(ms);
+                            sectionInfo = (FileSystem.OnlinevSectionEntity)serializer.ReadObject(ms);
                         }
                     }
                 }
             }
             catch
             {
+                BaseService.ShowNetErrorMsgBox(controller);
             }
-            return detailInfo;
+            return sectionInfo;
         }
     }
 }

@@ -30,7 +30,7 @@ namespace LorlaLix
             {
                 using (var server = new serverSetService.DSBSetServiceImplService())
                 {
-                    var retStr = server.getFeedbackListInfo(BaseService.SetCtx(), 0, 50);
+                    var retStr = server.getFeedbackListInfo(BaseService.SetCtx(), currentPage, maxCount);
                     server.Dispose();
                     var jsonStr = BaseService.GetDataInfo(controller, retStr);
                     if (!string.IsNullOrEmpty(jsonStr))

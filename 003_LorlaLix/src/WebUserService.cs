@@ -337,6 +337,7 @@ namespace LorlaLix
             }
             catch
             {
+                result = false;
             }
 
             return result;

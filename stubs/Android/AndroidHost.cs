@@ -297,7 +297,7 @@ namespace Android.App
         {
             if (i.Action == Android.Provider.MediaStore.ActionImageCapture) return "camera";
             if (i.Action == Intent.ActionPick
-                || (i.Action == null && i.Type != null && (i.Type.StartsWith("image/") || i.Type.StartsWith("video/")))) return "gallery";
+                || (i.Action == Intent.ActionGetContent && i.Type != null && (i.Type.StartsWith("image/") || i.Type.StartsWith("video/")))) return "gallery";
             if (i.Action == Android.Speech.RecognizerIntent.ActionRecognizeSpeech) return "speech";
             return null;
         }

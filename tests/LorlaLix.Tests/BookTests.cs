@@ -120,6 +120,14 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
+        public void J9_SectionsWithoutTheirOwnPictureTakeTheBooks()
+        {
+            Data.sections[0].bookPic = "own.png";
+            var sections = WebMstService.getSectionListInfoByBookCd(null, "156", "9784062748681", "book.png");
+            Assert.Equal(new[] { "own.png", "book.png" }, sections.Select(s => s.bookPic));
+        }
+
+        [Fact]
         public void J9_SectionListShowsTabsItemsAndHomeworkAndATabFilters()
         {
             OpenBook("English Reader 1");

@@ -119,6 +119,9 @@ namespace LorlaLix.Tests
             Tap("camra");
             Tap(L("LANG_BTN_CHOOSE_PIC"));
             Assert.Equal("15", ((StartOpenFolderController)AndroidHost.TopActivity).ScreenMode);
+            Host.Execute("photo " + DSBServer.Server.DefaultDataPath);   // no picture: asked to choose again
+            WaitFor(() => Texts().Contains(L("LANG_TITLE_DETAIL_NO_DATA")));
+            Tap(L("LANG_BTN_SUBMIT"));
             Host.Execute("photo " + picture);
             WaitFor(() => AndroidHost.TopActivity is ShowSetController);
             // the pixels went as bytes with their size: the server made a PNG of them
