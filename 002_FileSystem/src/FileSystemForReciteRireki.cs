@@ -314,6 +314,7 @@ namespace FileSystem
             }
 
             int iCount = contents.Rireki.Count;
+            listOfGrpInfo = new List<ReciteGrpEntity>(listOfGrpInfo);  // 呼び出し元のリストは減らさない
 
             for (int i = iCount - 1; i >= 0; i--)
             {

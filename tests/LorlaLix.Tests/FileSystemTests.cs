@@ -161,6 +161,10 @@ namespace LorlaLix.Tests
             Assert.Equal("r1", grp.onlineGrpCd);
             Assert.Single(grp.sectionInfo);
             Assert.Equal("apple", grp.detailInfo.Single().word);
+
+            var server = new List<ReciteGrpEntity> { new ReciteGrpEntity { countyCd = "156", onlineGrpCd = "r1" }, new ReciteGrpEntity { countyCd = "156", onlineGrpCd = "r2" } };
+            FileSystemForReciteRireki.ClearOldReciteRireki(path, server);
+            Assert.Equal(new[] { "r1", "r2" }, server.Select(g => g.onlineGrpCd));
         }
 
         [Fact]
