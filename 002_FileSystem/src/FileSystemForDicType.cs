@@ -22,6 +22,7 @@ namespace FileSystem
                 };
             }
 
+            if (jsonObj.Types == null) jsonObj.Types = new List<DictionaryTypeEntity>();
             bool isches = true;
             int count = jsonObj.Types.Count;
 

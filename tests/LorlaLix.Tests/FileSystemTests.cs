@@ -101,6 +101,16 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
+        public void DictionaryTypeIsAddedToAStoredFileWithoutATypeList()
+        {
+            string path = PathOf("dic_type.json");
+            File.WriteAllText(path, "{\"typeForDic\":3}");
+            Assert.True(FileSystemForDicType.WriteJsonForDicType(path, new DictionaryTypeEntity { dicType = 10 }));
+            Assert.Equal(10, FileSystemForDicType.ReadJsonForDicType(path).Types.Single().dicType);
+            Assert.Equal(3, FileSystemForDicType.ReadJsonForDicType(path).typeForDic);
+        }
+
+        [Fact]
         public void NotificationsAreDedupedByRequestIdAndUpdatedInPlace()
         {
             string path = PathOf("notification.json");
