@@ -1015,7 +1015,7 @@ namespace LorlaLix
                                 title.AddSubview(titleOfSection);
                                 ScrollRecommend.AddSubview(title);
 
-                                if (i >= posOfCurrent)
+                                if (i <= posOfCurrent)
                                 {
                                     posOfSection = listOfSection.Count;
                                 }
@@ -1127,7 +1127,7 @@ namespace LorlaLix
                             // 进入覆盖容器
                             ScrollRecommend.AddSubview(itemLine);
 
-                            i = pos;
+                            i++;
                         }
                     });
                     pos++;
