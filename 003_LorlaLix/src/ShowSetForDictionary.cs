@@ -106,6 +106,10 @@ namespace LorlaLix
 									JsonDicTypeList.Add(entityList[i]);
 								}
 							}
+							if (JsonDicTypeList == null || JsonDicTypeList.Count == 0)
+							{
+								return;
+							}
 							JsonDicTypeList.Sort((x, y) => y.usedCount.CompareTo(x.usedCount));
 
 							if (string.IsNullOrEmpty(DicName.GetText()))
@@ -484,7 +488,7 @@ namespace LorlaLix
 
 			System.Threading.Tasks.Task.Run(() =>
 			{
-				DicSearchedInfoEntity entity = WebHtmlService.getDictionaryInfoByWord(Controller, word, entityType.dicType);
+				DicSearchedInfoEntity entity = entityType == null ? null : WebHtmlService.getDictionaryInfoByWord(Controller, word, entityType.dicType);
 
 				Controller.RunOnUiThread(() =>
 				{
@@ -561,7 +565,7 @@ namespace LorlaLix
 					btnReadWordMeaning.ClearBackgroundColor();
 					btnReadWordMeaning.SetBackgroundImage(Resource.Drawable.xiaoyin);
 					btnReadWordMeaning.Click += btnRead_Click;
-					Regex rx = new Regex("[(].*[)]");
+					Regex rx = new Regex("[(].*?[)]");
 					String strReplace = rx.Replace(entity1.word, "");
 					btnReadWordMeaning.objData = strReplace;
 					DicWebView.AddSubview(btnReadWordMeaning);

@@ -86,7 +86,10 @@ namespace LorlaLix
                         }
                     }
                 }
-                JsonDicTypeList.Sort(delegate(DictionaryTypeEntity x, DictionaryTypeEntity y) { return y.usedCount.CompareTo(x.usedCount); });
+                if (JsonDicTypeList != null)
+                {
+                    JsonDicTypeList.Sort(delegate(DictionaryTypeEntity x, DictionaryTypeEntity y) { return y.usedCount.CompareTo(x.usedCount); });
+                }
                 TransType = content.typeForTrans;
             }
             recognizer = new Recognizer(Controller, con.sr);
@@ -138,6 +141,10 @@ namespace LorlaLix
                                 }
                             }
 
+                            if (JsonDicTypeList == null || JsonDicTypeList.Count == 0)
+                            {
+                                return;
+                            }
                             JsonDicTypeList.Sort(delegate (DictionaryTypeEntity x, DictionaryTypeEntity y) { return y.usedCount.CompareTo(x.usedCount); });
                             if (string.IsNullOrEmpty(DicName.GetText()))
                             {
@@ -420,6 +427,11 @@ namespace LorlaLix
 
         private void toTranslator(bool isRightBtn)
         {
+            if (DicName.objData == null)
+            {
+                StatusArea.SetText(LANG.getString("LANG_SET_TRANS_STATUS_NONE"));
+                return;
+            }
             if (indicatorView != null)
             {
                 indicatorView.StopAnima();

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Threading;
 using Android.App;
 using Android.Views;
 using Android.Widget;
@@ -74,6 +76,40 @@ namespace LorlaLix.Tests
             WaitFor(() => Texts().Contains("English-Japanese"));
             Press("English-Japanese");
             Assert.Equal(new[] { "Chinese-English", "English-Japanese", "English-Chinese" }, Texts().Skip(Texts().IndexOf("English-Japanese") + 1));
+        }
+
+        [Fact]
+        public void WithoutADictionaryTypeTheScreensOpenAndFindNothing()
+        {
+            File.WriteAllText(CommonFileNameConst.JSON_PATH_DICTYPE, "{\"typeForDic\":0,\"typeForTrans\":0}"); // a stored file without a type list
+            Data.dicTypes.Clear();
+            Start();
+            Tap("toDic");
+            Search("book");
+            WaitFor(() => Texts().Contains(L("LANG_SET_HTML_DIC_NODATA")));
+            Host.Execute("back");
+            Tap("toTrans");
+            Host.Execute("type " + Index(v => v is EditText) + " 我喜欢苹果");
+            Tap("FaYi");
+            WaitFor(() => Texts().Contains(L("LANG_SET_TRANS_STATUS_NONE")));
+        }
+
+        [Theory]
+        [InlineData("toDic")]
+        [InlineData("toTrans")]
+        public void TypesStoredMeanwhileByTheOtherScreenLeaveTheScreenRunning(string tool)
+        {
+            Start();
+            var held = new ManualResetEventSlim();
+            var answer = new ManualResetEventSlim();
+            new Thread(() => { lock (Data) { held.Set(); answer.Wait(15000); } }).Start(); // the server slow to answer
+            held.Wait();
+            Tap(tool);
+            foreach (var type in Data.dicTypes) // meanwhile the other screen stores the types, so none is new here
+                FileSystemForDicType.WriteJsonForDicType(CommonFileNameConst.JSON_PATH_DICTYPE, type);
+            answer.Set();
+            Host.Settle(1000);
+            Assert.DoesNotContain(Records(), r => r.StartsWith("exception"));
         }
 
         [Fact]
