@@ -170,6 +170,8 @@ namespace LorlaLix
                         break;
                     // 放开动作
                     case MotionEventActions.Up:
+                        newX = e.Event.GetX();
+                        newY = e.Event.GetY();
                         if (Math.Abs(newX - oldX) < INTERVAL / 4 && Math.Abs(newY - oldY) < INTERVAL / 4)
                         {
                             if (isLeft)

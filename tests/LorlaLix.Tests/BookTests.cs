@@ -261,6 +261,11 @@ namespace LorlaLix.Tests
                 Do("touch " + row + " " + t);
             Assert.DoesNotContain(" (1-1)Animals Picture Book", Texts());
             WaitFor(() => FileSystemForRireki.ReadJsonForRireki(Rireki)?.Rireki.Select(r => r.yqrCd).SequenceEqual(new[] { Reader11 }) == true);
+
+            row = Host.Views().FindIndex(v => (v as TextView)?.Text == " 1-1 Good morning") + 2; // a quick tap: no move between press and release
+            Do("touch " + row + " down 300 100");
+            Do("touch " + row + " up 300 100");
+            WaitFor(() => AndroidHost.TopActivity is ShowDetailViewController);
         }
     }
 }
