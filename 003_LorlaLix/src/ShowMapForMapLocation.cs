@@ -120,11 +120,13 @@ namespace LorlaLix
                 {
                     while (BackgroundThreadOn)
                     {
-                        ListNewAddUserInfo = WebUserService.getNewGPSUserList(Controller, Common.UserInfoApp.userId);
-						int oldListCount = ListUserInfo == null ? 0 : ListUserInfo.Count;
-						ListUserInfo = WebUserService.getGPSUserList(Controller, Common.UserInfoApp.userId);
+                        List<GPSUserEntity> listNewAddUserInfo = WebUserService.getNewGPSUserList(Controller, Common.UserInfoApp.userId);
+						List<GPSUserEntity> listUserInfo = WebUserService.getGPSUserList(Controller, Common.UserInfoApp.userId);
                         Controller.RunOnUiThread(() =>
                         {
+							ListNewAddUserInfo = listNewAddUserInfo;
+							int oldListCount = ListUserInfo == null ? 0 : ListUserInfo.Count;
+							ListUserInfo = listUserInfo;
 							int newListCount = ListUserInfo == null ? 0 : ListUserInfo.Count;
 							if (oldListCount != newListCount )
 							{
@@ -555,9 +557,10 @@ namespace LorlaLix
 				MyActivityIndicatorView indicatorView = new MyActivityIndicatorView(Controller, UserScrollView);
 				System.Threading.Tasks.Task.Run(() =>
 				{
-					ListUserInfo = WebUserService.getGPSUserList(Controller, Common.UserInfoApp.userId);
+					List<GPSUserEntity> listUserInfo = WebUserService.getGPSUserList(Controller, Common.UserInfoApp.userId);
 					Controller.RunOnUiThread(() =>
 					{
+						ListUserInfo = listUserInfo;
 						indicatorView.StopAnima();
 						if (ListUserInfo != null && ListUserInfo.Count > 0)
 						{
@@ -600,7 +603,6 @@ namespace LorlaLix
                 NotificationView = null;
             }
 			MyButton nowSelected = (MyButton)sender;
-			int i = 0;
 			for (int j = UserScrollView.ForAddViews.ChildCount - 1; j >= 0; j--)
 			{
 				Android.Views.View item = UserScrollView.ForAddViews.GetChildAt(j);
@@ -610,12 +612,11 @@ namespace LorlaLix
 					{
 						item.SetBackgroundColor(Android.Graphics.Color.Yellow);
 					}
-					else if (i > 0)
+					else if (j > 0)
 					{
 						((MyButton)item).ClearBackgroundColor();
 					}
 				}
-				i++;
 			}
 			GPSUserEntity userInfo = (GPSUserEntity)nowSelected.objData;
 			foreach (GPSUserEntity item in ListUserInfo)
