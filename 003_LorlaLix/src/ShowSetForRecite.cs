@@ -235,7 +235,7 @@ namespace LorlaLix
                         }
 
                         int detailCount = WebHwkService.getReciteDetailInfoListCount(Controller, entity.countyCd, entity.onlineGrpCd);
-                        if (detailCount != entity.detailInfo.Count)
+                        if (detailCount != entity.detailInfo?.Count)
                         {
                             grpInfoList = WebHwkService.getReciteGrpList(Controller);
 
@@ -496,15 +496,15 @@ namespace LorlaLix
             MyView tableContent = null;
 
             float everyTrItemHeight = allView.LayoutParameters.Width / 3;
-            if(this.grpInfoList != null)
+            if(listBookInfo != null)
             {
                 tableContent = new MyView(Controller);
                 tableContent.ClearBackgroundColor();
                 tableContent.SetFrame(0, 0, tableView.LayoutParameters.Width, 
-                    ((((this.grpInfoList.Count) / 3) + 1) * everyTrItemHeight < tableView.LayoutParameters.Height ? tableView.LayoutParameters.Height : (((this.grpInfoList.Count) / 3) + 1) * everyTrItemHeight) + 2 * CommonConst.INTERVAL);
+                    ((((listBookInfo.Count) / 3) + 1) * everyTrItemHeight < tableView.LayoutParameters.Height ? tableView.LayoutParameters.Height : (((listBookInfo.Count) / 3) + 1) * everyTrItemHeight) + 2 * CommonConst.INTERVAL);
                 tableView.AddSubview(tableContent);
 
-                for (int i = 0; i < this.grpInfoList.Count; i++)
+                for (int i = 0; i < listBookInfo.Count; i++)
                 {
                     if (i % 3 == 0)
                     {
