@@ -603,6 +603,7 @@ namespace LorlaLix
                 NotificationView = null;
             }
 			MyButton nowSelected = (MyButton)sender;
+			int i = 0;
 			for (int j = UserScrollView.ForAddViews.ChildCount - 1; j >= 0; j--)
 			{
 				Android.Views.View item = UserScrollView.ForAddViews.GetChildAt(j);
@@ -617,6 +618,7 @@ namespace LorlaLix
 						((MyButton)item).ClearBackgroundColor();
 					}
 				}
+				i++;
 			}
 			GPSUserEntity userInfo = (GPSUserEntity)nowSelected.objData;
 			foreach (GPSUserEntity item in ListUserInfo)
