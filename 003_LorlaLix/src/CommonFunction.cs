@@ -19,6 +19,10 @@ namespace LorlaLix
     {
         private const BindingFlags MemberFlags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 
+        // JSから触れるメンバー（画面間の受渡しデータと、JS用のメソッド）
+        private static readonly string[] JsVariables = { "FromPage", "ToPage", "ScreenMode", "BackToInfo", "YqrCode", "ObjectData" };
+        private static readonly string[] JsMethods = { "CallSetMethodByJs", "CallGetMethodByJs", "GetCommonInfo" };
+
         /// <summary>
         /// dp → px
         /// </summary>
@@ -115,10 +119,23 @@ namespace LorlaLix
         //-------------------JSから（文字列でクラスのメンバーを操作）-------------------
 
         /// <summary>
+        /// 二つのURLが同じオリジン（スキーム・ホスト・ポート）か
+        /// </summary>
+        public static bool IsSameOrigin(string url1, string url2)
+        {
+            return Uri.TryCreate(url1, UriKind.Absolute, out Uri uri1) && Uri.TryCreate(url2, UriKind.Absolute, out Uri uri2)
+                && Uri.Compare(uri1, uri2, UriComponents.SchemeAndServer, UriFormat.SafeUnescaped, StringComparison.OrdinalIgnoreCase) == 0;
+        }
+
+        /// <summary>
         /// 文字列からクラスインスタンスに値をセット
         /// </summary>
         public static void setClassInfoByString(BaseController obj, string name, string value)
         {
+            if (Array.IndexOf(JsVariables, name) < 0)
+            {
+                return;
+            }
             value = Uri.UnescapeDataString(value ?? string.Empty);
             FieldInfo field = obj.GetType().GetField(name, MemberFlags);
             if (field != null)
@@ -138,6 +155,10 @@ namespace LorlaLix
         /// </summary>
         public static object getClassInfoByString(BaseController obj, string name)
         {
+            if (Array.IndexOf(JsVariables, name) < 0)
+            {
+                return string.Empty;
+            }
             object result = null;
             FieldInfo field = obj.GetType().GetField(name, MemberFlags);
             if (field != null)
@@ -174,6 +195,10 @@ namespace LorlaLix
         // 引数の数が合うメソッドを呼ぶ（引数一つのメソッドには「,」で分けた文字列を戻して渡す）
         private static object InvokeByString(BaseController obj, string name, string[] args)
         {
+            if (Array.IndexOf(JsMethods, name) < 0)
+            {
+                return null;
+            }
             args = args ?? new string[0];
             foreach (MethodInfo method in obj.GetType().GetMethods(MemberFlags))
             {

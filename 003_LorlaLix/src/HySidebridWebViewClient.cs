@@ -15,6 +15,7 @@ namespace LorlaLix
         public delegate void FromJsHandler(string url);
         BaseController Controller;
         private MyView waitingFor;
+        private string pageUrl;   // アプリが開いたページ（app:// はこのページと同じオリジンからのみ受け付ける）
         public static FromJsHandler FromJsLoading;
         MyActivityIndicatorView IndicatorView;
         public HySidebridWebViewClient(BaseController controller,MyView myView, FromJsHandler fromJsLoading, MyActivityIndicatorView indicatorView)
@@ -30,7 +31,10 @@ namespace LorlaLix
             var protain = url.Substring(0, 6);
             if (protain.Equals("app://"))
             {
-                FromJsLoading(url);
+                if (CommonFunction.IsSameOrigin(view.Url, pageUrl))
+                {
+                    FromJsLoading(url);
+                }
             }
             else
             {
@@ -41,6 +45,10 @@ namespace LorlaLix
 
         public override void OnPageStarted(WebView view, string url, Bitmap favicon)
         {
+            if (pageUrl == null)
+            {
+                pageUrl = url;
+            }
             base.OnPageStarted(view, url, favicon);
         }
 

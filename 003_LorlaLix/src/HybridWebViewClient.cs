@@ -7,6 +7,7 @@ namespace LorlaLix
     {
         private BaseController Controller;
         private MyView waitingFor;
+        private string pageUrl;   // アプリが開いたページ（app:// はこのページと同じオリジンからのみ受け付ける）
 
         public FromJsHandler FromJsLoading;
 
@@ -22,7 +23,10 @@ namespace LorlaLix
         {
             if (url.Substring(0, 6).Equals("app://"))
             {
-                FromJsLoading(url);
+                if (CommonFunction.IsSameOrigin(view.Url, pageUrl))
+                {
+                    FromJsLoading(url);
+                }
             }
             else
             {
@@ -34,6 +38,10 @@ namespace LorlaLix
 
         public override void OnPageStarted(WebView view, string url, Bitmap favicon)
         {
+            if (pageUrl == null)
+            {
+                pageUrl = url;
+            }
             base.OnPageStarted(view, url, favicon);
         }
 

@@ -93,5 +93,17 @@ namespace LorlaLix.Tests
             Link("app://action_connect?getvariable=FromPage");
             Assert.True(Answered("FromPage", "to_start"));
         }
+
+        [Fact]
+        public void BridgeTakesLinksOnlyFromTheAppsOwnPageAndOnlyForItsMembers()
+        {
+            Start();
+            var start = (StartViewController)AndroidHost.TopActivity;
+            Link("app://action_connect?setvariable=IsReStart=True");
+            Assert.False(start.IsReStart);
+            Link("http://other.example/news"); // the page opens another site in its view
+            Link("app://action_connect?setvariable=ScreenMode=3");
+            Assert.Equal("", start.ScreenMode);
+        }
     }
 }
