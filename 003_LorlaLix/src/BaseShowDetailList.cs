@@ -197,7 +197,7 @@ namespace LorlaLix
                 {
                     string[] paramArray = paramaArray[2].Split(",");
                     object info = CommonFunction.getClassMethod(Controller, paramaArray[1], paramArray);
-                    string jsStr = string.Format("javascript:WEB_COMMON.doLinkPageByApp('{0}','{1}');", paramaArray[1], info);
+                    string jsStr = string.Format("javascript:WEB_COMMON.doLinkPageByApp('{0}','{1}');", paramaArray[1], HttpUtility.JavaScriptStringEncode(info.ToString()));
                     resultView.EvaluateJavascript(jsStr);
                 }
                 else if ("chgtitle".Equals(paramaArray[0]))

@@ -181,7 +181,7 @@ namespace LorlaLix
                     //クラスメソッド取得
                     var paramTemp = paramList[2].Split(",");
                     var ret = CommonFunction.getClassMethod(Controller, paramList[1], paramTemp);
-                    string jsStr = string.Format("javascript:WEB_COMMON.doLinkPageByApp('{0}','{1}');", paramList[1], ret);
+                    string jsStr = string.Format("javascript:WEB_COMMON.doLinkPageByApp('{0}','{1}');", paramList[1], HttpUtility.JavaScriptStringEncode(ret.ToString()));
 
                     resultView.EvaluateJavascript(jsStr);
                 }

@@ -151,7 +151,7 @@ namespace LorlaLix
                 {
                     string[] objInfo = arr[2].Split(",");
                     object ret = CommonFunction.getClassMethod(Controller, arr[1], objInfo);
-                    String js = string.Format("javascript:WEB_COMMON.doLinkPageByApp('{0}','{1}');", arr[1], ret);
+                    String js = string.Format("javascript:WEB_COMMON.doLinkPageByApp('{0}','{1}');", arr[1], HttpUtility.JavaScriptStringEncode(ret.ToString()));
                     resultView.EvaluateJavascript(js);
                 }
                 else if ("chgtitle".Equals(arr[0]))

@@ -263,7 +263,7 @@ namespace LorlaLix {
                 } else if ("getmethod".Equals(jsInfos[0])) {
                     string[] param = jsInfos[2].Split(",");
                     object returnObj = CommonFunction.getClassMethod(Controller, jsInfos[1], param);
-                    string Js2 = string.Format("javascript:WEB_COMMON.doLinkPageByApp('{0}','{1}');", jsInfos[1], returnObj);
+                    string Js2 = string.Format("javascript:WEB_COMMON.doLinkPageByApp('{0}','{1}');", jsInfos[1], HttpUtility.JavaScriptStringEncode(returnObj.ToString()));
                     resultView.EvaluateJavascript(Js2);
                     Console.Out.WriteLine(Js2);
 
@@ -411,11 +411,12 @@ namespace LorlaLix {
                 for (int i = 0; i < Common.ListNotification.Count; i++) {
                     if (Common.ListNotification[i].requestId.Equals(infos[1])) {
                         target = Common.ListNotification[i];
+                        Common.ListNotification.RemoveAt(i);
                         break;
                     }
                 }
                 if(target!= null) {
-                    FileSystem.FileSystemForNotification.UpdateFromNotification(CommonFileNameConst.JSON_PATH_NOTIFICATION, target);
+                    FileSystem.FileSystemForNotification.DeleteFromNotification(CommonFileNameConst.JSON_PATH_NOTIFICATION, target);
                 }
             }
         }

@@ -237,7 +237,7 @@ namespace LorlaLix
                 {
                     string[] paramNameArr = paramArr[2].Split(",");
                     object returnStr = CommonFunction.getClassMethod(Controller, paramArr[1], paramNameArr);
-                    string js = string.Format("javascript:WEB_COMMON.doLinkPageByApp('{0}','{1}');", paramArr[1], returnStr);
+                    string js = string.Format("javascript:WEB_COMMON.doLinkPageByApp('{0}','{1}');", paramArr[1], HttpUtility.JavaScriptStringEncode(returnStr.ToString()));
                     resultView.EvaluateJavascript(js);
                 }
                 else if ("chgtitle".Equals(paramArr[0]) && this.LabelTile != null)

@@ -376,7 +376,7 @@ namespace LorlaLix
                 }
 
                 //成功というときにサーバに戻るは情報
-                string url = string.Format("javascript:WEB_COMMON.doLinkPageByApp('{0}','{1}');", FromPage, ScreenMode + "__" + YqrCode);
+                string url = string.Format("javascript:WEB_COMMON.doLinkPageByApp('{0}','{1}');", FromPage, System.Web.HttpUtility.JavaScriptStringEncode(ScreenMode + "__" + YqrCode));
                 viewForWeb.resultView.EvaluateJavascript(url);
                 System.Console.Out.WriteLine(url);
             }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using Android.App;
 using FileSystem;
@@ -104,6 +105,27 @@ namespace LorlaLix.Tests
             Link("http://other.example/news"); // the page opens another site in its view
             Link("app://action_connect?setvariable=ScreenMode=3");
             Assert.Equal("", start.ScreenMode);
+        }
+
+        [Fact]
+        public void StartPageGetsItsCodeBackAsWrittenAndDeletesANotification()
+        {
+            var old = new NotificationEntity { requestId = "T0001", title = "Old news" };
+            FileSystemForNotification.WriteJsonForNotification(CommonFileNameConst.JSON_PATH_NOTIFICATION, old);
+            Common.ListNotification = new List<NotificationEntity> { old };
+            Data.pageIsWeb.showSetForSetting.ispage = "1";
+            Start();
+            Link("app://action_connect?setmethod=CallSetMethodByJs=deletenotification__T0001");
+            Assert.DoesNotContain(Common.ListNotification, n => n.requestId == "T0001");
+            Assert.DoesNotContain(FileSystemForNotification.ReadJsonForNotification(CommonFileNameConst.JSON_PATH_NOTIFICATION).Rireki, n => n.requestId == "T0001");
+
+            Link("app://action_connect?setvariable=YqrCode=Tom%27s");
+            Link("app://action_connect?setvariable=ScreenMode=3");
+            Link("app://action_connect?segue=to_set");
+            WaitFor(() => AndroidHost.TopActivity is ShowSetController);
+            Link("app://action_finish");
+            WaitFor(() => AndroidHost.TopActivity is StartViewController);
+            Assert.True(Answered("to_start", "3__Tom\\u0027s"));
         }
     }
 }
