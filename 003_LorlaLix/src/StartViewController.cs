@@ -110,7 +110,7 @@ namespace LorlaLix
                 CommonToolBar.ScanBtnTouchUP();
                 // Webからデータを受取る
                 System.Threading.Tasks.Task.Run(() => { 
-                    while (true)
+                    while (!IsDestroyed)
                     {
                         //最新バージョンを確認する
                         // バージョンを取得する

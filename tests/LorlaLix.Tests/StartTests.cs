@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Android.App;
 using Android.Graphics;
@@ -128,6 +129,23 @@ namespace LorlaLix.Tests
             Host.Execute("back");
             Host.Execute("back");
             WaitFor(() => Texts().Contains((all.Count - 1).ToString()));
+        }
+
+        [Fact]
+        public void AStartPageThatIsGoneStopsItsVersionCheck()
+        {
+            var calls = new System.IO.StringWriter();
+            Fixture.Server.Log = calls;
+            try
+            {
+                Start();
+                Start(); // the next start: the first start page is gone
+                Thread.Sleep(4000); // the check repeats every 3 s
+                lock (calls) calls.GetStringBuilder().Clear();
+                Thread.Sleep(6500);
+                lock (calls) Assert.InRange(Regex.Matches(calls.ToString(), "Set.getNewVersion").Count, 1, 3);
+            }
+            finally { Fixture.Server.Log = null; }
         }
 
         static MyLabel Label(string text) => Host.Views().OfType<MyLabel>().First(l => l.Text == text);
