@@ -848,7 +848,7 @@ namespace LorlaLix
 
                 WebClient myWebClient = new WebClient();
                 myWebClient.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(downloadClient_DownloadListCompleted);
-                myWebClient.DownloadFileAsync(new System.Uri(url), filePath);
+                myWebClient.DownloadFileAsync(new System.Uri(url), filePath, filePath);
 
 
             }
@@ -862,6 +862,11 @@ namespace LorlaLix
 
         private void downloadClient_DownloadListCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
+            //失敗・中断の場合、途中までのファイルを残さない（次回にダウンロードし直す）
+            if (e.Error != null || e.Cancelled)
+            {
+                System.IO.File.Delete((string)e.UserState);
+            }
             WebClient client = (WebClient)sender;
             if (client != null)
             {

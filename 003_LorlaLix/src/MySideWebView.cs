@@ -32,6 +32,8 @@ namespace LorlaLix
         public void SetFrame(float left,float top,float width,float height)
         {
             LayoutParameters = new ViewGroup.LayoutParams((int)width,(int)height);
+            SetX(left);
+            SetY(top);
         }
 
         public void SetHidden(bool isHidden)
@@ -66,6 +68,10 @@ namespace LorlaLix
             else if (parent is MyScrollView)
             {
                 ((MyScrollView)parent).RemoveView(child);
+            }
+            else if (parent is ViewGroup)
+            {
+                ((ViewGroup)parent).RemoveView(child);
             }
             AddView(child, new AbsoluteLayout.LayoutParams(child.LayoutParameters.Width,child.LayoutParameters.Height,((int)child.Left), ((int)child.Top)));
         }

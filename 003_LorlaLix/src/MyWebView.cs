@@ -38,6 +38,8 @@ namespace LorlaLix
         public void SetFrame(float left, float top, float width, float height)
         {
             this.LayoutParameters = new ViewGroup.LayoutParams((int)width, (int)height);
+            this.SetX(left);
+            this.SetY(top);
         }
 
         public void SetHidden(bool isHidden)
@@ -74,6 +76,10 @@ namespace LorlaLix
             else if (parent is MyScrollView)
             {
                 ((MyScrollView)parent).RemoveView(child);
+            }
+            else if (parent is ViewGroup)
+            {
+                ((ViewGroup)parent).RemoveView(child);
             }
 
             AddView(child, new Android.Widget.AbsoluteLayout.LayoutParams(child.LayoutParameters.Width,
