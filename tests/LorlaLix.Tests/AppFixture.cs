@@ -25,7 +25,7 @@ namespace LorlaLix.Tests
         public AppFixture()
         {
             Assert.Contains("lorlalix-tests-home", DataDir);
-            // each start of the app leaves its polling loops on pool threads for the life of the process, as on a device
+            // the app polls on pool threads: its notification poll for the life of the process, as on a device
             ThreadPool.SetMinThreads(32, 32);
             Directory.CreateDirectory(DataDir);
             Server.Start(0);
