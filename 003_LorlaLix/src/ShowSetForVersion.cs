@@ -77,7 +77,7 @@ namespace LorlaLix
 				if (!string.IsNullOrEmpty(versionInfo))
 				{
 					Controller.RunOnUiThread(delegate {
-						if (string.Compare(versionInfo, nowVersion, StringComparison.Ordinal) <= 0)
+						if (new Version(versionInfo).CompareTo(new Version(nowVersion)) <= 0)
 						{
 							VersionNew.Text = LANG.getString("LANG_SET_NOW_VERSION");
 						}
