@@ -187,6 +187,7 @@ namespace LorlaLix
             {
                 if (String.IsNullOrEmpty(et.Text.Trim()))
                 {
+                    MessageBoxOk = null;
                     Show(context, "Warning", "Please input something.", "OK");
                     return;
                 }

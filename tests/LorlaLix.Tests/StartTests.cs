@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using Android.App;
@@ -100,6 +101,35 @@ namespace LorlaLix.Tests
             Assert.DoesNotContain(Records(), r => r.StartsWith("open URL"));
             Tap(L("LANG_MSG_BTN_DOWNLOAD"));
             Assert.Contains("open URL " + CommonFileNameConst.LINK_ANDROID_SHOP_CHINA, Records());
+        }
+
+        [Fact]
+        public void InputDialogLeftEmptyThenTheWarningsOkCallsNoHandler()
+        {
+            Start();
+            var got = new List<string>();
+            var top = AndroidHost.TopActivity;
+            AndroidHost.Post(() => MessageBox.Show(top, "Name", "Your name?", "OK", "Cancel", got.Add));
+            Host.Settle();
+            Tap("OK", true);
+            Assert.Contains("Please input something.", Texts());
+            Tap("OK", true);
+            Assert.Empty(got);
+        }
+
+        [Fact]
+        public void VersionPageComparesEachPartAsANumber()
+        {
+            Start();
+            Tap(L("LANG_TOOLBAR_MY"));
+            Tap(L("LANG_VERSION_INFO"));
+            var page = (BaseController)AndroidHost.TopActivity;
+            string installed = Common.Version;
+            Common.Version = "1.9.0";    // installed 1.9.0, the server has 1.10.0
+            Data.version["2"] = "1.10.0";
+            AndroidHost.Post(() => { new ShowSetForVersion(page.View, page, L("LANG_VERSION_INFO")); Common.Version = installed; });
+            WaitFor(() => Texts().Contains(string.Format(L("LANG_SET_NEW_VERSION"), "1.10.0")));
+            Assert.Contains(L("LANG_SET_VERSION_UPDATE"), Texts());
         }
 
         [Fact]
