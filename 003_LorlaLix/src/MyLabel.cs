@@ -354,7 +354,7 @@ namespace LorlaLix
                 //一行中文字算幾個字
                 for (int j = 0; j < str.Length; j++)
                 {
-                    if (isOneByteChar(str.Substring(j, 1)))
+                    if (isOneByteChar(char.IsSurrogatePair(str, j) ? str.Substring(j++, 2) : str.Substring(j, 1)))
                     {
                         oneSize++;
                     }

@@ -174,6 +174,7 @@ namespace LorlaLix.Tests
         [Fact]
         public void J30_HelpListsTheServersHelpAndShowsOne()
         {
+            Data.help[1].content += " \U0001F600";    // a character outside the basic plane
             StartOnMy();
             Tap(L("LANG_USER_HELP"));
             Press(L("LANG_TITLE_HELP"));
