@@ -3,7 +3,6 @@ using Android.Content;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Runtime;
-using Android.Support.V4.Content;
 using Android.Views;
 using Android.Widget;
 using CommonTool;
@@ -74,7 +73,7 @@ namespace LorlaLix
         public void SetImageWithColor(Int32 img, Android.Graphics.Color color)
         {
             SetImageFromFile(img);
-            SetColorFilter(new Android.Graphics.Color(ContextCompat.GetColor(Controller, (Int32)color)), PorterDuff.Mode.SrcIn);
+            SetColorFilter(color, PorterDuff.Mode.SrcIn);
         }
 
         public void ClearImageFromFile()
