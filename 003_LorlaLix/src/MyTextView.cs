@@ -81,7 +81,7 @@ namespace LorlaLix
         public void SetRectForAutoHeight(float x, float y, float width)
         {
             this.Gravity = GravityFlags.Left | GravityFlags.CenterVertical;
-            SetFrame ((int)x, (int)y, (int)width, -1);
+            SetFrame ((int)x, (int)y, (int)width, ViewGroup.LayoutParams.WrapContent);
         }
 
         public void SetText(String text)
