@@ -164,6 +164,11 @@ namespace LorlaLix
 
                  Controller.RunOnUiThread(() =>
                  {
+                     if (timer != null)
+                     {
+                         timer.Stop();
+                         Controller.SubViewClose(resultView);
+                     }
                      resultView = new MyView(Controller);
                      resultView.SetFrame(0, 0, Common.ScreenWidth, Common.ScreenHeight);
                      resultView.SetBackgroundColor(Color.Argb(125,0,0,0));

@@ -178,6 +178,11 @@ namespace LorlaLix
 
                     btnQus1.Click += (object a, EventArgs e) =>
                     {
+                        if (timer != null)
+                        {
+                            timer.Stop();
+                            Controller.SubViewClose(resultView);
+                        }
                         resultView = new MyView(Controller);
                         resultView.SetFrame(0, 0, Common.ScreenWidth, Common.ScreenHeight);
                         resultView.SetBackgroundColor(Color.Argb(125,0,0,0));

@@ -95,6 +95,18 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
+        public void A1_TwoAnswersWithinTheResultsTwoSecondsLeaveNoResultOpen()
+        {
+            OpenType(CommonConst.START_FOR_HOMEWORK_TYPE_A_1);
+            var q = Data.hwkA.First(x => x.homeworkKbn == "1");
+            WaitFor(() => Texts().Contains(q.title));
+            string wrong = q.selItemList.First(s => s.selItem != q.answer).selItem;
+            Tap(wrong);
+            Tap(wrong);
+            WaitFor(() => !Shows("hwk_hint_ng"));
+        }
+
+        [Fact]
         public void A2_StrokesDrawOnTheCanvasAndTheCheckShowsTheCross()
         {
             OpenType(CommonConst.START_FOR_HOMEWORK_TYPE_A_2);
