@@ -186,7 +186,7 @@ namespace LorlaLix
 
                      resultView.AddSubview(iv);
 
-                     if (result == null)
+                     if (result == null || listHwkInfo == null)
                      {
                          iv.SetImageFromFile(2131165331);
                      }

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Android.App;
 using Android.Graphics;
@@ -10,9 +11,14 @@ using Xunit;
 namespace LorlaLix.Tests
 {
     /// <summary>J21 homework: the menu (to_hwk) and the four types A1, A2, A4, B1 (to_hwk_detail).</summary>
-    public class HomeworkTests : AppTest
+    public class HomeworkTests : AppTest, IDisposable
     {
         public HomeworkTests(AppFixture fixture) : base(fixture) { }
+
+        public void Dispose() => Environment.SetEnvironmentVariable("DSB_SERVER_URL", Fixture.Server.BaseUrl);
+
+        // the web services out of reach (a refused port) until the test ends
+        static void Offline() => Environment.SetEnvironmentVariable("DSB_SERVER_URL", "http://127.0.0.1:1/");
 
         static string HwkFile => CommonFileNameConst.JSON_PATH_HOMEWORK;
         const string BookCd = "9784062748681";
@@ -22,7 +28,7 @@ namespace LorlaLix.Tests
         static bool Shows(string img) => Host.Views().Any(v => Host.Describe(v).Contains("img=" + img));
 
         /// <summary>Home "homework" (no book chosen yet) → the book → the type's page.</summary>
-        void OpenType(string kbn)
+        void OpenType(string kbn, bool offline = false)
         {
             Start();
             WaitFor(() => Shows("toWorkbook"));
@@ -30,6 +36,7 @@ namespace LorlaLix.Tests
             WaitFor(() => Texts().Contains(BookMei));
             Tap(BookMei);
             WaitFor(() => Texts().Contains(KbnMei(kbn)));
+            if (offline) Offline();
             Tap(KbnMei(kbn));
             WaitFor(() => AndroidHost.TopActivity is ShowHwkDetailController);
         }
@@ -126,6 +133,15 @@ namespace LorlaLix.Tests
             Tap(L("LANG_HWKDETAIL_BTN_NEXT"));
             Assert.Contains(qs[1].title, Texts());
             Assert.Equal(1, FileSystemForHomework.ReadJsonForHwkHwkInfo(HwkFile, BookCd, "2").position);
+        }
+
+        [Fact]
+        public void A2_CheckWhenTheQuestionsCouldNotBeHadShowsTheCross()
+        {
+            OpenType(CommonConst.START_FOR_HOMEWORK_TYPE_A_2, offline: true);
+            WaitFor(() => Texts().Contains(L("LANG_MSG_NETSTATE")));
+            Tap("to detail");
+            Assert.True(Shows("hwkdetail_no"));
         }
 
         [Fact]
