@@ -1019,7 +1019,7 @@ namespace LorlaLix
                     Lvl.SetTextAlignment(GravityFlags.Center);
                     settingView.AddSubview(Lvl);
 
-                    int cnt = ((sectionList.Count + 1) % 2 == 0) ? (sectionList.Count + 1) / 2 : (sectionList.Count + 1) / 2 + 1;
+                    int cnt = sectionList == null ? 1 : ((sectionList.Count + 1) % 2 == 0) ? (sectionList.Count + 1) / 2 : (sectionList.Count + 1) / 2 + 1;
                     float w = (float)((settingView.LayoutParameters.Width / 2 - CommonConst.INTERVAL) / 2 - 0.5 * CommonConst.INTERVAL);
                     float h = (float)(w * 0.6);
                     MyScrollView scrollView = new MyScrollView(Controller, settingView);

@@ -191,5 +191,16 @@ namespace LorlaLix.Tests
             Assert.Contains(Host.Views(), v => v is MyButton b && b.Text == read);
             Assert.Contains(Host.Views(), v => v is MyLabel l && l.Text == cards.Single(c => c != read));
         }
+
+        [Fact]
+        public void B1_SettingsOpenWhenTheSectionsCouldNotBeHad()
+        {
+            OpenType(CommonConst.START_FOR_HOMEWORK_TYPE_B_1);
+            WaitFor(() => Records().Any(r => r.StartsWith("speak ") || r.StartsWith("play ")));
+            Offline();
+            Tap("b_btn_menu_g");
+            WaitFor(() => Texts().Contains(L("LANG_MSG_NETSTATE")));
+            Assert.Contains(L("LANG_DETAIL_VIEW_TTL_ALL"), Texts());
+        }
     }
 }
