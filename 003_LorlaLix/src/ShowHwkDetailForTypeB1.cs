@@ -476,6 +476,11 @@ namespace LorlaLix
             {
                 if (Controller.IsClosed)
                 {
+                    if (timer != null)
+                    {
+                        timer.Stop();
+                        timer = null;
+                    }
                     if (timerOfPlay != null)
                     {
                         timerOfPlay.Stop();
