@@ -71,7 +71,7 @@ namespace LorlaLix
             Task.Run(() =>
             {
                 // 更新用户信息
-                Common.UserInfoApp = WebUserService.SetUserInfo(Controller, entity, null, 0, 0);
+                Common.UserInfoApp = WebUserService.SetUserInfo(Controller, entity, null, 0, 0) ?? Common.UserInfoApp;
 
                 // 回UI线程， 取消动画
                 Controller.RunOnUiThread(() =>
