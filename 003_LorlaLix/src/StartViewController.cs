@@ -83,13 +83,13 @@ namespace LorlaLix
                          // 初めて起動する場合、「バージョン情報」を　シャープにセットする
                          string version = FileSystemForUserInfo.ReadJsonForNewVersion(CommonFileNameConst.JSON_PATH_USER);
 
-                         if (string.IsNullOrEmpty(version) || version.CompareTo(Common.Version) < 0)
+                         if (string.IsNullOrEmpty(version) || new System.Version(version).CompareTo(new System.Version(Common.Version)) < 0)
                          {
                              version = Common.Version;
                              FileSystemForUserInfo.WriteJsonForNewVersion(CommonFileNameConst.JSON_PATH_USER, version);
                          }
 
-                         if (!string.IsNullOrEmpty(newVersion) && string.Compare(version, newVersion) < 0)
+                         if (!string.IsNullOrEmpty(newVersion) && new System.Version(version).CompareTo(new System.Version(newVersion)) < 0)
                          {
                              MessageBox.Show(this,
                                     LANG.getString("LANG_MSG_WARNING"),
@@ -134,13 +134,13 @@ namespace LorlaLix
                             // 初めて起動する場合、「バージョン情報」を　シャープにセットする
                             string version = FileSystemForUserInfo.ReadJsonForNewVersion(CommonFileNameConst.JSON_PATH_USER);
 
-                            if (string.IsNullOrEmpty(version) || version.CompareTo(Common.Version) < 0)
+                            if (string.IsNullOrEmpty(version) || new System.Version(version).CompareTo(new System.Version(Common.Version)) < 0)
                             {
                                 version = Common.Version;
                                 FileSystemForUserInfo.WriteJsonForNewVersion(CommonFileNameConst.JSON_PATH_USER, version);
                             }
 
-                            if (!string.IsNullOrEmpty(newVersion) && string.Compare(version, newVersion) < 0)
+                            if (!string.IsNullOrEmpty(newVersion) && new System.Version(version).CompareTo(new System.Version(newVersion)) < 0)
                             {
                                 MessageBox.Show(this,
                                        LANG.getString("LANG_MSG_WARNING"),

@@ -92,6 +92,16 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
+        public void J2_AVersionWithATwoDigitPartIsNewerThanTheOneLastOffered()
+        {
+            FileSystemForUserInfo.WriteJsonForNewVersion(UserFile, "1.9.0");
+            Data.version["2"] = "1.10.0";
+            Start(newVersion: true);
+            WaitFor(() => AndroidHost.OpenDialogs.Count > 0);
+            Assert.Contains(string.Format(L("LANG_MSG_VERSION"), "1.10.0"), Texts());
+        }
+
+        [Fact]
         public void BothStartDialogsAtOnceEachButtonCallsItsOwnHandler()
         {
             FileSystemForUserInfo.WriteJsonForPrivacyPolicy(UserFile, false);
