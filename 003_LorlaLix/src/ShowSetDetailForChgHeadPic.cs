@@ -113,7 +113,7 @@ namespace LorlaLix
             Task.Run(() =>
             {
                 // 更新用户信息
-                Common.UserInfoApp = WebUserService.SetUserInfo(Controller, entity, imgData, selectBitmap.Width, selectBitmap.Height);
+                Common.UserInfoApp = WebUserService.SetUserInfo(Controller, entity, imgData, selectBitmap.Width, selectBitmap.Height) ?? Common.UserInfoApp;
 
                 // 回UI线程， 取消动画
                 Controller.RunOnUiThread(() =>
