@@ -153,7 +153,7 @@ namespace LorlaLix
         {
             float borderWidth = 0;
             //簡易版の場合
-            if (small)
+            if (small && picUrl?.Length >= 4)
             {
                 picUrl = picUrl.Substring(0, picUrl.Length - 4) + "_sml" + picUrl.Substring(picUrl.Length - 4, 4);
             }
@@ -163,7 +163,7 @@ namespace LorlaLix
         /// WebClient による非同期通信を使った画像の表示
         /// </summary>
         /// <param name="targetType">1:FitSizeの場合</param>
-        public static void ShowUriPictureAsync(string picUrl, object imageFace, string targetType, float borderWidth)
+        public static void ShowUriPictureAsync(string picUrl, object imageFace, string targetType, float borderWidth, bool retried = false)
         {
             if (string.IsNullOrEmpty(picUrl)) return;
             try
@@ -220,14 +220,14 @@ namespace LorlaLix
                         }
                         catch
                         {
-                            ShowUriPictureAsync(picUrl, imageFace, targetType);
+                            if (!retried) ShowUriPictureAsync(picUrl, imageFace, targetType, borderWidth, true);
                         }
                     }
                 };
             }
             catch
             {
-                ShowUriPictureAsync(picUrl, imageFace, targetType);
+                if (!retried) ShowUriPictureAsync(picUrl, imageFace, targetType, borderWidth, true);
             }
         }
         #endregion

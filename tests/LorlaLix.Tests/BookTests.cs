@@ -234,6 +234,35 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
+        public void J8_AMissingOrMalformedCoverIsTriedTwiceAndTheShopStillShows()
+        {
+            var log = new StringWriter();
+            Fixture.Server.Log = log;
+            try
+            {
+                Data.books[0].bookPic = Base + "files/nocover.png";
+                Data.books[1].bookPic = "nocover.png";
+                Start();
+                Tap("书城");
+                WaitFor(() => Texts().Contains("Animals Picture Book"));
+                System.Threading.Thread.Sleep(1000);
+                int shown = Texts().Count(t => t == "English Reader 1");    // each cover's view
+                int tries;
+                lock (log) tries = log.ToString().Split('\n').Count(l => l.Contains("GET /files/nocover.png 404"));
+                Assert.InRange(tries, 1, 2 * shown);
+            }
+            finally { Fixture.Server.Log = null; }
+        }
+
+        [Fact]
+        public void J11_APictureSectionShowsAllItsItemsWhenAPictureIsMissing()
+        {
+            Data.items.Single(i => i.title == "pig").content = "";
+            OpenSection("Animals Picture Book", " 1-1 Farm animals", "horse");
+            Assert.DoesNotContain(Records(), r => r.StartsWith("exception"));
+        }
+
+        [Fact]
         public void J7_HistoryListsNewestFirstReopensAndDeletesAfterASwipe()
         {
             Start();
