@@ -7,20 +7,23 @@ namespace LorlaLix
 {
 	public static class CommonFileControl
 	{
-		public static void SaveToPhotosAlbum(Bitmap bmp)
+		public static bool SaveToPhotosAlbum(Bitmap bmp)
 		{
 			//获取SDCard目录
 			try
 			{
 				string strDir = Android.OS.Environment.ExternalStorageDirectory?.ToString() + "/DCIM/DSB/";
+				Directory.CreateDirectory(strDir);
 
-				using (FileStream os = new FileStream(strDir + "TEST.jpg", FileMode.CreateNew))
+				using (FileStream os = new FileStream(strDir + "TEST.jpg", FileMode.Create))
 				{
 					bmp.Compress(Bitmap.CompressFormat.Jpeg, 95, os);
 				}
+				return true;
 			}
 			catch (Exception)
 			{
+				return false;
 			}
 		}
 		public static void SaveJpgToCommonFolder(object file, string picJpgName){ 

@@ -263,6 +263,21 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
+        public void SavingAPhotoTwiceKeepsTheSecond()
+        {
+            Android.Graphics.Bitmap Photo(int color)
+            {
+                var b = Android.Graphics.Bitmap.CreateBitmap(4, 4, Android.Graphics.Bitmap.Config.Argb8888);
+                for (int i = 0; i < 16; i++) b.SetPixel(i % 4, i / 4, color);
+                return b;
+            }
+            CommonFileControl.SaveToPhotosAlbum(Photo(unchecked((int)0xFF0000FF)));
+            CommonFileControl.SaveToPhotosAlbum(Photo(unchecked((int)0xFFFF0000)));
+            var saved = Android.Graphics.BitmapFactory.DecodeFile(Path.Combine(Android.OS.Environment.ExternalStorageDirectory.ToString(), "DCIM", "DSB", "TEST.jpg"));
+            Assert.True(Android.Graphics.Color.GetRedComponent(saved.GetPixel(0, 0)) > 200);
+        }
+
+        [Fact]
         public void J7_HistoryListsNewestFirstReopensAndDeletesAfterASwipe()
         {
             Start();
