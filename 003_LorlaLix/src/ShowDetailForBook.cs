@@ -622,6 +622,14 @@ namespace LorlaLix
                         });
                     });
                 }
+                else
+                {
+                    Controller.RunOnUiThread(() =>
+                    {
+                        indicatorView.StopAnima();
+                        Controller.PerformSegue("to_start", Controller);
+                    });
+                }
             });
         }
         #endregion

@@ -580,6 +580,15 @@ namespace LorlaLix
                         });
                     });
                 }
+                else
+                {
+                    Controller.RunOnUiThread(() =>
+                    {
+                        indicatorView.StopAnima();
+                        //TOPページに戻る（IDに正確なデータがない場合）
+                        Controller.PerformSegue("to_start", Controller);
+                    });
+                }
             });
         }
 

@@ -105,6 +105,14 @@ namespace LorlaLix
                                 }
                             });
                         }
+                        else
+                        {
+                            RunOnUiThread(() =>
+                            {
+                                indicatorView.StopAnima();
+                                PerformSegue("to_start", this);
+                            });
+                        }
                     });
                 }
                 else

@@ -255,11 +255,40 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
+        public void J10_ASectionWhoseBookIsGoneFromTheServerGoesBack()
+        {
+            OpenSection("English Reader 1", " 1-1 Good morning", "Good morning, Tom! Good morning, Lily!");
+            Data.books.RemoveAll(b => b.bookCd == "9784062748681");
+            Tap("btn_Arrow");
+            WaitFor(() => AndroidHost.TopActivity is ShowDetailListViewController);
+        }
+
+        [Fact]
+        public void J11_APictureSectionWhoseBookIsGoneFromTheServerGoesBack()
+        {
+            var next = Data.details.Single(d => d.bookCd == "9787544253994");
+            Data.details.Add(new DetailInfoEntity { countryCd = next.countryCd, bookCd = next.bookCd, sectionBang = "1", snBang = "2", snTitle = "1-2 More animals", bookViewKbn = "1" });
+            OpenSection("Animals Picture Book", " 1-1 Farm animals", "horse");
+            Data.books.RemoveAll(b => b.bookCd == "9787544253994");
+            Tap("btn_Arrow");
+            WaitFor(() => AndroidHost.TopActivity is ShowDetailListViewController);
+        }
+
+        [Fact]
         public void J11_APictureSectionShowsAllItsItemsWhenAPictureIsMissing()
         {
             Data.items.Single(i => i.title == "pig").content = "";
             OpenSection("Animals Picture Book", " 1-1 Farm animals", "horse");
             Assert.DoesNotContain(Records(), r => r.StartsWith("exception"));
+        }
+
+        [Fact]
+        public void J5_AScannedCodeOfNoBookGoesBackToStart()
+        {
+            Start();
+            Tap("scanBtn");
+            Do("photo " + Picture("9780000000002"));
+            WaitFor(() => AndroidHost.TopActivity is StartViewController);
         }
 
         [Fact]
