@@ -539,7 +539,7 @@ namespace LorlaLix
                                     {
                                         ShowTxt.Add(detailInfo.content);
                                     }
-                                    for (int i = 0; i < detailItemInfo.Count; i++)
+                                    for (int i = 0; detailItemInfo != null && i < detailItemInfo.Count; i++)
                                     {
                                         ShowTxt.Add(detailItemInfo[i].content);
                                     }

@@ -438,7 +438,10 @@ namespace LorlaLix
                                 indicatorView.StopAnima();
                                 if (detailInfo != null)
                                 {
-                                    ShowDownloadIcon();
+                                    if (detailItemInfo != null)
+                                    {
+                                        ShowDownloadIcon();
+                                    }
 
                                     // 詳細書籍情報を閲覧履歴に保存
                                     string filePath = CommonFileNameConst.JSON_PATH_RIREKI + Common.UserId + ".json";

@@ -135,7 +135,7 @@ namespace LorlaLix
 
             label1.SetFrame((float)width + CommonTool.CommonConst.INTERVAL * 5 / 20, 0, (float)(bView.LayoutParameters.Width - (width + CommonTool.CommonConst.INTERVAL * 5 / 20)), (float)(height / 2));
 
-            foreach(var s in listSection)
+            foreach(var s in listSection ?? new List<FileSystem.OnlinevSectionEntity>())
             {
                 if(entity.sectionBang.Equals(s.sectionBang))
                 {

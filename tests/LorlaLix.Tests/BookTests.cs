@@ -283,6 +283,23 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
+        public void J10_J11_SectionsShowWhenTheirItemListFails()
+        {
+            Data.items.Add(null);    // the server fails the item list
+            Start();
+            Tap("scanBtn");
+            Do("photo " + Picture("9787544253994"));
+            WaitFor(() => AndroidHost.TopActivity is ShowDetailViewController && Texts().Count(t => t == "1-1 Farm animals") == 2);
+            Tap("OK", true);    // the network error box
+            Do("back");
+            WaitFor(() => AndroidHost.TopActivity is StartViewController);
+            Tap("scanBtn");
+            Do("photo " + Picture("9784062748681"));
+            WaitFor(() => AndroidHost.TopActivity is ShowDetailViewController && Texts().Contains("Good morning, Tom! Good morning, Lily!"));
+            Assert.DoesNotContain(Records(), r => r.StartsWith("exception"));
+        }
+
+        [Fact]
         public void J5_AScannedCodeOfNoBookGoesBackToStart()
         {
             Start();

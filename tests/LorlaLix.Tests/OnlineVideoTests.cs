@@ -88,6 +88,16 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
+        public void J16_LessonsShowWhenTheSectionListFails()
+        {
+            Data.onvSections.Add(null);    // the server fails the section list
+            OpenOnlineTab();
+            TapEntry(Data.onvGrps[0].title);
+            WaitFor(() => Texts().Contains(" In the park") && Texts().Contains(" Breakfast"));
+            Assert.DoesNotContain(Records(), r => r.StartsWith("exception"));
+        }
+
+        [Fact]
         public void J16_GroupWithoutLessonsShowsAnEmptyList()
         {
             OpenOnlineTab();
