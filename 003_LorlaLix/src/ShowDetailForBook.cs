@@ -774,7 +774,7 @@ namespace LorlaLix
                         }
                         catch
                         {
-                            return;
+                            //表示できない画像は飛ばして次へ
                         }
                     }
                     ShowDetailInfoAsync(listInfo, ++position, currentY);

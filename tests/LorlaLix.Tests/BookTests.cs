@@ -264,6 +264,15 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
+        public void J10_AnImageThatCannotBeLoadedIsSkippedAndTheTextsAfterItShow()
+        {
+            Data.items[0].content = Base + "files/missing.png";
+            Data.items[1].content = "Tom meets Lily in the morning.";
+            OpenSection("English Reader 1", " 1-1 Good morning", "Good morning, Tom! Good morning, Lily!");
+            WaitFor(() => Texts().Contains("Tom meets Lily in the morning."));
+        }
+
+        [Fact]
         public void J11_APictureSectionWhoseBookIsGoneFromTheServerGoesBack()
         {
             var next = Data.details.Single(d => d.bookCd == "9787544253994");
