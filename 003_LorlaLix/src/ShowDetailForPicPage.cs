@@ -1123,7 +1123,7 @@ namespace LorlaLix
                     return;
                 }, null);
             }
-            else if (position > 0)
+            else if (position > 0 || downloadClient != null)
             {
                 isStop = true;
                 StopDownLoadList();
@@ -1296,7 +1296,7 @@ namespace LorlaLix
                 }
             }
 
-            if (downloadClient != null)
+            if (downloadClient == sender)
             {
                 //dispose前に破棄しないとアプリが落ちる
                 downloadClient.Dispose();

@@ -36,6 +36,7 @@ namespace LorlaLix
         private bool isStop = false;
         private int position = 0;
         private int positionSub = 0;
+        private bool isMainDone = false;
         private long countOfDownload = 0;
 
         public ShowDetailListForBook(RelativeLayout view, BaseController controller, string title)
@@ -287,7 +288,7 @@ namespace LorlaLix
             }
             else
             {//ダウンロードを取消するため、キンセルかをチェックします。
-                if (this.position > 0)
+                if (this.position > 0 || this.downloadClient != null)
                 {
                     this.isStop = true;
                     this.StopDownLoadList();
@@ -296,6 +297,7 @@ namespace LorlaLix
                 {//ダウンロード機能を開始する
                     this.position = 0;
                     this.isStop = false;
+                    this.isMainDone = false;
 
                     this.StartDownLoadList();
                 }
@@ -350,7 +352,7 @@ namespace LorlaLix
             string folder = string.Empty;
             string filePath = string.Empty;
 
-            if (String.IsNullOrEmpty(urlPath))
+            if (String.IsNullOrEmpty(urlPath) || this.isMainDone)
             {
                 if (detailItemInfo[actPosition].selItemList != null && detailItemInfo[actPosition].selItemList.Count > 0)
                 {
@@ -372,6 +374,7 @@ namespace LorlaLix
                         {
                             this.position++;
                             this.positionSub = 0;
+                            this.isMainDone = false;
                         }
                         else
                         {
@@ -384,6 +387,10 @@ namespace LorlaLix
                         }
                     }
                 }
+                else
+                {
+                    this.position++;
+                }
             }
             else
             {
@@ -394,6 +401,17 @@ namespace LorlaLix
                 {
                     this.position++;
                 }
+                else
+                {//本体の後にサブ項目をダウンロードする
+                    this.isMainDone = true;
+                }
+            }
+
+            //ダウンロードするものがない場合、次へ
+            if (String.IsNullOrEmpty(filePath))
+            {
+                this.downloadClient_DownloadListCompleted(this, new AsyncCompletedEventArgs(null, false, null));
+                return;
             }
 
 

@@ -2,6 +2,8 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using Android.App;
 using Android.Widget;
 using CommonTool;
@@ -233,6 +235,18 @@ namespace LorlaLix.Tests
             Assert.DoesNotContain("Book Shop A", Texts());
         }
 
+        // a loopback port that takes a download's connection and never answers: the download runs until it is cancelled
+        static TcpListener Stall()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            return l;
+        }
+
+        static string Url(TcpListener l, string name) => "http://127.0.0.1:" + ((IPEndPoint)l.LocalEndpoint).Port + "/" + name;
+
+        static bool Shows(string image) => ViewWith(image) > 0;
+
         [Fact]
         public void J8_AMissingOrMalformedCoverIsTriedTwiceAndTheShopStillShows()
         {
@@ -315,6 +329,76 @@ namespace LorlaLix.Tests
             Tap("scanBtn");
             Do("photo " + Picture("9780000000002"));
             WaitFor(() => AndroidHost.TopActivity is StartViewController);
+        }
+
+        [Fact]
+        public void J13_ASecondTapDuringTheFirstEntrysDownloadStopsIt()
+        {
+            var stall = Stall();
+            try
+            {
+                Data.items.Single(i => i.title == "cow").audioPath = Url(stall, "files/cow.mp3");
+                OpenBook("Animals Picture Book");
+                WaitFor(() => Shows("cloud_icon_off"));
+                Tap("cloud_icon_off");
+                WaitFor(() => Shows("cloud_icon_on1"));
+                Tap("cloud_icon_on1");
+                WaitFor(() => Shows("cloud_icon_off"));
+                Assert.False(Directory.Exists(Path.Combine(Personal, "9787544253994")));
+            }
+            finally { stall.Stop(); }
+        }
+
+        [Fact]
+        public void J13_PictureListDownloadATapDuringADownloadStopsIt()
+        {
+            var stall = Stall();
+            try
+            {
+                Data.items.Single(i => i.title == "cow").audioPath = Url(stall, "files/cow.mp3");
+                OpenSection("Animals Picture Book", " 1-1 Farm animals", "horse");
+                Tap("download");
+                WaitFor(() => Shows("download_on"));
+                Tap("download_on");    // the first item is still loading
+                WaitFor(() => !Shows("download_on") && Shows("download"));
+            }
+            finally { stall.Stop(); }
+        }
+
+        [Fact]
+        public void J13_PictureListDownloadTappedDuringTheSectionsDownloadStopsThatOne()
+        {
+            var stall = Stall();
+            try
+            {
+                Data.details.Single(d => d.bookCd == "9787544253994").audioPath = Url(stall, "files/farm.mp3");
+                OpenSection("Animals Picture Book", " 1-1 Farm animals", "horse");
+                Tap("download", true);     // the section's file
+                WaitFor(() => Shows("download_on"));
+                Tap("download");           // the list's
+                WaitFor(() => !Shows("download_on") && !Shows("download_ok"));
+                Assert.DoesNotContain(Records(), r => r.StartsWith("exception"));
+            }
+            finally { stall.Stop(); }
+        }
+
+        [Fact]
+        public void J13_SectionDownloadTappedDuringThePictureListsDownloadStopsThatOne()
+        {
+            TcpListener list = Stall(), section = Stall();
+            try
+            {
+                Data.items.Single(i => i.title == "horse").audioPath = Url(list, "files/horse.mp3");   // the list's second file
+                Data.details.Single(d => d.bookCd == "9787544253994").audioPath = Url(section, "files/farm.mp3");
+                OpenSection("Animals Picture Book", " 1-1 Farm animals", "horse");
+                Tap("download");           // the list's
+                WaitFor(() => File.Exists(Path.Combine(Personal, "9787544253994", "1569787544253994001001", "1569787544253994001001001.mp3")));
+                Tap("download", true);     // the section's file
+                list.Stop();
+                WaitFor(() => !Shows("download_on"));
+                Assert.DoesNotContain(Records(), r => r.StartsWith("exception"));
+            }
+            finally { list.Stop(); section.Stop(); }
         }
 
         [Fact]
