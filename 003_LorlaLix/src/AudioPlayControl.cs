@@ -21,7 +21,7 @@ namespace LorlaLix
 		/// <value><c>true</c> if is playing; otherwise, <c>false</c>.</value>
 		public bool IsPlaying{get;set;}
 		/// <summary>
-		/// 如果用户切换了页面和对象，强制结束了播放，则此字段为True
+		/// 如果用户切换了页面和对象，强制结束了播放（或无法播放），则此字段为True
 		/// </summary>
 		/// <value><c>true</c> 为停止运行状态 <c>false</c> [正常]/[刚刚停止].</value>
 		public bool IsStop{get;set;}
@@ -239,6 +239,7 @@ namespace LorlaLix
 				};
 				player.Completion += (sender, e) =>
 				{
+					IsPlaying = false;
 					// Callback
 					if (AudioFinishCallback != null)
 					{
@@ -253,6 +254,15 @@ namespace LorlaLix
 			catch (Exception ex)
 			{
 				Console.Out.WriteLine(ex.StackTrace);
+				// 无法播放时，释放播放器并作为强制结束通知
+				if (player != null)
+				{
+					player.Release();
+					player = null;
+				}
+				IsStop = true;
+				if (AudioFinishCallback != null)
+					AudioFinishCallback();
 			}
 		}
 
@@ -263,8 +273,11 @@ namespace LorlaLix
 		/// <param name="e">E.</param>
 		void PlayerTimer_Elapsed (object sender, System.Timers.ElapsedEventArgs e)
 		{
-			TotalTime = player.Duration;
-			CurrentTime = player.CurrentPosition;
+			MediaPlayer current = player;
+			if (current == null)
+				return;
+			TotalTime = current.Duration;
+			CurrentTime = current.CurrentPosition;
 			if(AudioTimeUpdateCallback != null)
 				AudioTimeUpdateCallback();
 		}

@@ -855,6 +855,11 @@ namespace LorlaLix
             {
                 BtnAudioPlay.SetBackgroundImage(Resource.Drawable.icon_audio);
                 ShowAndioControlBar(false);
+                //再生できなかった場合もWAITTING停止
+                if (indicatorAudio != null)
+                {
+                    indicatorAudio.StopAnima();
+                }
                 if (audioPlay != null && audioPlay.IsStop)
                 {
                     return;

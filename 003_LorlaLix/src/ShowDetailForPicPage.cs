@@ -896,6 +896,10 @@ namespace LorlaLix
             {
                 for (int i = 0; i < AndioControlView.ChildCount; i++)
                 {
+                    if (audioPlay == null)
+                    {
+                        return;
+                    }
                     View view = AndioControlView.GetChildAt(i);
                     if (view is MyLabel)
                     {
@@ -946,6 +950,11 @@ namespace LorlaLix
             {
                 BtnAudioPlay.SetBackgroundImage(Resource.Mipmap.play);
                 ShowAndioControlBar(false);
+                // 再生できなかった場合もインジゲータを止める
+                if (indicatorAudio != null)
+                {
+                    indicatorAudio.StopAnima();
+                }
                 if (audioPlay != null && audioPlay.IsStop)
                 {
                     return;
