@@ -539,7 +539,7 @@ namespace LorlaLix
                                     {
                                         ShowTxt.Add(detailInfo.content);
                                     }
-                                    for (int i = 0; i < detailItemInfo.Count; i++)
+                                    for (int i = 0; detailItemInfo != null && i < detailItemInfo.Count; i++)
                                     {
                                         ShowTxt.Add(detailItemInfo[i].content);
                                     }
@@ -620,6 +620,14 @@ namespace LorlaLix
                                 }
                             });
                         });
+                    });
+                }
+                else
+                {
+                    Controller.RunOnUiThread(() =>
+                    {
+                        indicatorView.StopAnima();
+                        Controller.PerformSegue("to_start", Controller);
                     });
                 }
             });
@@ -766,7 +774,7 @@ namespace LorlaLix
                         }
                         catch
                         {
-                            return;
+                            //表示できない画像は飛ばして次へ
                         }
                     }
                     ShowDetailInfoAsync(listInfo, ++position, currentY);
@@ -847,6 +855,11 @@ namespace LorlaLix
             {
                 BtnAudioPlay.SetBackgroundImage(Resource.Drawable.icon_audio);
                 ShowAndioControlBar(false);
+                //再生できなかった場合もWAITTING停止
+                if (indicatorAudio != null)
+                {
+                    indicatorAudio.StopAnima();
+                }
                 if (audioPlay != null && audioPlay.IsStop)
                 {
                     return;

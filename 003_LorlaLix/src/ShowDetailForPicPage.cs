@@ -438,7 +438,10 @@ namespace LorlaLix
                                 indicatorView.StopAnima();
                                 if (detailInfo != null)
                                 {
-                                    ShowDownloadIcon();
+                                    if (detailItemInfo != null)
+                                    {
+                                        ShowDownloadIcon();
+                                    }
 
                                     // 詳細書籍情報を閲覧履歴に保存
                                     string filePath = CommonFileNameConst.JSON_PATH_RIREKI + Common.UserId + ".json";
@@ -578,6 +581,15 @@ namespace LorlaLix
                             });
 
                         });
+                    });
+                }
+                else
+                {
+                    Controller.RunOnUiThread(() =>
+                    {
+                        indicatorView.StopAnima();
+                        //TOPページに戻る（IDに正確なデータがない場合）
+                        Controller.PerformSegue("to_start", Controller);
                     });
                 }
             });
@@ -884,6 +896,10 @@ namespace LorlaLix
             {
                 for (int i = 0; i < AndioControlView.ChildCount; i++)
                 {
+                    if (audioPlay == null)
+                    {
+                        return;
+                    }
                     View view = AndioControlView.GetChildAt(i);
                     if (view is MyLabel)
                     {
@@ -934,6 +950,11 @@ namespace LorlaLix
             {
                 BtnAudioPlay.SetBackgroundImage(Resource.Mipmap.play);
                 ShowAndioControlBar(false);
+                // 再生できなかった場合もインジゲータを止める
+                if (indicatorAudio != null)
+                {
+                    indicatorAudio.StopAnima();
+                }
                 if (audioPlay != null && audioPlay.IsStop)
                 {
                     return;
@@ -1111,7 +1132,7 @@ namespace LorlaLix
                     return;
                 }, null);
             }
-            else if (position > 0)
+            else if (position > 0 || downloadClient != null)
             {
                 isStop = true;
                 StopDownLoadList();
@@ -1284,7 +1305,7 @@ namespace LorlaLix
                 }
             }
 
-            if (downloadClient != null)
+            if (downloadClient == sender)
             {
                 //dispose前に破棄しないとアプリが落ちる
                 downloadClient.Dispose();

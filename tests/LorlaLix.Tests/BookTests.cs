@@ -2,6 +2,8 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using Android.App;
 using Android.Widget;
 using CommonTool;
@@ -239,6 +241,187 @@ namespace LorlaLix.Tests
             Tap("Book Shop B");
             Assert.Contains("open URL https://shop-b.example/book/9784062748681", Records());
             Assert.DoesNotContain("Book Shop A", Texts());
+        }
+
+        // a loopback port that takes a download's connection and never answers: the download runs until it is cancelled
+        static TcpListener Stall()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            return l;
+        }
+
+        static string Url(TcpListener l, string name) => "http://127.0.0.1:" + ((IPEndPoint)l.LocalEndpoint).Port + "/" + name;
+
+        static bool Shows(string image) => ViewWith(image) > 0;
+
+        [Fact]
+        public void J8_AMissingOrMalformedCoverIsTriedTwiceAndTheShopStillShows()
+        {
+            var log = new StringWriter();
+            Fixture.Server.Log = log;
+            try
+            {
+                Data.books[0].bookPic = Base + "files/nocover.png";
+                Data.books[1].bookPic = "nocover.png";
+                Start();
+                Tap("书城");
+                WaitFor(() => Texts().Contains("Animals Picture Book"));
+                System.Threading.Thread.Sleep(1000);
+                int shown = Texts().Count(t => t == "English Reader 1");    // each cover's view
+                int tries;
+                lock (log) tries = log.ToString().Split('\n').Count(l => l.Contains("GET /files/nocover.png 404"));
+                Assert.InRange(tries, 1, 2 * shown);
+            }
+            finally { Fixture.Server.Log = null; }
+        }
+
+        [Fact]
+        public void J10_ASectionWhoseBookIsGoneFromTheServerGoesBack()
+        {
+            OpenSection("English Reader 1", " 1-1 Good morning", "Good morning, Tom! Good morning, Lily!");
+            Data.books.RemoveAll(b => b.bookCd == "9784062748681");
+            Tap("btn_Arrow");
+            WaitFor(() => AndroidHost.TopActivity is ShowDetailListViewController);
+        }
+
+        [Fact]
+        public void J10_AnImageThatCannotBeLoadedIsSkippedAndTheTextsAfterItShow()
+        {
+            Data.items[0].content = Base + "files/missing.png";
+            Data.items[1].content = "Tom meets Lily in the morning.";
+            OpenSection("English Reader 1", " 1-1 Good morning", "Good morning, Tom! Good morning, Lily!");
+            WaitFor(() => Texts().Contains("Tom meets Lily in the morning."));
+        }
+
+        [Fact]
+        public void J11_APictureSectionWhoseBookIsGoneFromTheServerGoesBack()
+        {
+            var next = Data.details.Single(d => d.bookCd == "9787544253994");
+            Data.details.Add(new DetailInfoEntity { countryCd = next.countryCd, bookCd = next.bookCd, sectionBang = "1", snBang = "2", snTitle = "1-2 More animals", bookViewKbn = "1" });
+            OpenSection("Animals Picture Book", " 1-1 Farm animals", "horse");
+            Data.books.RemoveAll(b => b.bookCd == "9787544253994");
+            Tap("btn_Arrow");
+            WaitFor(() => AndroidHost.TopActivity is ShowDetailListViewController);
+        }
+
+        [Fact]
+        public void J11_APictureSectionShowsAllItsItemsWhenAPictureIsMissing()
+        {
+            Data.items.Single(i => i.title == "pig").content = "";
+            OpenSection("Animals Picture Book", " 1-1 Farm animals", "horse");
+            Assert.DoesNotContain(Records(), r => r.StartsWith("exception"));
+        }
+
+        [Fact]
+        public void J10_J11_SectionsShowWhenTheirItemListFails()
+        {
+            Data.items.Add(null);    // the server fails the item list
+            Start();
+            Tap("scanBtn");
+            Do("photo " + Picture("9787544253994"));
+            WaitFor(() => AndroidHost.TopActivity is ShowDetailViewController && Texts().Count(t => t == "1-1 Farm animals") == 2);
+            Tap("OK", true);    // the network error box
+            Do("back");
+            WaitFor(() => AndroidHost.TopActivity is StartViewController);
+            Tap("scanBtn");
+            Do("photo " + Picture("9784062748681"));
+            WaitFor(() => AndroidHost.TopActivity is ShowDetailViewController && Texts().Contains("Good morning, Tom! Good morning, Lily!"));
+            Assert.DoesNotContain(Records(), r => r.StartsWith("exception"));
+        }
+
+        [Fact]
+        public void J5_AScannedCodeOfNoBookGoesBackToStart()
+        {
+            Start();
+            Tap("scanBtn");
+            Do("photo " + Picture("9780000000002"));
+            WaitFor(() => AndroidHost.TopActivity is StartViewController);
+        }
+
+        [Fact]
+        public void J13_ASecondTapDuringTheFirstEntrysDownloadStopsIt()
+        {
+            var stall = Stall();
+            try
+            {
+                Data.items.Single(i => i.title == "cow").audioPath = Url(stall, "files/cow.mp3");
+                OpenBook("Animals Picture Book");
+                WaitFor(() => Shows("cloud_icon_off"));
+                Tap("cloud_icon_off");
+                WaitFor(() => Shows("cloud_icon_on1"));
+                Tap("cloud_icon_on1");
+                WaitFor(() => Shows("cloud_icon_off"));
+                Assert.False(Directory.Exists(Path.Combine(Personal, "9787544253994")));
+            }
+            finally { stall.Stop(); }
+        }
+
+        [Fact]
+        public void J13_PictureListDownloadATapDuringADownloadStopsIt()
+        {
+            var stall = Stall();
+            try
+            {
+                Data.items.Single(i => i.title == "cow").audioPath = Url(stall, "files/cow.mp3");
+                OpenSection("Animals Picture Book", " 1-1 Farm animals", "horse");
+                Tap("download");
+                WaitFor(() => Shows("download_on"));
+                Tap("download_on");    // the first item is still loading
+                WaitFor(() => !Shows("download_on") && Shows("download"));
+            }
+            finally { stall.Stop(); }
+        }
+
+        [Fact]
+        public void J13_PictureListDownloadTappedDuringTheSectionsDownloadStopsThatOne()
+        {
+            var stall = Stall();
+            try
+            {
+                Data.details.Single(d => d.bookCd == "9787544253994").audioPath = Url(stall, "files/farm.mp3");
+                OpenSection("Animals Picture Book", " 1-1 Farm animals", "horse");
+                Tap("download", true);     // the section's file
+                WaitFor(() => Shows("download_on"));
+                Tap("download");           // the list's
+                WaitFor(() => !Shows("download_on") && !Shows("download_ok"));
+                Assert.DoesNotContain(Records(), r => r.StartsWith("exception"));
+            }
+            finally { stall.Stop(); }
+        }
+
+        [Fact]
+        public void J13_SectionDownloadTappedDuringThePictureListsDownloadStopsThatOne()
+        {
+            TcpListener list = Stall(), section = Stall();
+            try
+            {
+                Data.items.Single(i => i.title == "horse").audioPath = Url(list, "files/horse.mp3");   // the list's second file
+                Data.details.Single(d => d.bookCd == "9787544253994").audioPath = Url(section, "files/farm.mp3");
+                OpenSection("Animals Picture Book", " 1-1 Farm animals", "horse");
+                Tap("download");           // the list's
+                WaitFor(() => File.Exists(Path.Combine(Personal, "9787544253994", "1569787544253994001001", "1569787544253994001001001.mp3")));
+                Tap("download", true);     // the section's file
+                list.Stop();
+                WaitFor(() => !Shows("download_on"));
+                Assert.DoesNotContain(Records(), r => r.StartsWith("exception"));
+            }
+            finally { list.Stop(); section.Stop(); }
+        }
+
+        [Fact]
+        public void SavingAPhotoTwiceKeepsTheSecond()
+        {
+            Android.Graphics.Bitmap Photo(int color)
+            {
+                var b = Android.Graphics.Bitmap.CreateBitmap(4, 4, Android.Graphics.Bitmap.Config.Argb8888);
+                for (int i = 0; i < 16; i++) b.SetPixel(i % 4, i / 4, color);
+                return b;
+            }
+            CommonFileControl.SaveToPhotosAlbum(Photo(unchecked((int)0xFF0000FF)));
+            CommonFileControl.SaveToPhotosAlbum(Photo(unchecked((int)0xFFFF0000)));
+            var saved = Android.Graphics.BitmapFactory.DecodeFile(Path.Combine(Android.OS.Environment.ExternalStorageDirectory.ToString(), "DCIM", "DSB", "TEST.jpg"));
+            Assert.True(Android.Graphics.Color.GetRedComponent(saved.GetPixel(0, 0)) > 200);
         }
 
         [Fact]
