@@ -6,9 +6,9 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 DATA=${LORLALIX_DATA:-$PWD/.lorlalix-data}
-APP=003_LorlaLix/Example/bin/Debug/net48/LorlaLix.Example.exe
+APP=LorlaLix/Example/bin/Debug/net48/LorlaLix.Example.exe
 SERVER=stubs/DSBServer/bin/Debug/net48/DSBServer.exe
-if [ ! -f "$APP" ] || [ ! -f "$SERVER" ] || [ -n "$(find 001_FileSystem 002_FileSystem 003_LorlaLix 004_ReadYQRCode stubs \( -name bin -o -name obj \) -prune -o \( -name '*.cs' -o -name '*.json' -o -name '*.xml' \) -newer "$APP" -print -quit)" ]; then
+if [ ! -f "$APP" ] || [ ! -f "$SERVER" ] || [ -n "$(find CommonTool FileSystem LorlaLix ReadYQRCode stubs \( -name bin -o -name obj \) -prune -o \( -name '*.cs' -o -name '*.json' -o -name '*.xml' \) -newer "$APP" -print -quit)" ]; then
     dotnet build LorlaLix.sln -v q -nologo >&2
 fi
 LOG=$(mktemp)
