@@ -624,7 +624,7 @@ namespace CommonTool
         }
 
         // 链接WEB的网页时候，是否支持网页TITLE可设置
-        public static String GetTilteByWebPage(String isShowStatus, String title, String fixtitle)
+        public static String GetTitleByWebPage(String isShowStatus, String title, String fixtitle)
         {
             String strResult = String.Empty;
 

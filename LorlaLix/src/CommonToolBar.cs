@@ -283,7 +283,7 @@ namespace LorlaLix
 
         private static string GetPageTitle(PageUrlInfo info, string title)
         {
-            return CrossFunction.GetTilteByWebPage(info.isShowStatus, info.title, title);
+            return CrossFunction.GetTitleByWebPage(info.isShowStatus, info.title, title);
         }
 
         private static string GetTabTitle(string mode)

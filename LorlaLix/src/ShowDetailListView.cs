@@ -34,11 +34,11 @@ namespace LorlaLix
             this.SetBaseController(new onComplete(PrepareForSegue));
             if ("ONLINEV_START".Equals(ScreenMode))
             {
-                classForOnlinev = new ShowDetailListForOnlinev(View, this, CrossFunction.GetTilteByWebPage(Common.PageIsWebInfo.showListForOnlinev.isShowStatus, Common.PageIsWebInfo.showListForOnlinev.title, LANG.getString("LANG_ONLINE_VIDEO_TITLE")));
+                classForOnlinev = new ShowDetailListForOnlinev(View, this, CrossFunction.GetTitleByWebPage(Common.PageIsWebInfo.showListForOnlinev.isShowStatus, Common.PageIsWebInfo.showListForOnlinev.title, LANG.getString("LANG_ONLINE_VIDEO_TITLE")));
             }
             else
             {
-                classForSaleBook = new ShowDetailListForBook(View, this, CrossFunction.GetTilteByWebPage(Common.PageIsWebInfo.showListForBook.isShowStatus, Common.PageIsWebInfo.showListForBook.title, LANG.getString("LANG_TITLE_BOOKINFO")));
+                classForSaleBook = new ShowDetailListForBook(View, this, CrossFunction.GetTitleByWebPage(Common.PageIsWebInfo.showListForBook.isShowStatus, Common.PageIsWebInfo.showListForBook.title, LANG.getString("LANG_TITLE_BOOKINFO")));
             }
         }
 

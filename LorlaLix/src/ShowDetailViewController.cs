@@ -139,7 +139,7 @@ namespace LorlaLix
                 }
                 else
                 {
-                    this.classForWebPage = new ShowDetailForWebPage(View, this, showDetailInfo.bookViewKbn, CrossFunction.GetTilteByWebPage(Common.PageIsWebInfo.showDetailForWebPage.isShowStatus, Common.PageIsWebInfo.showDetailForWebPage.title, LANG.getString("LANG_TITLE_DETAILINFO")));
+                    this.classForWebPage = new ShowDetailForWebPage(View, this, showDetailInfo.bookViewKbn, CrossFunction.GetTitleByWebPage(Common.PageIsWebInfo.showDetailForWebPage.isShowStatus, Common.PageIsWebInfo.showDetailForWebPage.title, LANG.getString("LANG_TITLE_DETAILINFO")));
                 }
             }
         }
@@ -151,7 +151,7 @@ namespace LorlaLix
 
             if (!showDetailInfo.bookViewKbn.Equals("00"))
             {
-                this.classForWebPage = new ShowDetailForWebPage(View, this, showDetailInfo.bookViewKbn, CrossFunction.GetTilteByWebPage(Common.PageIsWebInfo.showDetailForWebPage.isShowStatus, Common.PageIsWebInfo.showDetailForWebPage.title, LANG.getString("LANG_TITLE_DETAILINFO")));
+                this.classForWebPage = new ShowDetailForWebPage(View, this, showDetailInfo.bookViewKbn, CrossFunction.GetTitleByWebPage(Common.PageIsWebInfo.showDetailForWebPage.isShowStatus, Common.PageIsWebInfo.showDetailForWebPage.title, LANG.getString("LANG_TITLE_DETAILINFO")));
             }
             else
             {

@@ -38,7 +38,7 @@ namespace LorlaLix
                 IsReStart = false;
                 return;
             }
-            classForMenu = new ShowHwkForMenu(View, this, CrossFunction.GetTilteByWebPage(
+            classForMenu = new ShowHwkForMenu(View, this, CrossFunction.GetTitleByWebPage(
                 Common.PageIsWebInfo.showHwkForMenu.isShowStatus, Common.PageIsWebInfo.showHwkForMenu.title, LANG.getString("LANG_OTHER_HOMEWORK")));
         }
 

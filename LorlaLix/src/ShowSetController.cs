@@ -57,7 +57,7 @@ namespace LorlaLix
             {
                 if (classForTranslator != null)
                 {
-                    classForTranslator = new ShowSetForTranslator(View, this, CrossFunction.GetTilteByWebPage(
+                    classForTranslator = new ShowSetForTranslator(View, this, CrossFunction.GetTitleByWebPage(
                         Common.PageIsWebInfo.showSetForTranslator.isShowStatus, Common.PageIsWebInfo.showSetForTranslator.title, LANG.getString("LANG_OTHER_TOTRANS")));
                 }
                 IsReStart = false;
@@ -71,31 +71,31 @@ namespace LorlaLix
             if ("1".Equals(ScreenMode))
             {
                 ShowSetForVersion classForVersion = new ShowSetForVersion(View, this,
-                                        CrossFunction.GetTilteByWebPage(
+                                        CrossFunction.GetTitleByWebPage(
                                         Common.PageIsWebInfo.showSetForVersion.isShowStatus, Common.PageIsWebInfo.showSetForVersion.title, LANG.getString("LANG_VERSION_INFO")));
             }
             else if ("2".Equals(ScreenMode))
             {
                 ShowSetForAboutUs classForAboutUs = new ShowSetForAboutUs(View, this,
-                                        CrossFunction.GetTilteByWebPage(
+                                        CrossFunction.GetTitleByWebPage(
                                         Common.PageIsWebInfo.showSetForAboutUs.isShowStatus, Common.PageIsWebInfo.showSetForAboutUs.title, LANG.getString("LANG_ABOUT_US")));
             }
             else if ("3".Equals(ScreenMode))
             {
                 classForSetting = new ShowSetForSetting(View, this,
-                                        CrossFunction.GetTilteByWebPage(
+                                        CrossFunction.GetTitleByWebPage(
                                         Common.PageIsWebInfo.showSetForSetting.isShowStatus, Common.PageIsWebInfo.showSetForSetting.title, LANG.getString("LANG_USER_SETTING")));
             }
             else if ("4".Equals(ScreenMode))
             {
                 classForInformation = new ShowSetForInformation(View, this,
-                                        CrossFunction.GetTilteByWebPage(
+                                        CrossFunction.GetTitleByWebPage(
                                         Common.PageIsWebInfo.showSetForInformation.isShowStatus, Common.PageIsWebInfo.showSetForInformation.title, LANG.getString("LANG_USER_HELP")));
             }
             else if ("8".Equals(ScreenMode))
             {
                 ShowSetForNotification classForNotification = new ShowSetForNotification(View, this, 
-                    CrossFunction.GetTilteByWebPage(
+                    CrossFunction.GetTitleByWebPage(
                                         Common.PageIsWebInfo.showSetForNotification.isShowStatus, Common.PageIsWebInfo.showSetForNotification.title, LANG.getString("LANG_TITLE_NOTIFICATION")));
             }
             else if ("10".Equals(ScreenMode) || "11".Equals(ScreenMode))
@@ -103,13 +103,13 @@ namespace LorlaLix
                 if ("10".Equals(ScreenMode))
                 {
                     classForDictionary = new ShowSetForDictionary(View, this, 
-                    CrossFunction.GetTilteByWebPage(
+                    CrossFunction.GetTitleByWebPage(
                                         Common.PageIsWebInfo.showSetForDictionary.isShowStatus, Common.PageIsWebInfo.showSetForDictionary.title, LANG.getString("LANG_OTHER_TODIC")));
                 }
                 else
                 {
                     classForTranslator = new ShowSetForTranslator(View, this, 
-                    CrossFunction.GetTilteByWebPage(
+                    CrossFunction.GetTitleByWebPage(
                                         Common.PageIsWebInfo.showSetForTranslator.isShowStatus, Common.PageIsWebInfo.showSetForTranslator.title, LANG.getString("LANG_OTHER_TOTRANS")));
                 }
                 if (ContextCompat.CheckSelfPermission(this, Android.Manifest.Permission.RecordAudio) != Permission.Granted)
@@ -120,7 +120,7 @@ namespace LorlaLix
             else if ("recite".Equals(ScreenMode))
             {
                 classForRecite = new ShowSetForRecite(View, this, 
-                    CrossFunction.GetTilteByWebPage(
+                    CrossFunction.GetTitleByWebPage(
                                         Common.PageIsWebInfo.showSetForRecite.isShowStatus, Common.PageIsWebInfo.showSetForRecite.title, LANG.getString("LANG_RECITE_INFO")));
                 InputData = ObjectData;
             }
@@ -131,13 +131,13 @@ namespace LorlaLix
             else if ("5".Equals(ScreenMode))
             {
                 ShowSetForPersonal classForPersonal = new ShowSetForPersonal(View, this,
-                    CrossFunction.GetTilteByWebPage(
+                    CrossFunction.GetTitleByWebPage(
                                         Common.PageIsWebInfo.showSetForPersonal.isShowStatus, Common.PageIsWebInfo.showSetForPersonal.title, LANG.getString("LANG_SET_TTL_PERSONAL")));
             }
             else if ("16".Equals(ScreenMode))
             {
                 ShowSetForRireki classForRireki = new ShowSetForRireki(View, this, 
-                    CrossFunction.GetTilteByWebPage(
+                    CrossFunction.GetTitleByWebPage(
                                         Common.PageIsWebInfo.showSetForRireki.isShowStatus, Common.PageIsWebInfo.showSetForRireki.title, LANG.getString("LANG_RIREKI")));
             }
         }
@@ -167,20 +167,20 @@ namespace LorlaLix
             if ("chglang".Equals(BackToInfo))
             {
                 classForSetting = new ShowSetForSetting(View, this,
-                                        CrossFunction.GetTilteByWebPage(
+                                        CrossFunction.GetTitleByWebPage(
                                         Common.PageIsWebInfo.showSetForSetting.isShowStatus, Common.PageIsWebInfo.showSetForSetting.title, LANG.getString("LANG_USER_SETTING")));
             }
             else if ("notification".Equals(BackToInfo))
             {
                 BackToInfo = string.Empty;
                 ShowSetForNotification classForNotification = new ShowSetForNotification(View, this, 
-                    CrossFunction.GetTilteByWebPage(
+                    CrossFunction.GetTitleByWebPage(
                                         Common.PageIsWebInfo.showSetForNotification.isShowStatus, Common.PageIsWebInfo.showSetForNotification.title, LANG.getString("LANG_TITLE_NOTIFICATION")));
             }
             else if ("chguserinfo".Equals(BackToInfo))
             {
                 ShowSetForPersonal classForPersonal = new ShowSetForPersonal(View, this,
-                    CrossFunction.GetTilteByWebPage(
+                    CrossFunction.GetTitleByWebPage(
                                         Common.PageIsWebInfo.showSetForPersonal.isShowStatus, Common.PageIsWebInfo.showSetForPersonal.title, LANG.getString("LANG_SET_TTL_PERSONAL")));
             }
         }
@@ -258,7 +258,7 @@ namespace LorlaLix
                     else if (classForInformation != null)
                     {
                         classForInformation = new ShowSetForInformation(View, this,
-                                        CrossFunction.GetTilteByWebPage(
+                                        CrossFunction.GetTitleByWebPage(
                                         Common.PageIsWebInfo.showSetForInformation.isShowStatus, Common.PageIsWebInfo.showSetForInformation.title, LANG.getString("LANG_USER_HELP")));
                     }
                 }
@@ -275,20 +275,20 @@ namespace LorlaLix
             if (intent != null && "chglang".Equals(BackToInfo))
             {
                 classForSetting = new ShowSetForSetting(View, this,
-                                        CrossFunction.GetTilteByWebPage(
+                                        CrossFunction.GetTitleByWebPage(
                                         Common.PageIsWebInfo.showSetForSetting.isShowStatus, Common.PageIsWebInfo.showSetForSetting.title, LANG.getString("LANG_USER_SETTING")));
             }
             else if (intent != null && "notification".Equals(BackToInfo))
             {
                 BackToInfo = string.Empty;
                 ShowSetForNotification classForNotification = new ShowSetForNotification(View, this, 
-                    CrossFunction.GetTilteByWebPage(
+                    CrossFunction.GetTitleByWebPage(
                                         Common.PageIsWebInfo.showSetForNotification.isShowStatus, Common.PageIsWebInfo.showSetForNotification.title, LANG.getString("LANG_TITLE_NOTIFICATION")));
             }
             else if (intent != null && "chguserinfo".Equals(BackToInfo))
             {
                 ShowSetForPersonal classForPersonal = new ShowSetForPersonal(View, this,
-                    CrossFunction.GetTilteByWebPage(
+                    CrossFunction.GetTitleByWebPage(
                                         Common.PageIsWebInfo.showSetForPersonal.isShowStatus, Common.PageIsWebInfo.showSetForPersonal.title, LANG.getString("LANG_SET_TTL_PERSONAL")));
             }
             else if (intent != null && "recitedetail".Equals(BackToInfo))
@@ -296,7 +296,7 @@ namespace LorlaLix
                 this.ObjectData = this.InputData;
                 BackToInfo = string.Empty;
                 classForRecite = new ShowSetForRecite(View, this, 
-                    CrossFunction.GetTilteByWebPage(
+                    CrossFunction.GetTitleByWebPage(
                                         Common.PageIsWebInfo.showSetForRecite.isShowStatus, Common.PageIsWebInfo.showSetForRecite.title, LANG.getString("LANG_RECITE_INFO")));
             }
         }

@@ -56,7 +56,7 @@ namespace LorlaLix
             {
                 RelativeLayout webLayout = FindViewById<RelativeLayout>(Resource.Id.webLayout);
                 webLayout.Visibility = ViewStates.Gone;
-                viewForWeb = new StartViewForWeb(this, CrossFunction.GetTilteByWebPage(Common.PageIsWebInfo.startMainView.isShowStatus,
+                viewForWeb = new StartViewForWeb(this, CrossFunction.GetTitleByWebPage(Common.PageIsWebInfo.startMainView.isShowStatus,
                     Common.PageIsWebInfo.startMainView.title, string.Empty));
 
                  System.Threading.Tasks.Task.Run(() =>
@@ -371,7 +371,7 @@ namespace LorlaLix
                 if (viewForWeb != null && ToPage.Equals(FromPage))
                 {
                     //KEY_FROM と KEY_JUMP　が同じ場合、画面を更新する
-                    viewForWeb = new StartViewForWeb(this, CrossFunction.GetTilteByWebPage(Common.PageIsWebInfo.startMainView.isShowStatus,
+                    viewForWeb = new StartViewForWeb(this, CrossFunction.GetTitleByWebPage(Common.PageIsWebInfo.startMainView.isShowStatus,
                         Common.PageIsWebInfo.startMainView.title, string.Empty));
                 }
 
