@@ -120,7 +120,7 @@ namespace LorlaLix
             int height = cgImage.Height;
             
             byte[] pixels = ImageToByte(cgImage);
-            string ret = ReadYQRCode.BitmapBinary.CoverToStringByBytes(pixels, width, height);
+            string ret = ReadYQRCode.BitmapBinary.ConvertToStringByBytes(pixels, width, height);
             return ret;
         }
 

@@ -54,7 +54,7 @@ namespace Example
                         Color p = read.GetPixel(x, y);
                         gray[y * read.Width + x] = (byte)((p.R * 299 + p.G * 587 + p.B * 114) / 1000);
                     }
-                string text = BitmapBinary.CoverToStringByBytes(gray, read.Width, read.Height);
+                string text = BitmapBinary.ConvertToStringByBytes(gray, read.Width, read.Height);
                 Console.WriteLine(string.IsNullOrEmpty(text) ? "no code found" : "read " + text);
                 return string.IsNullOrEmpty(text) ? 1 : 0;
             }

@@ -9,11 +9,11 @@ namespace ReadYQRCode
      */
     public class BitmapBinary
     {
-        #region "public static string CoverToStringByBytes(byte[] bitmapByte, int width, int height)"
+        #region "public static string ConvertToStringByBytes(byte[] bitmapByte, int width, int height)"
         /// <summary>
         /// 圖像二值化
         /// </summary>
-        public static string CoverToStringByBytes(byte[] bitmapByte, int width, int height)
+        public static string ConvertToStringByBytes(byte[] bitmapByte, int width, int height)
         {
             string temp = "";
             long totalPixcel = 0;
@@ -126,7 +126,7 @@ namespace ReadYQRCode
                     }
                     tempBitData[i] = (System.Math.Max(0, System.Math.Min(255, grayVal)));
                 }
-                temp = CoverToStringByBytes(tempBitData, width, height);
+                temp = ConvertToStringByBytes(tempBitData, width, height);
                 if (!string.IsNullOrEmpty(temp) && !temp.Equals("0000000000000000000000"))
                 {
                     break;
@@ -137,11 +137,11 @@ namespace ReadYQRCode
         }
         #endregion
 
-        #region "private static string CoverToStringByBytes(int[] tempBitData, int biWidth, int biHeight)"
+        #region "private static string ConvertToStringByBytes(int[] tempBitData, int biWidth, int biHeight)"
         /// <summary>
         /// 圖像二值化
         /// </summary>
-        private static string CoverToStringByBytes(int[] tempBitData, int biWidth, int biHeight)
+        private static string ConvertToStringByBytes(int[] tempBitData, int biWidth, int biHeight)
         {
             string code = string.Empty;
             long total = 0;
@@ -409,7 +409,7 @@ namespace ReadYQRCode
         {
             int pixX = 0;
             int pixY = 0;
-            int[,] tempArray = new int[CommonConst.YQR_HIGHT, CommonConst.YQR_WIDTH];
+            int[,] tempArray = new int[CommonConst.YQR_HEIGHT, CommonConst.YQR_WIDTH];
             try
             {
                 uint lenPosition = (list[1].x - list[0].x);
@@ -508,7 +508,7 @@ namespace ReadYQRCode
             string binaryData = string.Empty;
             string strInf = string.Empty;
             //1 
-            for (int i = 0; i < CommonConst.YQR_HIGHT; i += 4)
+            for (int i = 0; i < CommonConst.YQR_HEIGHT; i += 4)
             {
                 for (int j = 0; j < CommonConst.YQR_WIDTH; j += 4)
                 {

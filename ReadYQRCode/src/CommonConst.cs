@@ -3,7 +3,7 @@ namespace ReadYQRCode
     public class CommonConst
     {
         public static int YQR_WIDTH = 19;            
-        public static int YQR_HIGHT = 19;
+        public static int YQR_HEIGHT = 19;
         public static int YQR_DATA_MAX = 25;
 
         public static int ISBN_LEN_10 = 10;

@@ -19,7 +19,7 @@ namespace ReadYQRCode
         public static byte[,] CreateYQRCodeByInf(string countryCode, string bookCode, int sectionCode, int snCode)
         {
             //1創建位元矩陣的byte數組  
-            byte[,] bytes = new byte[CommonConst.YQR_HIGHT + 1, CommonConst.YQR_WIDTH + 1];
+            byte[,] bytes = new byte[CommonConst.YQR_HEIGHT + 1, CommonConst.YQR_WIDTH + 1];
 
             //2檢驗信息  
             if (!CommonUtil.CheckBookCode(bookCode))

@@ -228,7 +228,7 @@ namespace DSBServer
             {
                 byte[] px = c.B(1);
                 int w = c.I(2), h = c.I(3);
-                return px == null || w <= 0 || h <= 0 || px.Length < w * h ? "" : ReadYQRCode.BitmapBinary.CoverToStringByBytes(px, w, h) ?? "";
+                return px == null || w <= 0 || h <= 0 || px.Length < w * h ? "" : ReadYQRCode.BitmapBinary.ConvertToStringByBytes(px, w, h) ?? "";
             });
         }
 

@@ -29,7 +29,7 @@ namespace LorlaLix.Tests
             byte[,] code = CreateYQRCode.CreateYQRCodeByInf("156", "9784062748681", 1, 2);
             byte[] pixels = Draw(code, 8, 40, out int width, out int height);
 
-            Assert.Equal("1569784062748681001002", BitmapBinary.CoverToStringByBytes(pixels, width, height));
+            Assert.Equal("1569784062748681001002", BitmapBinary.ConvertToStringByBytes(pixels, width, height));
         }
 
         [Fact]
@@ -41,7 +41,7 @@ namespace LorlaLix.Tests
             for (int y = 0; y < height; y++)
                 System.Array.Copy(code, y * width, wide, y * width * 3 + width * 2, width);
 
-            Assert.Equal("1569784062748681001002", BitmapBinary.CoverToStringByBytes(wide, width * 3, height));
+            Assert.Equal("1569784062748681001002", BitmapBinary.ConvertToStringByBytes(wide, width * 3, height));
         }
 
         [Fact]
@@ -51,7 +51,7 @@ namespace LorlaLix.Tests
             Assert.Null(CreateYQRCode.CreateYQRCodeByInf("156", "0141036144", 1, 2));
 
             byte[] pixels = Draw(CreateYQRCode.CreateYQRCodeByInf("156", "0141036141", 1, 2), 8, 40, out int width, out int height);
-            Assert.Equal("1569780141036144001002", BitmapBinary.CoverToStringByBytes(pixels, width, height));
+            Assert.Equal("1569780141036144001002", BitmapBinary.ConvertToStringByBytes(pixels, width, height));
         }
 
         [Fact]
@@ -60,7 +60,7 @@ namespace LorlaLix.Tests
             var pixels = new byte[200 * 200];
             for (int i = 0; i < pixels.Length; i++) pixels[i] = 255;
 
-            Assert.Equal("", BitmapBinary.CoverToStringByBytes(pixels, 200, 200));
+            Assert.Equal("", BitmapBinary.ConvertToStringByBytes(pixels, 200, 200));
         }
     }
 }
