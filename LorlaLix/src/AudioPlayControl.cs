@@ -132,7 +132,7 @@ namespace LorlaLix
 		/// <summary>
 		/// 关闭播放器.
 		/// </summary>
-		public void AudioPalerClose()
+		public void AudioPlayerClose()
 		{
 			// 释放播放器
 			if (player != null)

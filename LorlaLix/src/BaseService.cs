@@ -107,7 +107,7 @@ namespace LorlaLix
             });
         }
 
-        public static string GetExcuteDateTime(string json)
+        public static string GetExecuteDateTime(string json)
         {
             string result = string.Empty;
         
@@ -205,7 +205,7 @@ namespace LorlaLix
                                         ((MyImageButton)imageFace).SetScaleType(ImageView.ScaleType.FitXy);
                                         ((MyImageButton)imageFace).SetPadding((int)borderWidth, (int)borderWidth, (int)borderWidth, (int)borderWidth);
                                         ((MyImageButton)imageFace).SetImageWithBitmap(bitmap);
-                                        ((MyImageButton)imageFace).ClearBackgroundImgage();
+                                        ((MyImageButton)imageFace).ClearBackgroundImage();
                                     }
                                 }
                                 else if (string.Equals(targetType, "4"))
@@ -213,7 +213,7 @@ namespace LorlaLix
                                     ((MyImageButton)imageFace).SetScaleType(ImageView.ScaleType.FitCenter);
                                     ((MyImageButton)imageFace).SetPadding((int)borderWidth, (int)borderWidth, (int)borderWidth, (int)borderWidth);
                                     ((MyImageButton)imageFace).SetImageWithBitmap(bitmap);
-                                    ((MyImageButton)imageFace).ClearBackgroundImgage();
+                                    ((MyImageButton)imageFace).ClearBackgroundImage();
                                 }
 
                             }

@@ -352,7 +352,7 @@ namespace LorlaLix {
                 FileSystem.FileSystemForOnlinevRireki.RemoveJsonForRireki(jsonPath, infos[2], infos[3], infos[4]);
             } else if ("updateonlinev".Equals(infos[0])) {
 
-                Controller.ObjectData = WebOnvService.getOnlinevDatailInfo(Controller, infos[1], infos[2], infos[3], infos[4]);
+                Controller.ObjectData = WebOnvService.getOnlinevDetailInfo(Controller, infos[1], infos[2], infos[3], infos[4]);
                 // 写入历史
                 string jsonPath = CommonFileNameConst.JSON_PATH_ONLINEV_RIREKI + Common.UserId + ".json";
                 FileSystem.FileSystemForOnlinevRireki.WriteJsonForRireki(jsonPath, Common.UserId, (FileSystem.OnlinevDetailEntity)Controller.ObjectData);

@@ -105,7 +105,7 @@ namespace LorlaLix
             BackgroundImg = imageFile;
         }
 
-        public void ClearBackgroundImgage()
+        public void ClearBackgroundImage()
         {
             SetBackgroundImage(0);
             SetBorderInfo(WidthOfBorder, BorderColor, CornerRadius);

@@ -1082,7 +1082,7 @@ namespace LorlaLix
             DownloadProcess.SetText(String.Empty);
         }
 
-        public void CancelDownloadByColose()
+        public void CancelDownloadByClose()
         {
             if (downloadClient != null)
             {
@@ -1158,7 +1158,7 @@ namespace LorlaLix
         {
             if (audioPlay != null)
             {
-                audioPlay.AudioPalerClose();
+                audioPlay.AudioPlayerClose();
                 BtnAudioPlay.SetBackgroundImage(Resource.Drawable.icon_audio);
                 System.Threading.Thread.Sleep(300);
                 audioPlay = null;
@@ -1172,7 +1172,7 @@ namespace LorlaLix
         {
             if (audioPlay != null)
             {
-                audioPlay.AudioPalerClose();
+                audioPlay.AudioPlayerClose();
                 BtnAudioPlay.SetBackgroundImage(Resource.Drawable.icon_audio);
                 System.Threading.Thread.Sleep(300);
                 audioPlay = null;

@@ -300,7 +300,7 @@ namespace LorlaLix
             this.DownloadProcess.SetText("");
         }
 
-        public void CancelDownloadByColose()
+        public void CancelDownloadByClose()
         {
             if (this.downloadClient != null)
             {

@@ -784,7 +784,7 @@ namespace LorlaLix
                 // フリガナ読んは表示異なる
                 speech.SetTransLang(talk);
                 speech.Start(entity.answer);
-                speech.OnFinsh += () =>
+                speech.OnFinish += () =>
                 {
 
                 };
@@ -1103,7 +1103,7 @@ namespace LorlaLix
         /// <summary>
         /// ダウンロードキャンセル
         /// </summary>
-        public void CancelDownloadByColose()
+        public void CancelDownloadByClose()
         {
             if (downloadClient != null)
             {
@@ -1380,12 +1380,12 @@ namespace LorlaLix
         {
             if (audioPlay != null)
             {
-                audioPlay.AudioPalerClose();
+                audioPlay.AudioPlayerClose();
                 audioPlay = null;
             }
             if (btnAudioPlay != null)
             {
-                btnAudioPlay.AudioPalerClose();
+                btnAudioPlay.AudioPlayerClose();
                 btnAudioPlay = null;
             }
             // 読み上げ終了
@@ -1402,7 +1402,7 @@ namespace LorlaLix
 
             if (audioPlay != null)
             {
-                audioPlay.AudioPalerClose();
+                audioPlay.AudioPlayerClose();
                 BtnAudioPlay.SetBackgroundImage(Resource.Mipmap.play);
                 System.Threading.Thread.Sleep(300);
                 audioPlay = null;

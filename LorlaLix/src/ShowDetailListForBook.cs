@@ -264,7 +264,7 @@ namespace LorlaLix
             }
         }
 
-        public void CancelDownloadByColose()
+        public void CancelDownloadByClose()
         {
             if (this.position > 0)
             {

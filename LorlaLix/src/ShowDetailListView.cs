@@ -56,7 +56,7 @@ namespace LorlaLix
         {
             if (classForSaleBook != null)
             {
-                classForSaleBook.CancelDownloadByColose();
+                classForSaleBook.CancelDownloadByClose();
             }
             base.OnStop();
         }
@@ -65,7 +65,7 @@ namespace LorlaLix
         {
             if (classForSaleBook != null)
             {
-                classForSaleBook.CancelDownloadByColose();
+                classForSaleBook.CancelDownloadByClose();
             }
             base.OnDestroy();
         }

@@ -190,16 +190,16 @@ namespace LorlaLix
         {
             if (classForBook != null)
             {
-                classForBook.CancelDownloadByColose();
+                classForBook.CancelDownloadByClose();
             }
             if (classForPicPage != null)
             {
                 classForPicPage.CloseAudio();
-                classForPicPage.CancelDownloadByColose();
+                classForPicPage.CancelDownloadByClose();
             }
             if (classForOnlinev != null)
             {
-                classForOnlinev.CancelDownloadByColose();
+                classForOnlinev.CancelDownloadByClose();
             }
             base.OnStop();
         }
@@ -209,16 +209,16 @@ namespace LorlaLix
             if (classForBook != null)
             {
                 classForBook.CloseAudio();
-                classForBook.CancelDownloadByColose();
+                classForBook.CancelDownloadByClose();
             }
             if (classForPicPage != null)
             {
                 classForPicPage.CloseAudio();
-                classForPicPage.CancelDownloadByColose();
+                classForPicPage.CancelDownloadByClose();
             }
             if (classForOnlinev != null)
             {
-                classForOnlinev.CancelDownloadByColose();
+                classForOnlinev.CancelDownloadByClose();
             }
             if (classForWebPage != null)
             {
@@ -233,7 +233,7 @@ namespace LorlaLix
             {
                 if (classForBook != null)
                 {
-                    classForBook.CancelDownloadByColose();
+                    classForBook.CancelDownloadByClose();
                 }
                 if (classForBook != null)
                 {

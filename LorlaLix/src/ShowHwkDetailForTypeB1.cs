@@ -113,7 +113,7 @@ namespace LorlaLix
 
             if (AudioPlay != null)
             {
-                AudioPlay.AudioPalerClose();
+                AudioPlay.AudioPlayerClose();
                 System.Threading.Thread.Sleep(300);
             }
         }
@@ -525,7 +525,7 @@ namespace LorlaLix
                 {
                     speech.SetTransLang(LorlaLix.Common.TransLang);
                     speech.Start(entity.answer);
-                    speech.OnFinsh += () =>
+                    speech.OnFinish += () =>
                     {
                     };
 
@@ -538,7 +538,7 @@ namespace LorlaLix
                 {
                     speech.SetTransLang((TransLang)Convert.ToInt32(entity.audioPath));
                     speech.Start(entity.answer);
-                    speech.OnFinsh += () =>
+                    speech.OnFinish += () =>
                     {
                     };
 
@@ -613,7 +613,7 @@ namespace LorlaLix
         {
             if (AudioPlay != null)
             {
-                AudioPlay.AudioPalerClose();
+                AudioPlay.AudioPlayerClose();
                 System.Threading.Thread.Sleep(300);
                 AudioPlay = null;
             }

@@ -105,7 +105,7 @@ namespace LorlaLix
             speech.SetTransLang((CommonTool.TransLang)GrpEntity.autoSoundKbn);
 
             // 6.监听播放完毕
-            speech.OnFinsh += () =>
+            speech.OnFinish += () =>
             {
 
             };
@@ -1482,7 +1482,7 @@ namespace LorlaLix
         {
             if (AudioPlay != null)
             {
-                AudioPlay.AudioPalerClose();
+                AudioPlay.AudioPlayerClose();
                 System.Threading.Thread.Sleep(300);
                 AudioPlay = null;
             }

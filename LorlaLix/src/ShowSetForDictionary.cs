@@ -73,7 +73,7 @@ namespace LorlaLix
 			initForWebService();
 
             recognizer.Recognition += SetSearchText;
-            speech.OnFinsh += (() => { });
+            speech.OnFinish += (() => { });
         }
 
 		public void CloseAudio()

@@ -102,7 +102,7 @@ namespace LorlaLix
             {
                 ReadResultArea.Text = buffer;
             };
-            speech.OnFinsh += delegate
+            speech.OnFinish += delegate
             {
             };
         }

@@ -20,7 +20,7 @@ namespace LorlaLix
         /// <summary>
         /// 読み上げ終了
         /// </summary>
-        public event FinishHandler OnFinsh;
+        public event FinishHandler OnFinish;
 
         private BaseController Controller;
         private TextToSpeech tts;
@@ -152,9 +152,9 @@ namespace LorlaLix
         {
             Controller.RunOnUiThread(() =>
             {
-                if (OnFinsh != null)
+                if (OnFinish != null)
                 {
-                    OnFinsh();
+                    OnFinish();
                 }
             });
         }

@@ -139,7 +139,7 @@ namespace LorlaLix
             return onlinevGrpInfo;
         }
 
-        internal static OnlinevDetailEntity getOnlinevDatailInfo(BaseController controller, string countyCd, string grpCd, string sectionBang, string snBang)
+        internal static OnlinevDetailEntity getOnlinevDetailInfo(BaseController controller, string countyCd, string grpCd, string sectionBang, string snBang)
         {
             OnlinevDetailEntity onlinevDatailInfo = null;
             try

@@ -337,7 +337,7 @@ namespace LorlaLix
                     string retStr = server.getNotificationListInfo(BaseService.SetCtx(), Common.NotificationDt);
                     server.Dispose();
                     // 現在日付
-                    retEntity.datetime = BaseService.GetExcuteDateTime(retStr);
+                    retEntity.datetime = BaseService.GetExecuteDateTime(retStr);
 
                     string jsonStr = BaseService.GetDataInfo(controller, retStr);
                     if (!string.IsNullOrEmpty(jsonStr))
