@@ -23,27 +23,27 @@ namespace FileSystem
             }
 
             if (jsonObj.Types == null) jsonObj.Types = new List<DictionaryTypeEntity>();
-            bool isches = true;
+            bool isNew = true;
             int count = jsonObj.Types.Count;
 
             for (int i = 0; i < count; i++)
             {
                 if (entity.dicType.Equals(jsonObj.Types[i].dicType))
                 {
-                    isches = false;
+                    isNew = false;
                     break;
                 }
             }
 
             //is no save dictype?
-            if (isches)
+            if (isNew)
             {
                 jsonObj.Types.Add(entity);
                 string text = Serialize(jsonObj);
                 File.WriteAllText(fileFullPath, text);
             }
 
-            return isches;
+            return isNew;
         }
 
         /// <summary>

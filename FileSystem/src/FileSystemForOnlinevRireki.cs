@@ -52,7 +52,7 @@ namespace FileSystem
         /// <summary>
         /// 書籍情報の履歴の 最大件数を変更する
         /// </summary>
-		public static void ChgMaxCountForBookRireki(string fileFullPath, string userId, int maxCount)
+		public static void ChgMaxCountForOnlinevRireki(string fileFullPath, string userId, int maxCount)
 		{
 			JsonOnlinevContent contents = ReadJsonForRireki(fileFullPath);
 

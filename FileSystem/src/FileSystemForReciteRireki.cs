@@ -53,8 +53,7 @@ namespace FileSystem
             }
             contents.Rireki.Insert(0, rirekiData);
 
-            var text1 = Serialize(contents);
-            File.WriteAllText(fileFullPath + ".json", text1);
+            File.WriteAllText(fileFullPath + ".json", Serialize(contents));
         }
 
 

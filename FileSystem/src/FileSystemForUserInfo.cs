@@ -392,7 +392,7 @@ namespace FileSystem
         {
             JsonUserInfo data = null;
 
-            int allow = 0;
+            int loopType = 0;
 
             if (File.Exists(fileFullPath))
             {
@@ -400,11 +400,11 @@ namespace FileSystem
 
                 if (data != null)
                 {
-                    allow = data.NowLoopType;
+                    loopType = data.NowLoopType;
                 }
             }
 
-            return allow;
+            return loopType;
         }
         public static string ReadJsonForNotificationDt(string fileFullPath)
         {
