@@ -16,14 +16,14 @@ namespace ReadYQRCode
         public static string ConvertToStringByBytes(byte[] bitmapByte, int width, int height)
         {
             string temp = "";
-            long totalPixcel = 0;
-            int pixcelAvg = 0;
+            long totalPixel = 0;
+            int pixelAvg = 0;
             #region
             for (int i = 0; i < width * height; i++)
             {
-                totalPixcel += (255 & bitmapByte[i]);
+                totalPixel += (255 & bitmapByte[i]);
             }
-            pixcelAvg = (int)(totalPixcel / (width * height));
+            pixelAvg = (int)(totalPixel / (width * height));
             #endregion
 
             for (int j = 0; j < 6; j++)
@@ -63,7 +63,7 @@ namespace ReadYQRCode
                             break;
                         //依據平均圖素進行提高
                         case 2:
-                            if (grayVal < pixcelAvg)
+                            if (grayVal < pixelAvg)
                             {
                                 grayVal = grayVal / 6;
                             }
@@ -195,7 +195,7 @@ namespace ReadYQRCode
                 ts.Add(list[i++]);
                 ts.Add(list[i++]);
                 ts.Add(list[i++]);
-                code = getInfByYQRList(reconventList(ts), pixels_temp);
+                code = getInfByYQRList(reorderList(ts), pixels_temp);
                 if (code != null && !code.Equals(""))
                 {
                     break;
@@ -328,8 +328,8 @@ namespace ReadYQRCode
         #endregion
 
 
-        #region "private static List<CommonStruct.POINT_CENTER> reconventList(List<CommonStruct.POINT_CENTER> list)"
-        private static List<CommonStruct.POINT_CENTER> reconventList(List<CommonStruct.POINT_CENTER> list)
+        #region "private static List<CommonStruct.POINT_CENTER> reorderList(List<CommonStruct.POINT_CENTER> list)"
+        private static List<CommonStruct.POINT_CENTER> reorderList(List<CommonStruct.POINT_CENTER> list)
         {
             List<CommonStruct.POINT_CENTER> resultList = new List<CommonStruct.POINT_CENTER>(3);
             double s12 = (System.Math.Pow((double)list[1].x - (double)list[0].x, 2) + System.Math.Pow((double)list[1].y - (double)list[0].y, 2));
@@ -420,7 +420,7 @@ namespace ReadYQRCode
                 uint lenVertical = (list[2].y - list[0].y);
                 float lenYQR_Y_W = (tempLen / 16.0f);
                 float lenYQR_Y_V = (((int)lenVertical) / 16.0f);
-                int checkPixcel = (int)(System.Math.Sqrt(System.Math.Pow((int)lenPosition, 2) + System.Math.Pow(lenHorizontal, 2))) / 16;
+                int checkPixel = (int)(System.Math.Sqrt(System.Math.Pow((int)lenPosition, 2) + System.Math.Pow(lenHorizontal, 2))) / 16;
                 for (int j = 0; j < CommonConst.YQR_WIDTH; j++)
                 {
                     for (int i = 0; i < CommonConst.YQR_WIDTH; i++)
@@ -433,7 +433,7 @@ namespace ReadYQRCode
                         }
                         else
                         {
-                            if (IsPositionBlack(pixels_temp, pixX, pixY, checkPixcel))
+                            if (IsPositionBlack(pixels_temp, pixX, pixY, checkPixel))
                             {
                                 tempArray[j, i] = 0;
                             }
@@ -455,16 +455,16 @@ namespace ReadYQRCode
         #endregion
        
 
-        #region "private static bool IsPositionBlack(int[,] pixels_temp, int pixX, int pixY, int checkPixcel)"
+        #region "private static bool IsPositionBlack(int[,] pixels_temp, int pixX, int pixY, int checkPixel)"
         /// <summary>
         /// 判斷一個圖素點是否為“黑色”的
         /// </summary>
-        private static bool IsPositionBlack(int[,] pixels_temp, int pixX, int pixY, int checkPixcel)
+        private static bool IsPositionBlack(int[,] pixels_temp, int pixX, int pixY, int checkPixel)
         {
             bool result = false;
             int tempTotal = 0;
-            int temp = checkPixcel;
-            if (pixels_temp.GetLength(0) < 50 || checkPixcel <= 0)
+            int temp = checkPixel;
+            if (pixels_temp.GetLength(0) < 50 || checkPixel <= 0)
             {
                 temp = 1;
             }
@@ -486,7 +486,7 @@ namespace ReadYQRCode
                     }
                 }
             }
-            if ((checkPixcel < temp) && (tempTotal > checkPixcel / 2))
+            if ((checkPixel < temp) && (tempTotal > checkPixel / 2))
             {
                 result = true;
             }
@@ -606,7 +606,7 @@ namespace ReadYQRCode
             int countX = 0;
             int countY = 0;
             int blackTemp = 0;
-            int whileTemp = 0;
+            int whiteTemp = 0;
             for (int i = 0; i < maxXLength; i++)
             {
                 if (x + i < pixels.GetLength(1))
@@ -649,10 +649,10 @@ namespace ReadYQRCode
                     if (pixels[y + i, x + countX / 6] > 0)
                     {
                         countY++;
-                        if (whileTemp > 0)
+                        if (whiteTemp > 0)
                         {
-                            countY += whileTemp;
-                            whileTemp = 0;
+                            countY += whiteTemp;
+                            whiteTemp = 0;
                         }
                     }
                     else
@@ -663,8 +663,8 @@ namespace ReadYQRCode
                         }
                         else
                         {
-                            whileTemp++;
-                            if (whileTemp > 2)
+                            whiteTemp++;
+                            if (whiteTemp > 2)
                             {
                                 break;
                             }
@@ -675,7 +675,7 @@ namespace ReadYQRCode
             if (countX / 6 > 0)
             {
                 int tempCount = 0;
-                whileTemp = 0;
+                whiteTemp = 0;
                 for (int i = 0; i < maxYLength; i++)
                 {
                     if (y + i < pixels.GetLength(0))
@@ -683,10 +683,10 @@ namespace ReadYQRCode
                         if (pixels[y + i, x] > 0)
                         {
                             tempCount++;
-                            if (whileTemp > 0)
+                            if (whiteTemp > 0)
                             {
-                                tempCount += whileTemp;
-                                whileTemp = 0;
+                                tempCount += whiteTemp;
+                                whiteTemp = 0;
                             }
                         }
                         else
@@ -697,8 +697,8 @@ namespace ReadYQRCode
                             }
                             else
                             {
-                                whileTemp++;
-                                if (whileTemp > 2)
+                                whiteTemp++;
+                                if (whiteTemp > 2)
                                 {
                                     break;
                                 }

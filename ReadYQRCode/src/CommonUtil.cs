@@ -6,10 +6,9 @@ namespace ReadYQRCode
     {
         public static bool CheckBookCode(string bookCode)
         {
-            bool flag = false;
             if ((bookCode.Length != CommonConst.ISBN_LEN_10) && (bookCode.Length != CommonConst.ISBN_LEN_13))
             {
-                return flag;
+                return false;
             }
             if (bookCode.Length == CommonConst.ISBN_LEN_10)
             {
@@ -22,65 +21,44 @@ namespace ReadYQRCode
                 int digit = (11 - (sum % 11)) % 11;
                 return bookCode.Substring(9, 1).Equals(digit == 10 ? "X" : digit.ToString());
             }
-            if (bookCode.Substring(bookCode.Length - 1, 1).Equals(GetDigitNum(bookCode.Substring(0, bookCode.Length - 1)).ToString()))
-            {
-                flag = true;
-            }
-            return flag;
+            return bookCode.Substring(bookCode.Length - 1, 1).Equals(GetDigitNum(bookCode.Substring(0, bookCode.Length - 1)).ToString());
         }
 
         public static bool CheckYQRCode(string yqrCode)
         {
-            bool flag = false;
             if (yqrCode.Length != CommonConst.YQR_LEN_22)
             {
-                return flag;
+                return false;
             }
-            if (yqrCode.Substring(yqrCode.Length - 1, 1).Equals(GetDigitNum(yqrCode.Substring(0, yqrCode.Length - 1)).ToString()))
-            {
-                flag = true;
-            }
-            return flag;
+            return yqrCode.Substring(yqrCode.Length - 1, 1).Equals(GetDigitNum(yqrCode.Substring(0, yqrCode.Length - 1)).ToString());
         }
 
         public static int GetDigitNum(string dataInf)
         {
-            bool flag = true;
-            int num = 0;
-            int num2 = 0;
+            int sum = 0;
             for (int i = dataInf.Length; i > 0; i--)
             {
-                if ((i % 2) == 0)
+                if ((i % 2) != 0)
                 {
-                    flag = false;
+                    sum += int.Parse(dataInf.Substring(i - 1, 1)) * CommonConst.WEIGHT_ODD;
                 }
                 else
                 {
-                    flag = true;
-                }
-                if (flag)
-                {
-                    num += int.Parse(dataInf.Substring(i - 1, 1)) * CommonConst.WEIGHT_ODD;
-                }
-                else
-                {
-                    num += int.Parse(dataInf.Substring(i - 1, 1)) * CommonConst.WEIGHT_EVEN;
+                    sum += int.Parse(dataInf.Substring(i - 1, 1)) * CommonConst.WEIGHT_EVEN;
                 }
             }
-            if ((num % 10) == 0)
+            if ((sum % 10) == 0)
             {
-                num2 = 0;
-                return num2;
+                return 0;
             }
-            num2 = 10 - (num % 10);
-            return num2;
+            return 10 - (sum % 10);
         }
 
         public static string EditYQRCode(string yqrCode)
         {
-            string str2 = yqrCode.Substring(3, 12);
-            int digitNum = GetDigitNum(str2);
-            return (yqrCode.Substring(0, 3) + str2 + digitNum.ToString() + yqrCode.Substring(15, 6));
+            string isbn = yqrCode.Substring(3, 12);
+            int digitNum = GetDigitNum(isbn);
+            return (yqrCode.Substring(0, 3) + isbn + digitNum.ToString() + yqrCode.Substring(15, 6));
         }
     }
 }
