@@ -14,7 +14,7 @@ using Xunit;
 
 namespace LorlaLix.Tests
 {
-    /// <summary>Books (J5, J7-J15): scan, shop, section list, text/picture/web sections, downloads, like, shops, reading history.</summary>
+    /// <summary>Books: scan, shop, section list, text/picture/web sections, downloads, like, shops, reading history.</summary>
     public class BookTests : AppTest
     {
         const string Reader11 = "1569784062748681001001";
@@ -86,7 +86,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J5_ScanAndFolderOpenTheBookOfTheCodeAndAPictureWithoutCodeAsksAgain()
+        public void ScanAndFolderOpenTheBookOfTheCodeAndAPictureWithoutCodeAsksAgain()
         {
             Start();
             Tap("scanBtn");
@@ -106,7 +106,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J8_ShopShowsTheServersBooksAndKeepsATappedOneUntilItsBadgeIsTapped()
+        public void ShopShowsTheServersBooksAndKeepsATappedOneUntilItsBadgeIsTapped()
         {
             OpenBook("Animals Picture Book");
             Assert.Equal("9787544253994", FileSystemForBookRireki.ReadJsonForRireki(BookRireki).Rireki[0].bookCd);
@@ -122,7 +122,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J9_SectionsWithoutTheirOwnPictureTakeTheBooks()
+        public void SectionsWithoutTheirOwnPictureTakeTheBooks()
         {
             Data.sections[0].bookPic = "own.png";
             var sections = WebMstService.getSectionListInfoByBookCd(null, "156", "9784062748681", "book.png");
@@ -130,7 +130,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J9_SectionListShowsTabsItemsAndHomeworkAndATabFilters()
+        public void SectionListShowsTabsItemsAndHomeworkAndATabFilters()
         {
             OpenBook("English Reader 1");
             WaitFor(() => ViewWith("ico_memo_blue") > 0);
@@ -143,7 +143,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J10_TextSectionPlaysCyclesTheRememberedLoopAndGoesOnWhenTheAudioEnds()
+        public void TextSectionPlaysCyclesTheRememberedLoopAndGoesOnWhenTheAudioEnds()
         {
             OpenSection("English Reader 1", " 1-1 Good morning", "Good morning, Tom! Good morning, Lily!");
             Tap("icon_audio");
@@ -165,7 +165,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J11_PictureBookTilesPlayTheirAudioOpenTheirVideoAndSpeakTheirText()
+        public void PictureBookTilesPlayTheirAudioOpenTheirVideoAndSpeakTheirText()
         {
             OpenSection("Animals Picture Book", " 1-1 Farm animals", "horse");
             TapBy("cow", -1);
@@ -178,7 +178,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J12_WebSectionLoadsItsPageWithCodeKindAndUserAndAnswersTheBridge()
+        public void WebSectionLoadsItsPageWithCodeKindAndUserAndAnswersTheBridge()
         {
             OpenSection("Short Stories (Web)", " 1-1 The station", "详细信息");
             Assert.Contains("load " + Base + "page/showDetailForWebPage?code=1569780141036144001001&kubun=2&userid=", Records());
@@ -192,7 +192,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J13_DownloadsLandInTheDataFolderAndASecondTapDeletesThem()
+        public void DownloadsLandInTheDataFolderAndASecondTapDeletesThem()
         {
             OpenSection("English Reader 1", " 1-1 Good morning", "Good morning, Tom! Good morning, Lily!");
             string audio = Path.Combine(Personal, "9784062748681", Reader11 + ".mp3");
@@ -216,7 +216,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J13_BookWithoutMediaOffersNoBulkDownload()
+        public void BookWithoutMediaOffersNoBulkDownload()
         {
             OpenBook("Short Stories (Web)");
             WaitFor(() => Texts().Contains(" 1-1 The station"));   // the page's answers are in
@@ -224,7 +224,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J14_LikeCountsUpOnTheServerAndOnTheScreen()
+        public void LikeCountsUpOnTheServerAndOnTheScreen()
         {
             OpenBook("English Reader 1");
             TapBy("12", 1);
@@ -233,7 +233,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J15_BuyListsTheBooksShopsAndOpensTheTappedOne()
+        public void BuyListsTheBooksShopsAndOpensTheTappedOne()
         {
             OpenBook("English Reader 1");
             TapBy("购买", 1);
@@ -256,7 +256,7 @@ namespace LorlaLix.Tests
         static bool Shows(string image) => ViewWith(image) > 0;
 
         [Fact]
-        public void J8_AMissingOrMalformedCoverIsTriedTwiceAndTheShopStillShows()
+        public void AMissingOrMalformedCoverIsTriedTwiceAndTheShopStillShows()
         {
             var log = new StringWriter();
             Fixture.Server.Log = log;
@@ -277,7 +277,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J10_ASectionWhoseBookIsGoneFromTheServerGoesBack()
+        public void ASectionWhoseBookIsGoneFromTheServerGoesBack()
         {
             OpenSection("English Reader 1", " 1-1 Good morning", "Good morning, Tom! Good morning, Lily!");
             Data.books.RemoveAll(b => b.bookCd == "9784062748681");
@@ -286,7 +286,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J10_AnImageThatCannotBeLoadedIsSkippedAndTheTextsAfterItShow()
+        public void AnImageThatCannotBeLoadedIsSkippedAndTheTextsAfterItShow()
         {
             Data.items[0].content = Base + "files/missing.png";
             Data.items[1].content = "Tom meets Lily in the morning.";
@@ -295,7 +295,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J11_APictureSectionWhoseBookIsGoneFromTheServerGoesBack()
+        public void APictureSectionWhoseBookIsGoneFromTheServerGoesBack()
         {
             var next = Data.details.Single(d => d.bookCd == "9787544253994");
             Data.details.Add(new DetailInfoEntity { countryCd = next.countryCd, bookCd = next.bookCd, sectionBang = "1", snBang = "2", snTitle = "1-2 More animals", bookViewKbn = "1" });
@@ -306,7 +306,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J11_APictureSectionShowsAllItsItemsWhenAPictureIsMissing()
+        public void APictureSectionShowsAllItsItemsWhenAPictureIsMissing()
         {
             Data.items.Single(i => i.title == "pig").content = "";
             OpenSection("Animals Picture Book", " 1-1 Farm animals", "horse");
@@ -314,7 +314,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J10_J11_SectionsShowWhenTheirItemListFails()
+        public void SectionsShowWhenTheirItemListFails()
         {
             Data.items.Add(null);    // the server fails the item list
             Start();
@@ -331,7 +331,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J5_AScannedCodeOfNoBookGoesBackToStart()
+        public void AScannedCodeOfNoBookGoesBackToStart()
         {
             Start();
             Tap("scanBtn");
@@ -340,7 +340,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J13_ASecondTapDuringTheFirstEntrysDownloadStopsIt()
+        public void ASecondTapDuringTheFirstEntrysDownloadStopsIt()
         {
             var stall = Stall();
             try
@@ -358,7 +358,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J13_PictureListDownloadATapDuringADownloadStopsIt()
+        public void PictureListDownloadATapDuringADownloadStopsIt()
         {
             var stall = Stall();
             try
@@ -374,7 +374,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J13_PictureListDownloadTappedDuringTheSectionsDownloadStopsThatOne()
+        public void PictureListDownloadTappedDuringTheSectionsDownloadStopsThatOne()
         {
             var stall = Stall();
             try
@@ -391,7 +391,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J13_SectionDownloadTappedDuringThePictureListsDownloadStopsThatOne()
+        public void SectionDownloadTappedDuringThePictureListsDownloadStopsThatOne()
         {
             TcpListener list = Stall(), section = Stall();
             try
@@ -425,7 +425,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J7_HistoryListsNewestFirstReopensAndDeletesAfterASwipe()
+        public void HistoryListsNewestFirstReopensAndDeletesAfterASwipe()
         {
             Start();
             Tap("scanBtn");

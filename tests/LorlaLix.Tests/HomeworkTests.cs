@@ -10,7 +10,7 @@ using Xunit;
 
 namespace LorlaLix.Tests
 {
-    /// <summary>J21 homework: the menu (to_hwk) and the four types A1, A2, A4, B1 (to_hwk_detail).</summary>
+    /// <summary>Homework: the menu (to_hwk) and the four types A1, A2, A4, B1 (to_hwk_detail).</summary>
     public class HomeworkTests : AppTest, IDisposable
     {
         public HomeworkTests(AppFixture fixture) : base(fixture) { }

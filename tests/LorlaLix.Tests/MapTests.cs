@@ -6,7 +6,7 @@ using Xunit;
 
 namespace LorlaLix.Tests
 {
-    /// <summary>J22 the map: positions and location friends, two users on one server.</summary>
+    /// <summary>The map: positions and location friends, two users on one server.</summary>
     public class MapTests : AppTest
     {
         public MapTests(AppFixture fixture) : base(fixture) { }
@@ -27,7 +27,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J22_PositionsRequestAcceptAndShowOnMap()
+        public void PositionsRequestAcceptAndShowOnMap()
         {
             try
             {

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace LorlaLix.Tests
 {
-    /// <summary>The My tab and the pages it opens (J23-J33): login and logout, personal data, settings, information, about us.</summary>
+    /// <summary>The My tab and the pages it opens: login and logout, personal data, settings, information, about us.</summary>
     public class MyTests : AppTest, IDisposable
     {
         public MyTests(AppFixture fixture) : base(fixture) { }
@@ -57,7 +57,7 @@ namespace LorlaLix.Tests
             Host.Execute("type " + (Host.Views().Select((v, i) => (v, i)).Where(p => p.v is T).ElementAt(nth).i + 1) + " " + text);
 
         [Fact]
-        public void J23_LogInOnTheWebStartPageAndOutFromSettings()
+        public void LogInOnTheWebStartPageAndOutFromSettings()
         {
             Data.pageIsWeb.startMainView.ispage = "1";
             Start();
@@ -82,7 +82,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J24_PersonalShowsAvatarNicknameAndUserId()
+        public void PersonalShowsAvatarNicknameAndUserId()
         {
             StartAs("user02");
             Tap(L("LANG_SET_TTL_PERSONAL"));
@@ -92,7 +92,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J25_NicknameIsSentStoredAndShownAnEmptyOneToo()
+        public void NicknameIsSentStoredAndShownAnEmptyOneToo()
         {
             StartAs("user01");
             Tap(L("LANG_SET_TTL_PERSONAL"));
@@ -110,7 +110,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J26_ChosenPictureIsSentAsTheAvatar()
+        public void ChosenPictureIsSentAsTheAvatar()
         {
             string picture = Path.Combine(Path.GetDirectoryName(DSBServer.Server.DefaultDataPath), "files", "cover.png");
             StartAs("user01");
@@ -130,7 +130,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J27_LanguageRebuildsSettingsAndTheMyTab()
+        public void LanguageRebuildsSettingsAndTheMyTab()
         {
             StartAs("user01");
             Tap(L("LANG_USER_SETTING"));
@@ -148,7 +148,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J28_SwitchesAreStoredAndNotificationsStopWhenOff()
+        public void SwitchesAreStoredAndNotificationsStopWhenOff()
         {
             StartOnMy();
             Tap(L("LANG_USER_SETTING"));
@@ -167,7 +167,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J29_PrivacyLoadsThePolicyPage()
+        public void PrivacyLoadsThePolicyPage()
         {
             StartOnMy();
             Tap(L("LANG_TITLE_PRIVACY"));
@@ -175,7 +175,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J30_HelpListsTheServersHelpAndShowsOne()
+        public void HelpListsTheServersHelpAndShowsOne()
         {
             Data.help[1].content += " \U0001F600";    // a character outside the basic plane
             StartOnMy();
@@ -187,7 +187,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J31_FeedbackOpensWithItsAnswersAndTakesAnAnswer()
+        public void FeedbackOpensWithItsAnswersAndTakesAnAnswer()
         {
             var ans = Data.feedbackAnswers[0];
             StartAs("user01");
@@ -207,9 +207,9 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J32_WrittenFeedbackNeedsTitleAndContentAndIsListed()
+        public void WrittenFeedbackNeedsTitleAndContentAndIsListed()
         {
-            Common.IsFeedbackOpen = true;    // the switch on, as J28 leaves it
+            Common.IsFeedbackOpen = true;    // the switch on, as SwitchesAreStoredAndNotificationsStopWhenOff leaves it
             FileSystemForUserInfo.WriteJsonForFeedbackOpen(UserFile, true);
             StartAs("user01");
             Tap(L("LANG_USER_HELP"));
@@ -243,7 +243,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J33_AboutUsShowsItsText()
+        public void AboutUsShowsItsText()
         {
             StartOnMy();
             Tap(L("LANG_ABOUT_US"));

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace LorlaLix.Tests
 {
-    /// <summary>Online video: J16 courses, lessons and viewing history; J17 the video screen (and downloads).</summary>
+    /// <summary>Online video: courses, lessons and viewing history; the video screen (and downloads).</summary>
     public class OnlineVideoTests : AppTest
     {
         public OnlineVideoTests(AppFixture fixture) : base(fixture) { }
@@ -36,7 +36,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J16_GroupListFilterLessonHistoryAndDelete()
+        public void GroupListFilterLessonHistoryAndDelete()
         {
             OpenOnlineTab();
             TapEntry(Data.onvGrps[0].title);
@@ -65,7 +65,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J17_PlayFromUrlThenDownloadAndPlayTheFile()
+        public void PlayFromUrlThenDownloadAndPlayTheFile()
         {
             OpenOnlineTab();
             TapEntry(Data.onvGrps[1].title);
@@ -88,7 +88,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J16_LessonsShowWhenTheSectionListFails()
+        public void LessonsShowWhenTheSectionListFails()
         {
             Data.onvSections.Add(null);    // the server fails the section list
             OpenOnlineTab();
@@ -98,7 +98,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J16_GroupWithoutLessonsShowsAnEmptyList()
+        public void GroupWithoutLessonsShowsAnEmptyList()
         {
             OpenOnlineTab();
             TapEntry(Data.onvGrps[2].title);

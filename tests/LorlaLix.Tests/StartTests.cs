@@ -10,7 +10,7 @@ using Xunit;
 
 namespace LorlaLix.Tests
 {
-    /// <summary>The start: SplashActivity to the native start page with its five tabs; J1 policy, J2 version, J3 notifications.</summary>
+    /// <summary>The start: SplashActivity to the native start page with its five tabs; the policy, the version, the notifications.</summary>
     public class StartTests : AppTest
     {
         public StartTests(AppFixture fixture) : base(fixture) { }
@@ -50,7 +50,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J1_PolicyIsAskedOnceAndRefusingEndsTheApp()
+        public void PolicyIsAskedOnceAndRefusingEndsTheApp()
         {
             var policy = Data.privacyPolicy;
             FileSystemForUserInfo.WriteJsonForPrivacyPolicy(UserFile, false);
@@ -73,7 +73,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J2_NewerVersionShowsTheDownloadDialogOnceAndTheVersionPage()
+        public void NewerVersionShowsTheDownloadDialogOnceAndTheVersionPage()
         {
             Start(newVersion: true);
             string newer = Data.version["2"];
@@ -92,7 +92,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J2_AVersionWithATwoDigitPartIsNewerThanTheOneLastOffered()
+        public void AVersionWithATwoDigitPartIsNewerThanTheOneLastOffered()
         {
             FileSystemForUserInfo.WriteJsonForNewVersion(UserFile, "1.9.0");
             Data.version["2"] = "1.10.0";
@@ -144,7 +144,7 @@ namespace LorlaLix.Tests
         }
 
         [Fact]
-        public void J3_NotificationsArePolledStoredPostedCountedAndRead()
+        public void NotificationsArePolledStoredPostedCountedAndRead()
         {
             // as a new process has them (the poll runs every 20 s for the whole process)
             Common.ListNotification = null;

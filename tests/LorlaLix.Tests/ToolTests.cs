@@ -12,7 +12,7 @@ using Xunit;
 
 namespace LorlaLix.Tests
 {
-    /// <summary>The tools: J18 dictionary, J19 translator, J20 recite, J6 Home quick-launch.</summary>
+    /// <summary>The tools: dictionary, translator, recite, Home quick-launch.</summary>
     public class ToolTests : AppTest
     {
         public ToolTests(AppFixture fixture) : base(fixture) { }

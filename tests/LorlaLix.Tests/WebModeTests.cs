@@ -8,7 +8,7 @@ using Xunit;
 
 namespace LorlaLix.Tests
 {
-    /// <summary>Web mode (J4): the server's page config makes pages web pages, driven through their app:// bridge.</summary>
+    /// <summary>Web mode: the server's page config makes pages web pages, driven through their app:// bridge.</summary>
     public class WebModeTests : AppTest, IDisposable
     {
         public WebModeTests(AppFixture fixture) : base(fixture)
