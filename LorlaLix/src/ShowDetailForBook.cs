@@ -33,7 +33,7 @@ namespace LorlaLix
         private MyLabel BookTitle { get; set; }//刊行物名
         private MyLabel BookDetail { get; set; }//刊行物説明文
         private MyView PlayControlView { get; set; }//音声や動画、ダウンロードのコントロールバー
-        private MyView AndioControlView { get; set; }//音声のコントロールバー
+        private MyView AudioControlView { get; set; }//音声のコントロールバー
         #endregion
         #region 音声・動画URL
         private string AudioURL { get; set; }//音声のURL
@@ -261,38 +261,38 @@ namespace LorlaLix
             PlayControlView.AddSubview(DownloadProcess);
 
             //音声のコントロールバー
-            AndioControlView = new MyView(Controller);
-            AndioControlView.SetFrame(CommonConst.INTERVAL, CommonConst.INTERVAL, PlayControlView.LayoutParameters.Width, (float)(1.5 * CommonConst.INTERVAL));
-            AndioControlView.ClearBackgroundColor();
-            AndioControlView.SetHidden(true);
-            ScrollView.AddLinearSubview(AndioControlView);
+            AudioControlView = new MyView(Controller);
+            AudioControlView.SetFrame(CommonConst.INTERVAL, CommonConst.INTERVAL, PlayControlView.LayoutParameters.Width, (float)(1.5 * CommonConst.INTERVAL));
+            AudioControlView.ClearBackgroundColor();
+            AudioControlView.SetHidden(true);
+            ScrollView.AddLinearSubview(AudioControlView);
 
-            MySlider andioSlider = new MySlider(Controller);
-            andioSlider.SetFrame(CommonConst.INTERVAL * 2, 0, AndioControlView.LayoutParameters.Width - CommonConst.INTERVAL * 4, AndioControlView.LayoutParameters.Height);
-            andioSlider.SetMinMaxValue(0, 1000);
-            andioSlider.SetTrackColorAndThumbImg(Color.Brown, Color.Gray);
-            andioSlider.ClearBackgroundColor();
+            MySlider audioSlider = new MySlider(Controller);
+            audioSlider.SetFrame(CommonConst.INTERVAL * 2, 0, AudioControlView.LayoutParameters.Width - CommonConst.INTERVAL * 4, AudioControlView.LayoutParameters.Height);
+            audioSlider.SetMinMaxValue(0, 1000);
+            audioSlider.SetTrackColorAndThumbImg(Color.Brown, Color.Gray);
+            audioSlider.ClearBackgroundColor();
 
-            MyLabel lblBefor = new MyLabel(Controller);
-            lblBefor.SetFrame(0, 0, CommonConst.INTERVAL * 2, AndioControlView.LayoutParameters.Height);
-            lblBefor.SetTextAlignment(GravityFlags.Right | GravityFlags.Center);
-            lblBefor.SetTextFontSize(CommonConst.INTERVAL * 11 / 20);
-            AndioControlView.AddSubview(lblBefor);
+            MyLabel lblBefore = new MyLabel(Controller);
+            lblBefore.SetFrame(0, 0, CommonConst.INTERVAL * 2, AudioControlView.LayoutParameters.Height);
+            lblBefore.SetTextAlignment(GravityFlags.Right | GravityFlags.Center);
+            lblBefore.SetTextFontSize(CommonConst.INTERVAL * 11 / 20);
+            AudioControlView.AddSubview(lblBefore);
 
             MyLabel lblAfter = new MyLabel(Controller);
-            lblAfter.SetFrame(AndioControlView.LayoutParameters.Width - CommonConst.INTERVAL * 2, 0, CommonConst.INTERVAL * 2, AndioControlView.LayoutParameters.Height);
+            lblAfter.SetFrame(AudioControlView.LayoutParameters.Width - CommonConst.INTERVAL * 2, 0, CommonConst.INTERVAL * 2, AudioControlView.LayoutParameters.Height);
             lblAfter.SetTextAlignment(GravityFlags.Left | GravityFlags.Center);
             lblAfter.SetTextFontSize(CommonConst.INTERVAL * 11 / 20);
-            AndioControlView.AddSubview(lblAfter);
+            AudioControlView.AddSubview(lblAfter);
 
-            andioSlider.ProgressChanged += delegate (object s, SeekBar.ProgressChangedEventArgs e)
+            audioSlider.ProgressChanged += delegate (object s, SeekBar.ProgressChangedEventArgs e)
             {
                 if(e.FromUser)
                 {
                     audioPlay.ChangeTimeByUser(e.Progress);
                 }
             };
-            AndioControlView.AddSubview(andioSlider);
+            AudioControlView.AddSubview(audioSlider);
         }
         #endregion
         
@@ -446,15 +446,15 @@ namespace LorlaLix
                             SaleBook.Click += saleBook_Click;
                             HeadView.AddSubview(SaleBook);
 
-                            MyLabel btnSaleBook = new MyLabel(Controller);
-                            btnSaleBook.SetBackgroundResource(Resource.Drawable.box_red);
-                            btnSaleBook.SetTextColor(Color.White);
-                            btnSaleBook.SetPadding((int)CommonConst.INTERVAL * 3 / 4, 0, 0, 0);
-                            btnSaleBook.SetText(LANG.getString("LANG_BOOK_SHOP_BUY"));
-                            btnSaleBook.SetTextFontSizeBold(CommonConst.INTERVAL / 2);
-                            btnSaleBook.SetTextAlignment(GravityFlags.Center);
-                            btnSaleBook.SetFrame(0f, 0f, 3 * CommonConst.INTERVAL, CommonConst.INTERVAL);
-                            SaleBook.AddSubview(btnSaleBook);
+                            MyLabel lblSaleBook = new MyLabel(Controller);
+                            lblSaleBook.SetBackgroundResource(Resource.Drawable.box_red);
+                            lblSaleBook.SetTextColor(Color.White);
+                            lblSaleBook.SetPadding((int)CommonConst.INTERVAL * 3 / 4, 0, 0, 0);
+                            lblSaleBook.SetText(LANG.getString("LANG_BOOK_SHOP_BUY"));
+                            lblSaleBook.SetTextFontSizeBold(CommonConst.INTERVAL / 2);
+                            lblSaleBook.SetTextAlignment(GravityFlags.Center);
+                            lblSaleBook.SetFrame(0f, 0f, 3 * CommonConst.INTERVAL, CommonConst.INTERVAL);
+                            SaleBook.AddSubview(lblSaleBook);
                         }
 
                         //履歴の情報を表示
@@ -571,7 +571,7 @@ namespace LorlaLix
                                         }
                                         else
                                         {
-                                            ShowAndioControlBar(false);
+                                            ShowAudioControlBar(false);
                                         }
                                     }
 
@@ -804,13 +804,13 @@ namespace LorlaLix
             int count = 0;
             Controller.RunOnUiThread(() =>
             {
-                for (int i = 0; i < AndioControlView.ChildCount; i++)
+                for (int i = 0; i < AudioControlView.ChildCount; i++)
                 {
                     if (audioPlay == null)
                     {
                         return;
                     }
-                    Android.Views.View view = AndioControlView.GetChildAt(i);
+                    Android.Views.View view = AudioControlView.GetChildAt(i);
                     if (view is MyLabel && audioPlay != null)
                     {
                         if (count == 0)
@@ -854,8 +854,8 @@ namespace LorlaLix
             Controller.RunOnUiThread(() =>
             {
                 BtnAudioPlay.SetBackgroundImage(Resource.Drawable.icon_audio);
-                ShowAndioControlBar(false);
-                //再生できなかった場合もWAITTING停止
+                ShowAudioControlBar(false);
+                //再生できなかった場合もWAITING停止
                 if (indicatorAudio != null)
                 {
                     indicatorAudio.StopAnima();
@@ -971,7 +971,7 @@ namespace LorlaLix
         {
             Controller.RunOnUiThread(() =>
             {
-                //WAITTING停止
+                //WAITING停止
                 indicatorAudio.StopAnima();
             });
         }
@@ -1068,9 +1068,9 @@ namespace LorlaLix
             {
                 BtnDownLoad.SetBackgroundImage(Resource.Drawable.icon_download_complete);
                 string pathforfile = String.IsNullOrEmpty(AudioURL) ? VideoURL : AudioURL;
-                string Directory = CommonFileNameConst.BASE_PERSONAL_PATH + "/" + Controller.YqrCode.Substring(3, 13);
-                string localfile = Directory + "/" + Controller.YqrCode + pathforfile.Substring(pathforfile.Length - 4);
-                string localfileTemp = Directory + "/" + Controller.YqrCode + "_temp" + pathforfile.Substring(pathforfile.Length - 4);
+                string dirPath = CommonFileNameConst.BASE_PERSONAL_PATH + "/" + Controller.YqrCode.Substring(3, 13);
+                string localfile = dirPath + "/" + Controller.YqrCode + pathforfile.Substring(pathforfile.Length - 4);
+                string localfileTemp = dirPath + "/" + Controller.YqrCode + "_temp" + pathforfile.Substring(pathforfile.Length - 4);
                 if (File.Exists(localfileTemp))
                 {
                     File.Move(localfileTemp, localfile);
@@ -1109,12 +1109,12 @@ namespace LorlaLix
                 if (audioPlay.IsPlaying)
                 {
                     BtnAudioPlay.SetBackgroundImage(Resource.Drawable.icon_pause);
-                    ShowAndioControlBar(true);
+                    ShowAudioControlBar(true);
                 }
                 else
                 {
                     BtnAudioPlay.SetBackgroundImage(Resource.Drawable.icon_audio);
-                    ShowAndioControlBar(false);
+                    ShowAudioControlBar(false);
                 }
             }
             else
@@ -1132,25 +1132,24 @@ namespace LorlaLix
             }
         }
 
-        private void ShowAndioControlBar(bool isShow)
+        private void ShowAudioControlBar(bool isShow)
         {
             if (isShow)
             {
-                AndioControlView.SetHidden(false);
+                AudioControlView.SetHidden(false);
             }
             else
             {
-                AndioControlView.SetHidden(true);
+                AudioControlView.SetHidden(true);
             }
         }
 
         public void StartAudio()
         {
-            string urlPath = AudioURL;
-            urlPath = CommonFunction.GetDownLoadLink(urlPath, Controller.YqrCode);
+            string urlPath = CommonFunction.GetDownLoadLink(AudioURL, Controller.YqrCode);
             indicatorAudio = new MyActivityIndicatorView(Controller, View);
             audioPlay.StartPlayback(urlPath);
-            ShowAndioControlBar(true);
+            ShowAudioControlBar(true);
             System.Threading.Thread.Sleep(300);
         }
 
