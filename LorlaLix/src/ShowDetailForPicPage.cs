@@ -29,7 +29,7 @@ namespace LorlaLix
         private MyButton BtnDownLoad = null;
         private MyLabel DownloadProcess = null;
         private AudioPlayControl audioPlay;// 音声再生用
-        private AudioPlayControl btnAudioPlay;// ボタン効果音声再生用
+        private AudioPlayControl pageAudioPlay;// ボタン効果音声再生用
         private MyButton BtnDownLoadList = null;
         private MyLabel DownloadListProcess = null;
         // ファイルサイズ取得用
@@ -78,7 +78,7 @@ namespace LorlaLix
         /// 音声コントロールView
         /// </summary>
         /// <value>コントロールされるView</value>
-        private MyView AndioControlView { get; set; }
+        private MyView AudioControlView { get; set; }
         /// <summary>
         /// 音声のURL
         /// </summary>
@@ -276,38 +276,38 @@ namespace LorlaLix
             DownloadProcess.SetTextFontSize(CommonConst.INTERVAL * 10 / 20);
             PlayControlView.AddSubview(DownloadProcess);
 
-            AndioControlView = new MyView(Controller);
-            AndioControlView.SetFrame(CommonConst.INTERVAL, CommonConst.INTERVAL, PlayControlView.LayoutParameters.Width, 15 * CommonConst.INTERVAL / 10);
-            AndioControlView.ClearBackgroundColor();
-            AndioControlView.SetHidden(true);
-            ScrollView.AddLinearSubview(AndioControlView);
+            AudioControlView = new MyView(Controller);
+            AudioControlView.SetFrame(CommonConst.INTERVAL, CommonConst.INTERVAL, PlayControlView.LayoutParameters.Width, 15 * CommonConst.INTERVAL / 10);
+            AudioControlView.ClearBackgroundColor();
+            AudioControlView.SetHidden(true);
+            ScrollView.AddLinearSubview(AudioControlView);
 
             MySlider slider = new MySlider(Controller);
-            slider.SetFrame(2 * CommonConst.INTERVAL, 0, (AndioControlView.LayoutParameters.Width - 4 * CommonConst.INTERVAL), AndioControlView.LayoutParameters.Height);
+            slider.SetFrame(2 * CommonConst.INTERVAL, 0, (AudioControlView.LayoutParameters.Width - 4 * CommonConst.INTERVAL), AudioControlView.LayoutParameters.Height);
             slider.ClearBackgroundColor();
             slider.SetMinMaxValue(0, 1000);
             slider.SetTrackColorAndThumbImg(Color.Brown, Color.Gray, null);
 
             MyLabel lbStartLabel = new MyLabel(Controller);
-            lbStartLabel.SetFrame(0, 0, 2 * CommonConst.INTERVAL, AndioControlView.LayoutParameters.Height);
+            lbStartLabel.SetFrame(0, 0, 2 * CommonConst.INTERVAL, AudioControlView.LayoutParameters.Height);
             lbStartLabel.SetTextAlignment(GravityFlags.Right | GravityFlags.CenterVertical);
             lbStartLabel.SetTextFontSize((CommonConst.INTERVAL * 11) / 20);
-            AndioControlView.AddSubview(lbStartLabel);
+            AudioControlView.AddSubview(lbStartLabel);
 
             MyLabel lbEndLabel = new MyLabel(Controller);
-            lbEndLabel.SetFrame(AndioControlView.LayoutParameters.Width - 2 * CommonConst.INTERVAL, 0, 2 * CommonConst.INTERVAL, AndioControlView.LayoutParameters.Height);
+            lbEndLabel.SetFrame(AudioControlView.LayoutParameters.Width - 2 * CommonConst.INTERVAL, 0, 2 * CommonConst.INTERVAL, AudioControlView.LayoutParameters.Height);
             lbEndLabel.SetTextAlignment(GravityFlags.Left | GravityFlags.CenterVertical);
             lbEndLabel.SetTextFontSize((CommonConst.INTERVAL * 11) / 20);
-            AndioControlView.AddSubview(lbEndLabel);
+            AudioControlView.AddSubview(lbEndLabel);
 
             slider.ProgressChanged += (object s, SeekBar.ProgressChangedEventArgs e) =>
             {
                 if (e.FromUser)
                 {
-                    audioPlay.ChangeTimeByUser((int)e.Progress);
+                    audioPlay.ChangeTimeByUser(e.Progress);
                 }
             };
-            AndioControlView.AddSubview(slider);
+            AudioControlView.AddSubview(slider);
         }
 
 
@@ -524,7 +524,7 @@ namespace LorlaLix
                                         }
                                         else
                                         {
-                                            ShowAndioControlBar(false);
+                                            ShowAudioControlBar(false);
                                         }
                                     }
 
@@ -719,14 +719,14 @@ namespace LorlaLix
                 btnViewPage.AddSubview(pageNumber);
             }
             // エピソードタインル
-            MyLabel pageText2 = new MyLabel(Controller, entity.title);
-            pageText2.SetTextColor(Color.Gray);
-            pageText2.SetTextAlignment(GravityFlags.CenterHorizontal | GravityFlags.Top);
-            pageText2.SetTextFontSize(CommonConst.INTERVAL * 10 / 20);
-            pageText2.SetRectForAutoHeight(col * (VIEW_WIDTH + VIEW_INTERVAL) + VIEW_INTERVAL, row * (VIEW_HEIGHT + VIEW_INTERVAL + NUMBER_HEIGHT + TITLE_HEIGHT) + VIEW_HEIGHT + VIEW_INTERVAL + NUMBER_HEIGHT, VIEW_WIDTH);
-            pageText2.SetSingleLine(false);
-            pageText2.SetLines(2);
-            forAddView.AddSubview(pageText2);
+            MyLabel pageTitle = new MyLabel(Controller, entity.title);
+            pageTitle.SetTextColor(Color.Gray);
+            pageTitle.SetTextAlignment(GravityFlags.CenterHorizontal | GravityFlags.Top);
+            pageTitle.SetTextFontSize(CommonConst.INTERVAL * 10 / 20);
+            pageTitle.SetRectForAutoHeight(col * (VIEW_WIDTH + VIEW_INTERVAL) + VIEW_INTERVAL, row * (VIEW_HEIGHT + VIEW_INTERVAL + NUMBER_HEIGHT + TITLE_HEIGHT) + VIEW_HEIGHT + VIEW_INTERVAL + NUMBER_HEIGHT, VIEW_WIDTH);
+            pageTitle.SetSingleLine(false);
+            pageTitle.SetLines(2);
+            forAddView.AddSubview(pageTitle);
         }
 
         /// <summary>
@@ -748,9 +748,9 @@ namespace LorlaLix
                 else if (CommonConst.AUDIO_SUFFIX_MP3.Equals(entity.audioPath.Substring(entity.audioPath.Length - 4))
                         || CommonConst.AUDIO_SUFFIX_WAV.Equals(entity.audioPath.Substring(entity.audioPath.Length - 4)))
                 {
-                    if (btnAudioPlay == null)
+                    if (pageAudioPlay == null)
                     {
-                        btnAudioPlay = new AudioPlayControl(null, AudioStartedCallback, null);
+                        pageAudioPlay = new AudioPlayControl(null, AudioStartedCallback, null);
                         // ボタン押下使用再生時、完了時に何もしない用
                     }
                     indicatorAudio = new MyActivityIndicatorView(Controller, View);
@@ -770,7 +770,7 @@ namespace LorlaLix
                     {
                         path = localfile;
                     }
-                    btnAudioPlay.StartPlayback(path);
+                    pageAudioPlay.StartPlayback(path);
                 }
             }
             else if (!string.IsNullOrEmpty(entity.answer))
@@ -894,13 +894,13 @@ namespace LorlaLix
             int count = 0;
             Controller.RunOnUiThread(() =>
             {
-                for (int i = 0; i < AndioControlView.ChildCount; i++)
+                for (int i = 0; i < AudioControlView.ChildCount; i++)
                 {
                     if (audioPlay == null)
                     {
                         return;
                     }
-                    View view = AndioControlView.GetChildAt(i);
+                    View view = AudioControlView.GetChildAt(i);
                     if (view is MyLabel)
                     {
                         if (count == 0)
@@ -949,7 +949,7 @@ namespace LorlaLix
             Controller.RunOnUiThread(() =>
             {
                 BtnAudioPlay.SetBackgroundImage(Resource.Mipmap.play);
-                ShowAndioControlBar(false);
+                ShowAudioControlBar(false);
                 // 再生できなかった場合もインジゲータを止める
                 if (indicatorAudio != null)
                 {
@@ -1329,12 +1329,12 @@ namespace LorlaLix
                 if (audioPlay.IsPlaying)
                 {
                     BtnAudioPlay.SetBackgroundImage(Resource.Mipmap.play_on);
-                    ShowAndioControlBar(true);
+                    ShowAudioControlBar(true);
                 }
                 else
                 {
                     BtnAudioPlay.SetBackgroundImage(Resource.Mipmap.play);
-                    ShowAndioControlBar(false);
+                    ShowAudioControlBar(false);
                 }
             }
             else
@@ -1348,15 +1348,15 @@ namespace LorlaLix
         /// 音声コントロールView表示制御
         /// </summary>
         /// <param name="isShow">表示するかどうか</param>
-        private void ShowAndioControlBar(bool isShow)
+        private void ShowAudioControlBar(bool isShow)
         {
             if (isShow)
             {
-                AndioControlView.SetHidden(false);
+                AudioControlView.SetHidden(false);
             }
             else
             {
-                AndioControlView.SetHidden(true);
+                AudioControlView.SetHidden(true);
             }
         }
 
@@ -1368,7 +1368,7 @@ namespace LorlaLix
             string path = CommonFunction.GetDownLoadLink(AudioURL, Controller.YqrCode);
             indicatorAudio = new MyActivityIndicatorView(Controller, View);
             audioPlay.StartPlayback(path);
-            ShowAndioControlBar(true);
+            ShowAudioControlBar(true);
 
             System.Threading.Thread.Sleep(50);
         }
@@ -1383,10 +1383,10 @@ namespace LorlaLix
                 audioPlay.AudioPlayerClose();
                 audioPlay = null;
             }
-            if (btnAudioPlay != null)
+            if (pageAudioPlay != null)
             {
-                btnAudioPlay.AudioPlayerClose();
-                btnAudioPlay = null;
+                pageAudioPlay.AudioPlayerClose();
+                pageAudioPlay = null;
             }
             // 読み上げ終了
             if (speech != null)
