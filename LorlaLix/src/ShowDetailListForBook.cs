@@ -23,7 +23,7 @@ namespace LorlaLix
 
         private List<BookDownloadUrlEntity> detailItemInfo { get; set; }
 
-        private new WebClient downloadClient = null;
+        private WebClient downloadClient = null;
         private MyButton BtnDownLoadList = null;
         private MyLabel DownloadListProcess = null;
         private MyImageView BookPic = null;
@@ -80,22 +80,22 @@ namespace LorlaLix
 
             MyLabel lblBookType = new MyLabel(Controller);
             lblBookType.SetFrame(CommonConst.INTERVAL * 7, CommonConst.INTERVAL / 8, (float)(CommonConst.INTERVAL * 1.3), CommonConst.INTERVAL * 3 / 4);
-            lblBookType.SetBorderInfo(CommonConst.INTERVAL / 20, Color.Red, (float)(CommonConst.INTERVAL / 2));
+            lblBookType.SetBorderInfo(CommonConst.INTERVAL / 20, Color.Red, CommonConst.INTERVAL / 2);
             lblBookType.SetText(mastInfo.bookType);
             lblBookType.SetTextAlignment(GravityFlags.Center);
-            lblBookType.SetTextFontSize((float)(CommonConst.INTERVAL * 2 / 5));
+            lblBookType.SetTextFontSize(CommonConst.INTERVAL * 2 / 5);
             this.HeadView.AddSubview(lblBookType);
 
             MyLabel lblOkiniiri = new MyLabel(Controller, HeadView);
-            lblOkiniiri.SetFrame(CommonConst.INTERVAL * 9, CommonConst.INTERVAL / 8, (float)(Common.ScreenWidth - CommonConst.INTERVAL * 10 - 4 * CommonConst.INTERVAL), (float)(CommonConst.INTERVAL * 3 / 4));
-            lblOkiniiri.AddLeftImageForLabel(Resource.Drawable.heart_icon_off, (float)(CommonConst.INTERVAL / 10.0), (float)(CommonConst.INTERVAL * 3 / 5), mastInfo.saleKiniiriKount);
+            lblOkiniiri.SetFrame(CommonConst.INTERVAL * 9, CommonConst.INTERVAL / 8, Common.ScreenWidth - CommonConst.INTERVAL * 10 - 4 * CommonConst.INTERVAL, CommonConst.INTERVAL * 3 / 4);
+            lblOkiniiri.AddLeftImageForLabel(Resource.Drawable.heart_icon_off, (float)(CommonConst.INTERVAL / 10.0), CommonConst.INTERVAL * 3 / 5, mastInfo.saleKiniiriKount);
             lblOkiniiri.SetTextFontSize(CommonConst.INTERVAL / 2);
             lblOkiniiri.SetTextColor(Color.DarkGray);
             this.HeadView.AddSubview(lblOkiniiri);
 
             MyButton btnOkiniiri = new MyButton(Controller);
             btnOkiniiri.ClearBackgroundColor();
-            btnOkiniiri.SetFrame(CommonConst.INTERVAL * 9, CommonConst.INTERVAL / 8, (float)(Common.ScreenWidth - CommonConst.INTERVAL * 10 - 4 * CommonConst.INTERVAL), (float)(CommonConst.INTERVAL * 3 / 4));
+            btnOkiniiri.SetFrame(CommonConst.INTERVAL * 9, CommonConst.INTERVAL / 8, Common.ScreenWidth - CommonConst.INTERVAL * 10 - 4 * CommonConst.INTERVAL, CommonConst.INTERVAL * 3 / 4);
             btnOkiniiri.Click += delegate(object sender, EventArgs e)
             {
                 System.Threading.Tasks.Task.Run(() =>
@@ -128,7 +128,7 @@ namespace LorlaLix
                 lblBuy.SetTextColor(Color.White);
                 lblBuy.SetPadding((int)CommonConst.INTERVAL * 3 / 4, 0, 0, 0);
                 lblBuy.SetText(LANG.getString("LANG_BOOK_SHOP_BUY"));
-                lblBuy.SetTextFontSizeBold((float)CommonConst.INTERVAL / 2);
+                lblBuy.SetTextFontSizeBold(CommonConst.INTERVAL / 2);
                 lblBuy.SetTextAlignment(GravityFlags.Center);
                 lblBuy.SetFrame(0, 0, 3 * CommonConst.INTERVAL, CommonConst.INTERVAL);
                 btnBuy.AddSubview(lblBuy);
@@ -152,7 +152,7 @@ namespace LorlaLix
 
             this.BtnDownLoadList = new MyButton(Controller, this.HeadView);
             this.BtnDownLoadList.SetFrame(this.HeadView.LayoutParameters.Width - CommonConst.INTERVAL * 60 / 20
-                , (float)(CommonConst.INTERVAL * 6), (float)(CommonConst.INTERVAL * 30 / 20), (float)(CommonConst.INTERVAL * 30 / 20));
+                , CommonConst.INTERVAL * 6, CommonConst.INTERVAL * 30 / 20, CommonConst.INTERVAL * 30 / 20);
             this.BtnDownLoadList.ClearBackgroundColor();
             this.BtnDownLoadList.SetBackgroundImage(Resource.Drawable.cloud_icon_off);
             this.BtnDownLoadList.Click += GetBtnDownLoadList_TouchUpInside;
@@ -161,7 +161,7 @@ namespace LorlaLix
 
             this.DownloadListProcess = new MyLabel(Controller);
             this.DownloadListProcess.SetFrame(this.HeadView.LayoutParameters.Width - CommonConst.INTERVAL * 30 / 20
-                , (float)(CommonConst.INTERVAL * 6.5), (float)(CommonConst.INTERVAL * 40 / 20), CommonConst.INTERVAL);
+                , (float)(CommonConst.INTERVAL * 6.5), CommonConst.INTERVAL * 40 / 20, CommonConst.INTERVAL);
             this.DownloadListProcess.ClearBackgroundColor();
             this.DownloadListProcess.SetTextAlignment(GravityFlags.Bottom | GravityFlags.Left);
             this.DownloadListProcess.SetTextFontSize(CommonConst.INTERVAL * 10 / 20);
@@ -716,7 +716,7 @@ namespace LorlaLix
             backBtn.SetLeftLine();
 
             MyLabel title = new MyLabel(Controller, sectionEntity.snTitle);
-            title.SetFrame((int)(i * btnWidth), 1, (int)(backBtn.LayoutParameters.Width) - 2, backBtn.LayoutParameters.Height);
+            title.SetFrame((int)(i * btnWidth), 1, backBtn.LayoutParameters.Width - 2, backBtn.LayoutParameters.Height);
             title.SetBackgroundColor(Color.Rgb(239, 255, 255));
             title.SetTextFontSize(CommonConst.INTERVAL * 14 / 20);
             title.SetTextAlignment(GravityFlags.Center);
