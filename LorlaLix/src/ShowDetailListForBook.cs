@@ -323,13 +323,13 @@ namespace LorlaLix
                 {
                     fileInfo.Delete();  // ファイル削除
                 }
-                foreach (var fileInfo in di.GetDirectories())
+                foreach (var dirInfo in di.GetDirectories())
                 {
-                    foreach (var file in fileInfo.GetFiles())
+                    foreach (var file in dirInfo.GetFiles())
                     {
                         file.Delete();  // ファイル削除
                     }
-                    fileInfo.Delete(true); // フォルダ削除
+                    dirInfo.Delete(true); // フォルダ削除
                 }
 
                 System.IO.Directory.Delete(folder);
@@ -358,16 +358,16 @@ namespace LorlaLix
                 {
                     for (int j = positionSub; j < detailItemInfo[actPosition].selItemList.Count; j++)
                     {
-                        var lastItem = detailItemInfo[actPosition].selItemList[j];
+                        var subItem = detailItemInfo[actPosition].selItemList[j];
 
-                        if (!String.IsNullOrEmpty(lastItem.urlPath))
+                        if (!String.IsNullOrEmpty(subItem.urlPath))
                         {
-                            urlPath = lastItem.urlPath;
+                            urlPath = subItem.urlPath;
 
                             folder = CommonFileNameConst.BASE_PERSONAL_PATH + "/"
                                 + detailItemInfo[actPosition].bookCd + "/"
                                 + detailItemInfo[actPosition].countryCd + detailItemInfo[actPosition].bookCd + Int32.Parse(detailItemInfo[actPosition].sectionBang).ToString("D3") + Int32.Parse(detailItemInfo[actPosition].snBang).ToString("D3");
-                            filePath = folder + "/" + detailItemInfo[actPosition].countryCd + detailItemInfo[actPosition].bookCd + Int32.Parse(detailItemInfo[actPosition].sectionBang).ToString("D3") + Int32.Parse(detailItemInfo[actPosition].snBang).ToString("D3") + lastItem.orderBy.ToString("D3") + urlPath.Substring(urlPath.Length - 4);
+                            filePath = folder + "/" + detailItemInfo[actPosition].countryCd + detailItemInfo[actPosition].bookCd + Int32.Parse(detailItemInfo[actPosition].sectionBang).ToString("D3") + Int32.Parse(detailItemInfo[actPosition].snBang).ToString("D3") + subItem.orderBy.ToString("D3") + urlPath.Substring(urlPath.Length - 4);
                         }
 
                         if (j >= detailItemInfo[actPosition].selItemList.Count - 1)
@@ -549,7 +549,7 @@ namespace LorlaLix
                 bookStoreView.AddSubview(btnCloseBookView);
                 coverView.AddSubview(bookStoreView);
 
-                int intI = 1;
+                int count = 1;
                 List<string> listNetStoreInfo = new List<string> { mastInfo.saleUrl_1, mastInfo.saleUrl_2, mastInfo.saleUrl_3 }; 
                 for (int i = 0; i < listNetStoreInfo.Count; i++)
                 {
@@ -557,7 +557,7 @@ namespace LorlaLix
                     {
                         MyButton btnSaleBook = new MyButton(Controller, bookStoreView);
                         btnSaleBook.objData = CrossFunction.GetBookSaleUrl(listNetStoreInfo[i]);
-                        btnSaleBook.SetFrame(2 * CommonConst.INTERVAL, CommonConst.INTERVAL + intI * (float)(CommonConst.INTERVAL * 2.5), bookStoreView.LayoutParameters.Width - 4 * CommonConst.INTERVAL, 2 * CommonConst.INTERVAL);
+                        btnSaleBook.SetFrame(2 * CommonConst.INTERVAL, CommonConst.INTERVAL + count * (float)(CommonConst.INTERVAL * 2.5), bookStoreView.LayoutParameters.Width - 4 * CommonConst.INTERVAL, 2 * CommonConst.INTERVAL);
                         btnSaleBook.SetTitle(CrossFunction.GetBookSaleUrlName(listNetStoreInfo[i]));
                         btnSaleBook.SetPadding((int)CommonConst.INTERVAL, 0, 0, 0);
                         btnSaleBook.SetTitleColor(Color.White);
@@ -585,7 +585,7 @@ namespace LorlaLix
                         imgSaleBook.SetFrame(0, 0, 2 * CommonConst.INTERVAL, 2 * CommonConst.INTERVAL);
                         btnSaleBook.AddSubview(imgSaleBook);
 
-                        intI++;
+                        count++;
                     }
                 }
             }
@@ -698,9 +698,9 @@ namespace LorlaLix
         private void bookPicBtn_Click(object sender, EventArgs e)
         {
             MyButton btn = (MyButton)sender;
-            BookRirekiEntity entit = (BookRirekiEntity)btn.objData;
+            BookRirekiEntity entity = (BookRirekiEntity)btn.objData;
             Controller.ObjectData = null;
-            Controller.YqrCode = entit.yqrCd;
+            Controller.YqrCode = entity.yqrCd;
             Controller.PerformSegue("to_detail", Controller);
         }
 
@@ -745,23 +745,23 @@ namespace LorlaLix
             SectionDetailEntity sectionEntity = (SectionDetailEntity)btn.objData;
             for (int j = 0; j < ScrollSection.ForAddViews.ChildCount; j++)
             {
-                View btnss = ScrollSection.ForAddViews.GetChildAt(j);
-                if (btnss is MyLabel)
+                View childView = ScrollSection.ForAddViews.GetChildAt(j);
+                if (childView is MyLabel)
                 {
-                    MyButton lastBtn = (MyButton)((MyLabel)btnss).objData;
-                    if (lastBtn.Equals(btn))
+                    MyButton sectionBtn = (MyButton)((MyLabel)childView).objData;
+                    if (sectionBtn.Equals(btn))
                     {
-                        ((MyLabel)btnss).SetBackgroundColor(Color.Orange);
-                        ((MyLabel)btnss).SetBorderInfo(CommonConst.INTERVAL / 20, Color.Rgb(239, 255, 255), CommonConst.INTERVAL * 3 / 20);
-                        ((MyLabel)btnss).SetTextFontSizeBold(CommonConst.INTERVAL * 14 / 20);
-                        ((MyLabel)btnss).SetTextColor(Color.White);
+                        ((MyLabel)childView).SetBackgroundColor(Color.Orange);
+                        ((MyLabel)childView).SetBorderInfo(CommonConst.INTERVAL / 20, Color.Rgb(239, 255, 255), CommonConst.INTERVAL * 3 / 20);
+                        ((MyLabel)childView).SetTextFontSizeBold(CommonConst.INTERVAL * 14 / 20);
+                        ((MyLabel)childView).SetTextColor(Color.White);
                     }
                     else
                     {
-                        ((MyLabel)btnss).SetBackgroundColor(Color.Rgb(239, 255, 255));
-                        ((MyLabel)btnss).SetBorderInfo(0, Color.Rgb(239, 255, 255), 0);
-                        ((MyLabel)btnss).SetTextFontSize(CommonConst.INTERVAL * 14 / 20);
-                        ((MyLabel)btnss).SetTextColor(Color.Black);
+                        ((MyLabel)childView).SetBackgroundColor(Color.Rgb(239, 255, 255));
+                        ((MyLabel)childView).SetBorderInfo(0, Color.Rgb(239, 255, 255), 0);
+                        ((MyLabel)childView).SetTextFontSize(CommonConst.INTERVAL * 14 / 20);
+                        ((MyLabel)childView).SetTextColor(Color.Black);
                     }
                 }
             }
