@@ -53,7 +53,7 @@ namespace LorlaLix
                 LabelTile = new MyLabel(this.Controller, titleText);
                 LabelTile.SetBackgroundColor(Color.Rgb(238, 238, 238));
                 LabelTile.SetNeedsResize(true);
-                LabelTile.SetFrame(0, 0, (float)Common.ScreenWidth, Common.ScreenWidth / 10);
+                LabelTile.SetFrame(0, 0, Common.ScreenWidth, Common.ScreenWidth / 10);
                 LabelTile.SetTextAlignment(GravityFlags.Center);
                 LabelTile.SetTextFontSize(CommonConst.INTERVAL * 18 / 20);
 
@@ -108,15 +108,15 @@ namespace LorlaLix
         /// <param name="url"></param>
         public void uiConfigForWeb(string url)
         {
-            MyView waittingareaView = new MyView(Controller);
-            waittingareaView.SetFrame(View.LayoutParameters.Width / 2, View.LayoutParameters.Height / 2, 0, 0);
+            MyView waitingAreaView = new MyView(Controller);
+            waitingAreaView.SetFrame(View.LayoutParameters.Width / 2, View.LayoutParameters.Height / 2, 0, 0);
             MyActivityIndicatorView myActivityView = new MyActivityIndicatorView(Controller, View);
-            waittingareaView.ClearBackgroundColor();
-            View.AddSubview(waittingareaView);
+            waitingAreaView.ClearBackgroundColor();
+            View.AddSubview(waitingAreaView);
 
             resultView = new MyWebView(Controller);
             resultView.SetFrame(0, 0, View.LayoutParameters.Width, View.LayoutParameters.Height - Common.StatusBarHeight);
-            resultView.SetMyWebViewClient(waittingareaView, fromJsLoading);
+            resultView.SetMyWebViewClient(waitingAreaView, fromJsLoading);
 
             View.AddSubview(resultView);
             resultView.LoadUrl(url);
@@ -164,47 +164,47 @@ namespace LorlaLix
                 //パラメタ情報取得
                 string paramString = Url.ToString().Split('?')[1];
 
-                string[] paramaArray = paramString.Split('=');
+                string[] paramArray = paramString.Split('=');
 
                 //以下パラメタ判定
                 //次ページへ遷移
-                if ("segue".Equals(paramaArray[0]))
+                if ("segue".Equals(paramArray[0]))
                 {
-                    Controller.PerformSegue(paramaArray[1], Controller);
+                    Controller.PerformSegue(paramArray[1], Controller);
                 }
-                else if ("setvariable".Equals(paramaArray[0]))
+                else if ("setvariable".Equals(paramArray[0]))
                 {
                     //共通関数．文字列からクラスインスタンスに値をセット
-                    CommonFunction.setClassInfoByString(Controller, paramaArray[1], paramaArray[2]);
+                    CommonFunction.setClassInfoByString(Controller, paramArray[1], paramArray[2]);
                 }
-                else if ("getvariable".Equals(paramaArray[0]))
+                else if ("getvariable".Equals(paramArray[0]))
                 {
-                    object info = CommonFunction.getClassInfoByString(Controller, paramaArray[1]);
+                    object info = CommonFunction.getClassInfoByString(Controller, paramArray[1]);
 
                     //共通関数．文字列からクラスインスタンスの値を取得
-                    string jsStr = string.Format("javascript:WEB_COMMON.doLinkPageByApp('{0}','{1}');", paramaArray[1], info.ToString().Replace("'", "’"));
+                    string jsStr = string.Format("javascript:WEB_COMMON.doLinkPageByApp('{0}','{1}');", paramArray[1], info.ToString().Replace("'", "’"));
                     resultView.EvaluateJavascript(jsStr);
 
                     System.Console.Out.WriteLine(jsStr);
 
                 }
-                else if ("setmethod".Equals(paramaArray[0]))
+                else if ("setmethod".Equals(paramArray[0]))
                 {
-                    string[] paramArray = paramaArray[2].Split(",");
-                    CommonFunction.setClassMethod(Controller, paramaArray[1], paramArray);
+                    string[] args = paramArray[2].Split(",");
+                    CommonFunction.setClassMethod(Controller, paramArray[1], args);
                 }
-                else if ("getmethod".Equals(paramaArray[0]))
+                else if ("getmethod".Equals(paramArray[0]))
                 {
-                    string[] paramArray = paramaArray[2].Split(",");
-                    object info = CommonFunction.getClassMethod(Controller, paramaArray[1], paramArray);
-                    string jsStr = string.Format("javascript:WEB_COMMON.doLinkPageByApp('{0}','{1}');", paramaArray[1], HttpUtility.JavaScriptStringEncode(info.ToString()));
+                    string[] args = paramArray[2].Split(",");
+                    object info = CommonFunction.getClassMethod(Controller, paramArray[1], args);
+                    string jsStr = string.Format("javascript:WEB_COMMON.doLinkPageByApp('{0}','{1}');", paramArray[1], HttpUtility.JavaScriptStringEncode(info.ToString()));
                     resultView.EvaluateJavascript(jsStr);
                 }
-                else if ("chgtitle".Equals(paramaArray[0]))
+                else if ("chgtitle".Equals(paramArray[0]))
                 {
                     if (LabelTile != null)
                     {
-                        LabelTile.SetText(HttpUtility.UrlDecode(paramaArray[1]));
+                        LabelTile.SetText(HttpUtility.UrlDecode(paramArray[1]));
                     }
                 }
             }
