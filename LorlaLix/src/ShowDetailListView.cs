@@ -125,11 +125,11 @@ namespace LorlaLix
             titleView.SetFrame(0, 0, Common.ScreenWidth, Common.ScreenWidth / 10);
             titleView.SetBackgroundColor(Color.Rgb(238, 238, 238));
             view.AddView(titleView);
-            float l = CommonConst.INTERVAL * 25 / 20;
+            float arrowSize = CommonConst.INTERVAL * 25 / 20;
             if (!string.IsNullOrEmpty(titleText))
             {
                 this.LabelTile = new MyLabel(Controller);
-                this.LabelTile.SetFrame(CommonConst.INTERVAL + l, 0, Common.ScreenWidth - (CommonConst.INTERVAL + l) * 2, Common.ScreenWidth / 10);
+                this.LabelTile.SetFrame(CommonConst.INTERVAL + arrowSize, 0, Common.ScreenWidth - (CommonConst.INTERVAL + arrowSize) * 2, Common.ScreenWidth / 10);
                 this.LabelTile.SetBackgroundColor(Color.Rgb(238, 238, 238));
                 this.LabelTile.SetTextAlignment(GravityFlags.Center);
                 this.LabelTile.SetTextFontSize(CommonConst.INTERVAL * 18 / 20);
@@ -139,11 +139,11 @@ namespace LorlaLix
                 if (Controller.ObjectData != null)
                 {
                     this.PrevBtn = new MyButton(Controller);
-                    this.PrevBtn.SetFrame(CommonConst.INTERVAL, (Common.ScreenWidth / 10 - l) / 2, l, l);
+                    this.PrevBtn.SetFrame(CommonConst.INTERVAL, (Common.ScreenWidth / 10 - arrowSize) / 2, arrowSize, arrowSize);
                     this.PrevBtn.SetBackgroundImage(Resource.Drawable.btn_RedArrow);
                     titleView.AddSubview(this.PrevBtn);
                     this.NextBtn = new MyButton(Controller);
-                    this.NextBtn.SetFrame(Common.ScreenWidth - CommonConst.INTERVAL - l, (Common.ScreenWidth / 10 - l) / 2, l, l);
+                    this.NextBtn.SetFrame(Common.ScreenWidth - CommonConst.INTERVAL - arrowSize, (Common.ScreenWidth / 10 - arrowSize) / 2, arrowSize, arrowSize);
                     this.NextBtn.SetBackgroundImage(Resource.Drawable.btn_Arrow);
                     titleView.AddSubview(this.NextBtn);
                 }
@@ -198,17 +198,17 @@ namespace LorlaLix
         }
         public void fromJsLoading(string Url)
         {
-            string WebCommon = Url.ToString().Split("?")[0];
-            if (WebCommon.Equals("app://action_finish"))
+            string appUrl = Url.ToString().Split("?")[0];
+            if (appUrl.Equals("app://action_finish"))
             {
                 Controller.ReturnToParent();
             }
-            else if (WebCommon.Equals("app://action_back"))
+            else if (appUrl.Equals("app://action_back"))
             {
                 Controller.setBackPressedByJs = null;
                 Controller.OnBackPressed();
             }
-            else if (WebCommon.Equals("app://action_connect"))
+            else if (appUrl.Equals("app://action_connect"))
             {
                 string strToParam = Url.ToString().Split("?")[1];
                 string[] paramArr = strToParam.Split("=");
@@ -230,13 +230,13 @@ namespace LorlaLix
                 }
                 else if ("setmethod".Equals(paramArr[0]))   //組み込みのメソッドを呼ぶ場合
                 {
-                    string[] paramNameArr = paramArr[2].Split(",");
-                    CommonFunction.setClassMethod(Controller, paramArr[1], paramNameArr);
+                    string[] args = paramArr[2].Split(",");
+                    CommonFunction.setClassMethod(Controller, paramArr[1], args);
                 }
                 else if ("getmethod".Equals(paramArr[0]))   //組み込みのメソッドを呼ぶ場合
                 {
-                    string[] paramNameArr = paramArr[2].Split(",");
-                    object returnStr = CommonFunction.getClassMethod(Controller, paramArr[1], paramNameArr);
+                    string[] args = paramArr[2].Split(",");
+                    object returnStr = CommonFunction.getClassMethod(Controller, paramArr[1], args);
                     string js = string.Format("javascript:WEB_COMMON.doLinkPageByApp('{0}','{1}');", paramArr[1], HttpUtility.JavaScriptStringEncode(returnStr.ToString()));
                     resultView.EvaluateJavascript(js);
                 }
