@@ -146,9 +146,9 @@ namespace LorlaLix
                 {
                     Controller.YqrCode = BookListInfo[i - 1].yqrCd;
                     ScrollView.RemoveAllViews();
-                    MyView View = (MyView)PrevBtn.Parent;
-                    View.RemoveView(PrevBtn);
-                    View.RemoveView(NextBtn);
+                    MyView view = (MyView)PrevBtn.Parent;
+                    view.RemoveView(PrevBtn);
+                    view.RemoveView(NextBtn);
                     base.PageCloseForWeb();
                     ((ShowDetailViewController)Controller).ReViewPage(false);
                     return;
@@ -164,9 +164,9 @@ namespace LorlaLix
                 {
                     Controller.YqrCode = BookListInfo[i + 1].yqrCd;
                     ScrollView.RemoveAllViews();
-                    MyView View = (MyView)PrevBtn.Parent;
-                    View.RemoveView(PrevBtn);
-                    View.RemoveView(NextBtn);
+                    MyView view = (MyView)PrevBtn.Parent;
+                    view.RemoveView(PrevBtn);
+                    view.RemoveView(NextBtn);
                     base.PageCloseForWeb();
                     ((ShowDetailViewController)Controller).ReViewPage(false);
                     return;
