@@ -67,7 +67,6 @@ namespace LorlaLix
             {
                 if (ObjectData == null)
                 {
-                    //funtion 12-B
                     string countryCd = YqrCode.Substring(0, 3);
                     string bookCd = YqrCode.Substring(3, 13);
                     MyActivityIndicatorView indicatorView = new MyActivityIndicatorView(this, View);
@@ -95,7 +94,6 @@ namespace LorlaLix
                                 indicatorView.StopAnima();
                                 if (listBookRireki == null || listBookRireki.Count == 0)
                                 {
-                                    //funtion 12-f
                                     PerformSegue("to_start", this);
                                 }
                                 else
