@@ -1,7 +1,5 @@
 using System;
 
-using Android.App;
-using Android.Content;
 using Android.Media;
 
 namespace LorlaLix

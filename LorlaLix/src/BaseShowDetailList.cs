@@ -1,16 +1,9 @@
 using CommonTool;
 using System;
 using System.Web;
-using Android.Content;
 using Android.Graphics;
-using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using Java.Lang;
-using System.Timers;
-using Android.Net;
-using Android.Content.PM;
-using Android.App;
 
 namespace LorlaLix
 {

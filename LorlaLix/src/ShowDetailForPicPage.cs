@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Android.Content;
 using Android.Views;
 using Android.Widget;
 using CommonTool;
-using DSBForForm;
 using FileSystem;
 using Newtonsoft.Json;
 using Android.Graphics;
-using Java.Interop;
 using System.ComponentModel;
 using System.IO;
 using System.Net;

@@ -4,36 +4,27 @@ using System;
 using System.Collections.Generic;
 
 
-using Android.Graphics;
-using Android.Content;
-
-using Environment = Android.OS.Environment;
-
-using Android.Views;
 
 
 
 
 
-using Java.IO;
+
+
 
 using FileSystem;
 
-using Android.Util;
 
 
 
-using Android.Webkit;
 
 
-using Org.Json;
 
 
 
 
 
 using Newtonsoft.Json;
-using Android.Media;
 
 namespace LorlaLix
 {

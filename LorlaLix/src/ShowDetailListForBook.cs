@@ -1,4 +1,3 @@
-using Android.Content;
 using Android.Graphics;
 using Android.Views;
 using Android.Widget;
@@ -9,9 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
-using System.Linq;
 using System.Net;
-using System.Threading.Tasks;
 
 namespace LorlaLix
 {

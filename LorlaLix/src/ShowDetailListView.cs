@@ -2,20 +2,12 @@ using System;
 using System.Web;
 using Android.App;
 using Android.Content;
-using Android.Content.Res;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
 using Android.Runtime;
 using Android.Graphics;
 using CommonTool;
-using FileSystem;
-using Android.Text;
-using Android.Text.Style;
-using Android.Text.Method;
-using Android.Webkit;
-using Java.Interop;
-using Java.IO;
 using static LorlaLix.Common;
 
 namespace LorlaLix
