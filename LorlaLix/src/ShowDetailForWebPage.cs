@@ -4,36 +4,27 @@ using System;
 using System.Collections.Generic;
 
 
-using Android.Graphics;
-using Android.Content;
-
-using Environment = Android.OS.Environment;
-
-using Android.Views;
 
 
 
 
 
-using Java.IO;
+
+
 
 using FileSystem;
 
-using Android.Util;
 
 
 
-using Android.Webkit;
 
 
-using Org.Json;
 
 
 
 
 
 using Newtonsoft.Json;
-using Android.Media;
 
 namespace LorlaLix
 {
@@ -146,9 +137,9 @@ namespace LorlaLix
                 {
                     Controller.YqrCode = BookListInfo[i - 1].yqrCd;
                     ScrollView.RemoveAllViews();
-                    MyView View = (MyView)PrevBtn.Parent;
-                    View.RemoveView(PrevBtn);
-                    View.RemoveView(NextBtn);
+                    MyView view = (MyView)PrevBtn.Parent;
+                    view.RemoveView(PrevBtn);
+                    view.RemoveView(NextBtn);
                     base.PageCloseForWeb();
                     ((ShowDetailViewController)Controller).ReViewPage(false);
                     return;
@@ -164,9 +155,9 @@ namespace LorlaLix
                 {
                     Controller.YqrCode = BookListInfo[i + 1].yqrCd;
                     ScrollView.RemoveAllViews();
-                    MyView View = (MyView)PrevBtn.Parent;
-                    View.RemoveView(PrevBtn);
-                    View.RemoveView(NextBtn);
+                    MyView view = (MyView)PrevBtn.Parent;
+                    view.RemoveView(PrevBtn);
+                    view.RemoveView(NextBtn);
                     base.PageCloseForWeb();
                     ((ShowDetailViewController)Controller).ReViewPage(false);
                     return;

@@ -1,4 +1,3 @@
-using Android.Content;
 using Android.Graphics;
 using Android.Views;
 using Android.Widget;
@@ -9,9 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
-using System.Linq;
 using System.Net;
-using System.Threading.Tasks;
 
 namespace LorlaLix
 {
@@ -23,7 +20,7 @@ namespace LorlaLix
 
         private List<BookDownloadUrlEntity> detailItemInfo { get; set; }
 
-        private new WebClient downloadClient = null;
+        private WebClient downloadClient = null;
         private MyButton BtnDownLoadList = null;
         private MyLabel DownloadListProcess = null;
         private MyImageView BookPic = null;
@@ -80,22 +77,22 @@ namespace LorlaLix
 
             MyLabel lblBookType = new MyLabel(Controller);
             lblBookType.SetFrame(CommonConst.INTERVAL * 7, CommonConst.INTERVAL / 8, (float)(CommonConst.INTERVAL * 1.3), CommonConst.INTERVAL * 3 / 4);
-            lblBookType.SetBorderInfo(CommonConst.INTERVAL / 20, Color.Red, (float)(CommonConst.INTERVAL / 2));
+            lblBookType.SetBorderInfo(CommonConst.INTERVAL / 20, Color.Red, CommonConst.INTERVAL / 2);
             lblBookType.SetText(mastInfo.bookType);
             lblBookType.SetTextAlignment(GravityFlags.Center);
-            lblBookType.SetTextFontSize((float)(CommonConst.INTERVAL * 2 / 5));
+            lblBookType.SetTextFontSize(CommonConst.INTERVAL * 2 / 5);
             this.HeadView.AddSubview(lblBookType);
 
             MyLabel lblOkiniiri = new MyLabel(Controller, HeadView);
-            lblOkiniiri.SetFrame(CommonConst.INTERVAL * 9, CommonConst.INTERVAL / 8, (float)(Common.ScreenWidth - CommonConst.INTERVAL * 10 - 4 * CommonConst.INTERVAL), (float)(CommonConst.INTERVAL * 3 / 4));
-            lblOkiniiri.AddLeftImageForLabel(Resource.Drawable.heart_icon_off, (float)(CommonConst.INTERVAL / 10.0), (float)(CommonConst.INTERVAL * 3 / 5), mastInfo.saleKiniiriKount);
+            lblOkiniiri.SetFrame(CommonConst.INTERVAL * 9, CommonConst.INTERVAL / 8, Common.ScreenWidth - CommonConst.INTERVAL * 10 - 4 * CommonConst.INTERVAL, CommonConst.INTERVAL * 3 / 4);
+            lblOkiniiri.AddLeftImageForLabel(Resource.Drawable.heart_icon_off, (float)(CommonConst.INTERVAL / 10.0), CommonConst.INTERVAL * 3 / 5, mastInfo.saleKiniiriKount);
             lblOkiniiri.SetTextFontSize(CommonConst.INTERVAL / 2);
             lblOkiniiri.SetTextColor(Color.DarkGray);
             this.HeadView.AddSubview(lblOkiniiri);
 
             MyButton btnOkiniiri = new MyButton(Controller);
             btnOkiniiri.ClearBackgroundColor();
-            btnOkiniiri.SetFrame(CommonConst.INTERVAL * 9, CommonConst.INTERVAL / 8, (float)(Common.ScreenWidth - CommonConst.INTERVAL * 10 - 4 * CommonConst.INTERVAL), (float)(CommonConst.INTERVAL * 3 / 4));
+            btnOkiniiri.SetFrame(CommonConst.INTERVAL * 9, CommonConst.INTERVAL / 8, Common.ScreenWidth - CommonConst.INTERVAL * 10 - 4 * CommonConst.INTERVAL, CommonConst.INTERVAL * 3 / 4);
             btnOkiniiri.Click += delegate(object sender, EventArgs e)
             {
                 System.Threading.Tasks.Task.Run(() =>
@@ -128,7 +125,7 @@ namespace LorlaLix
                 lblBuy.SetTextColor(Color.White);
                 lblBuy.SetPadding((int)CommonConst.INTERVAL * 3 / 4, 0, 0, 0);
                 lblBuy.SetText(LANG.getString("LANG_BOOK_SHOP_BUY"));
-                lblBuy.SetTextFontSizeBold((float)CommonConst.INTERVAL / 2);
+                lblBuy.SetTextFontSizeBold(CommonConst.INTERVAL / 2);
                 lblBuy.SetTextAlignment(GravityFlags.Center);
                 lblBuy.SetFrame(0, 0, 3 * CommonConst.INTERVAL, CommonConst.INTERVAL);
                 btnBuy.AddSubview(lblBuy);
@@ -152,7 +149,7 @@ namespace LorlaLix
 
             this.BtnDownLoadList = new MyButton(Controller, this.HeadView);
             this.BtnDownLoadList.SetFrame(this.HeadView.LayoutParameters.Width - CommonConst.INTERVAL * 60 / 20
-                , (float)(CommonConst.INTERVAL * 6), (float)(CommonConst.INTERVAL * 30 / 20), (float)(CommonConst.INTERVAL * 30 / 20));
+                , CommonConst.INTERVAL * 6, CommonConst.INTERVAL * 30 / 20, CommonConst.INTERVAL * 30 / 20);
             this.BtnDownLoadList.ClearBackgroundColor();
             this.BtnDownLoadList.SetBackgroundImage(Resource.Drawable.cloud_icon_off);
             this.BtnDownLoadList.Click += GetBtnDownLoadList_TouchUpInside;
@@ -161,7 +158,7 @@ namespace LorlaLix
 
             this.DownloadListProcess = new MyLabel(Controller);
             this.DownloadListProcess.SetFrame(this.HeadView.LayoutParameters.Width - CommonConst.INTERVAL * 30 / 20
-                , (float)(CommonConst.INTERVAL * 6.5), (float)(CommonConst.INTERVAL * 40 / 20), CommonConst.INTERVAL);
+                , (float)(CommonConst.INTERVAL * 6.5), CommonConst.INTERVAL * 40 / 20, CommonConst.INTERVAL);
             this.DownloadListProcess.ClearBackgroundColor();
             this.DownloadListProcess.SetTextAlignment(GravityFlags.Bottom | GravityFlags.Left);
             this.DownloadListProcess.SetTextFontSize(CommonConst.INTERVAL * 10 / 20);
@@ -323,13 +320,13 @@ namespace LorlaLix
                 {
                     fileInfo.Delete();  // ファイル削除
                 }
-                foreach (var fileInfo in di.GetDirectories())
+                foreach (var dirInfo in di.GetDirectories())
                 {
-                    foreach (var file in fileInfo.GetFiles())
+                    foreach (var file in dirInfo.GetFiles())
                     {
                         file.Delete();  // ファイル削除
                     }
-                    fileInfo.Delete(true); // フォルダ削除
+                    dirInfo.Delete(true); // フォルダ削除
                 }
 
                 System.IO.Directory.Delete(folder);
@@ -358,16 +355,16 @@ namespace LorlaLix
                 {
                     for (int j = positionSub; j < detailItemInfo[actPosition].selItemList.Count; j++)
                     {
-                        var lastItem = detailItemInfo[actPosition].selItemList[j];
+                        var subItem = detailItemInfo[actPosition].selItemList[j];
 
-                        if (!String.IsNullOrEmpty(lastItem.urlPath))
+                        if (!String.IsNullOrEmpty(subItem.urlPath))
                         {
-                            urlPath = lastItem.urlPath;
+                            urlPath = subItem.urlPath;
 
                             folder = CommonFileNameConst.BASE_PERSONAL_PATH + "/"
                                 + detailItemInfo[actPosition].bookCd + "/"
                                 + detailItemInfo[actPosition].countryCd + detailItemInfo[actPosition].bookCd + Int32.Parse(detailItemInfo[actPosition].sectionBang).ToString("D3") + Int32.Parse(detailItemInfo[actPosition].snBang).ToString("D3");
-                            filePath = folder + "/" + detailItemInfo[actPosition].countryCd + detailItemInfo[actPosition].bookCd + Int32.Parse(detailItemInfo[actPosition].sectionBang).ToString("D3") + Int32.Parse(detailItemInfo[actPosition].snBang).ToString("D3") + lastItem.orderBy.ToString("D3") + urlPath.Substring(urlPath.Length - 4);
+                            filePath = folder + "/" + detailItemInfo[actPosition].countryCd + detailItemInfo[actPosition].bookCd + Int32.Parse(detailItemInfo[actPosition].sectionBang).ToString("D3") + Int32.Parse(detailItemInfo[actPosition].snBang).ToString("D3") + subItem.orderBy.ToString("D3") + urlPath.Substring(urlPath.Length - 4);
                         }
 
                         if (j >= detailItemInfo[actPosition].selItemList.Count - 1)
@@ -549,7 +546,7 @@ namespace LorlaLix
                 bookStoreView.AddSubview(btnCloseBookView);
                 coverView.AddSubview(bookStoreView);
 
-                int intI = 1;
+                int count = 1;
                 List<string> listNetStoreInfo = new List<string> { mastInfo.saleUrl_1, mastInfo.saleUrl_2, mastInfo.saleUrl_3 }; 
                 for (int i = 0; i < listNetStoreInfo.Count; i++)
                 {
@@ -557,7 +554,7 @@ namespace LorlaLix
                     {
                         MyButton btnSaleBook = new MyButton(Controller, bookStoreView);
                         btnSaleBook.objData = CrossFunction.GetBookSaleUrl(listNetStoreInfo[i]);
-                        btnSaleBook.SetFrame(2 * CommonConst.INTERVAL, CommonConst.INTERVAL + intI * (float)(CommonConst.INTERVAL * 2.5), bookStoreView.LayoutParameters.Width - 4 * CommonConst.INTERVAL, 2 * CommonConst.INTERVAL);
+                        btnSaleBook.SetFrame(2 * CommonConst.INTERVAL, CommonConst.INTERVAL + count * (float)(CommonConst.INTERVAL * 2.5), bookStoreView.LayoutParameters.Width - 4 * CommonConst.INTERVAL, 2 * CommonConst.INTERVAL);
                         btnSaleBook.SetTitle(CrossFunction.GetBookSaleUrlName(listNetStoreInfo[i]));
                         btnSaleBook.SetPadding((int)CommonConst.INTERVAL, 0, 0, 0);
                         btnSaleBook.SetTitleColor(Color.White);
@@ -585,7 +582,7 @@ namespace LorlaLix
                         imgSaleBook.SetFrame(0, 0, 2 * CommonConst.INTERVAL, 2 * CommonConst.INTERVAL);
                         btnSaleBook.AddSubview(imgSaleBook);
 
-                        intI++;
+                        count++;
                     }
                 }
             }
@@ -698,9 +695,9 @@ namespace LorlaLix
         private void bookPicBtn_Click(object sender, EventArgs e)
         {
             MyButton btn = (MyButton)sender;
-            BookRirekiEntity entit = (BookRirekiEntity)btn.objData;
+            BookRirekiEntity entity = (BookRirekiEntity)btn.objData;
             Controller.ObjectData = null;
-            Controller.YqrCode = entit.yqrCd;
+            Controller.YqrCode = entity.yqrCd;
             Controller.PerformSegue("to_detail", Controller);
         }
 
@@ -716,7 +713,7 @@ namespace LorlaLix
             backBtn.SetLeftLine();
 
             MyLabel title = new MyLabel(Controller, sectionEntity.snTitle);
-            title.SetFrame((int)(i * btnWidth), 1, (int)(backBtn.LayoutParameters.Width) - 2, backBtn.LayoutParameters.Height);
+            title.SetFrame((int)(i * btnWidth), 1, backBtn.LayoutParameters.Width - 2, backBtn.LayoutParameters.Height);
             title.SetBackgroundColor(Color.Rgb(239, 255, 255));
             title.SetTextFontSize(CommonConst.INTERVAL * 14 / 20);
             title.SetTextAlignment(GravityFlags.Center);
@@ -745,23 +742,23 @@ namespace LorlaLix
             SectionDetailEntity sectionEntity = (SectionDetailEntity)btn.objData;
             for (int j = 0; j < ScrollSection.ForAddViews.ChildCount; j++)
             {
-                View btnss = ScrollSection.ForAddViews.GetChildAt(j);
-                if (btnss is MyLabel)
+                View childView = ScrollSection.ForAddViews.GetChildAt(j);
+                if (childView is MyLabel)
                 {
-                    MyButton lastBtn = (MyButton)((MyLabel)btnss).objData;
-                    if (lastBtn.Equals(btn))
+                    MyButton sectionBtn = (MyButton)((MyLabel)childView).objData;
+                    if (sectionBtn.Equals(btn))
                     {
-                        ((MyLabel)btnss).SetBackgroundColor(Color.Orange);
-                        ((MyLabel)btnss).SetBorderInfo(CommonConst.INTERVAL / 20, Color.Rgb(239, 255, 255), CommonConst.INTERVAL * 3 / 20);
-                        ((MyLabel)btnss).SetTextFontSizeBold(CommonConst.INTERVAL * 14 / 20);
-                        ((MyLabel)btnss).SetTextColor(Color.White);
+                        ((MyLabel)childView).SetBackgroundColor(Color.Orange);
+                        ((MyLabel)childView).SetBorderInfo(CommonConst.INTERVAL / 20, Color.Rgb(239, 255, 255), CommonConst.INTERVAL * 3 / 20);
+                        ((MyLabel)childView).SetTextFontSizeBold(CommonConst.INTERVAL * 14 / 20);
+                        ((MyLabel)childView).SetTextColor(Color.White);
                     }
                     else
                     {
-                        ((MyLabel)btnss).SetBackgroundColor(Color.Rgb(239, 255, 255));
-                        ((MyLabel)btnss).SetBorderInfo(0, Color.Rgb(239, 255, 255), 0);
-                        ((MyLabel)btnss).SetTextFontSize(CommonConst.INTERVAL * 14 / 20);
-                        ((MyLabel)btnss).SetTextColor(Color.Black);
+                        ((MyLabel)childView).SetBackgroundColor(Color.Rgb(239, 255, 255));
+                        ((MyLabel)childView).SetBorderInfo(0, Color.Rgb(239, 255, 255), 0);
+                        ((MyLabel)childView).SetTextFontSize(CommonConst.INTERVAL * 14 / 20);
+                        ((MyLabel)childView).SetTextColor(Color.Black);
                     }
                 }
             }

@@ -1,23 +1,12 @@
-using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using System.Web;
 using Android.App;
 using Android.Content;
-using Android.Content.Res;
 using Android.OS;
 using Android.Views;
-using Android.Widget;
 using Android.Runtime;
-using Android.Graphics;
 using CommonTool;
 using FileSystem;
-using Android.Text;
-using Android.Text.Style;
-using Android.Text.Method;
-using Android.Webkit;
-using Java.Interop;
-using Java.IO;
 using static LorlaLix.Common;
 
 namespace LorlaLix
@@ -67,7 +56,6 @@ namespace LorlaLix
             {
                 if (ObjectData == null)
                 {
-                    //funtion 12-B
                     string countryCd = YqrCode.Substring(0, 3);
                     string bookCd = YqrCode.Substring(3, 13);
                     MyActivityIndicatorView indicatorView = new MyActivityIndicatorView(this, View);
@@ -95,7 +83,6 @@ namespace LorlaLix
                                 indicatorView.StopAnima();
                                 if (listBookRireki == null || listBookRireki.Count == 0)
                                 {
-                                    //funtion 12-f
                                     PerformSegue("to_start", this);
                                 }
                                 else
