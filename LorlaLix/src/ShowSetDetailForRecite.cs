@@ -354,7 +354,7 @@ namespace LorlaLix
             {
                 return;
             }
-            if (getSessionBangByWord(reciteDetailEntity.word).Equals(entity.sectionBang))
+            if (getSectionBangByWord(reciteDetailEntity.word).Equals(entity.sectionBang))
             {
                 btn.SetBackgroundColor(Color.Rgb(0, 153, 255));
                 btn.SetTitleColor(Color.White);
@@ -383,16 +383,16 @@ namespace LorlaLix
         /// 根据单词设置课名称
         /// </summary>
         /// <param name="word">单词</param>
-        private void setSessionNameByWord(string word)
+        private void setSectionNameByWord(string word)
         {
             if (LblSection != null)
             {
-                int sessionBang = getSessionBangByWord(word);
+                int sectionBang = getSectionBangByWord(word);
 
                 // 设定题目
                 foreach (ReciteSectionEntity sectionEntity in GrpEntity.sectionInfo)
                 {
-                    if (sessionBang == sectionEntity.sectionBang)
+                    if (sectionBang == sectionEntity.sectionBang)
                     {
                         LblSection.SetText(sectionEntity.title);
                         break;
@@ -406,18 +406,18 @@ namespace LorlaLix
         /// </summary>
         /// <param name="word">单词</param>
         /// <returns>单词所在节</returns>
-        private int getSessionBangByWord(string word)
+        private int getSectionBangByWord(string word)
         {
-            int sessionBang = 0;
+            int sectionBang = 0;
             foreach (ReciteDetailEntity detailEntity in GrpEntity.detailInfo)
             {
                 if (word.Equals(detailEntity.word))
                 {
-                    sessionBang = detailEntity.sectionBang;
+                    sectionBang = detailEntity.sectionBang;
                     break;
                 }
             }
-            return sessionBang;
+            return sectionBang;
         }
 
         /// <summary>
@@ -482,7 +482,7 @@ namespace LorlaLix
         {
             ReciteDetailEntity currentEntity = null;
 
-            List<ReciteDetailEntity> pocessList = null;
+            List<ReciteDetailEntity> processList = null;
             // 乱策模式下
             if ("recite_random".Equals(StartMode))
             {
@@ -494,32 +494,32 @@ namespace LorlaLix
                 if (RandomDetailInfo.Count != GrpEntity.detailInfo.Count)
                 {
                     RandomDetailInfo.Clear();
-                    List<ReciteDetailEntity> pocessRandomList = new List<ReciteDetailEntity>(GrpEntity.detailInfo);
+                    List<ReciteDetailEntity> processRandomList = new List<ReciteDetailEntity>(GrpEntity.detailInfo);
                     Random rd = new Random();
-                    while (pocessRandomList.Count > 0)
+                    while (processRandomList.Count > 0)
                     {
-                        int pos = rd.Next(pocessRandomList.Count);
-                        RandomDetailInfo.Add(pocessRandomList[pos]);
-                        pocessRandomList.RemoveAt(pos);
+                        int pos = rd.Next(processRandomList.Count);
+                        RandomDetailInfo.Add(processRandomList[pos]);
+                        processRandomList.RemoveAt(pos);
                     }
                 }
-                pocessList = RandomDetailInfo;
+                processList = RandomDetailInfo;
             }
             else
             {
-                pocessList = GrpEntity.detailInfo;
+                processList = GrpEntity.detailInfo;
             }
 
             // 开始处理
-            if (pocessList != null)
+            if (processList != null)
             {
-                if (pocessList.Count > 0)
+                if (processList.Count > 0)
                 {
                     if (!string.IsNullOrEmpty(word))
                     {
-                        for (int i = 0; i < pocessList.Count; i++)
+                        for (int i = 0; i < processList.Count; i++)
                         {
-                            ReciteDetailEntity detailEntity = pocessList[i];
+                            ReciteDetailEntity detailEntity = processList[i];
                             if (detailEntity.word.Equals(word))
                             {
                                 // 查看是否符合要求
@@ -551,7 +551,7 @@ namespace LorlaLix
                     {
                         if ("recite_unfinish".Equals(StartMode))
                         {
-                            foreach (ReciteDetailEntity detailEntity in pocessList)
+                            foreach (ReciteDetailEntity detailEntity in processList)
                             {
                                 if ("2".Equals(detailEntity.reciteKbn))
                                 {
@@ -562,7 +562,7 @@ namespace LorlaLix
                         }
                         else if ("recite_settled".Equals(StartMode))
                         {
-                            foreach (ReciteDetailEntity detailEntity in pocessList)
+                            foreach (ReciteDetailEntity detailEntity in processList)
                             {
                                 if ("1".Equals(detailEntity.reciteKbn))
                                 {
@@ -574,7 +574,7 @@ namespace LorlaLix
                         else
                         {
                             // 如果找不到取第一项
-                            currentEntity = pocessList[0];
+                            currentEntity = processList[0];
                         }
                     }
                 }
@@ -592,32 +592,32 @@ namespace LorlaLix
             ReciteDetailEntity nextEntity = null;
 
             // 选择处理的记录范围
-            List<ReciteDetailEntity> pocessList = null;
+            List<ReciteDetailEntity> processList = null;
             // 乱策模式下
             if ("recite_random".Equals(StartMode))
             {
-                pocessList = RandomDetailInfo;
+                processList = RandomDetailInfo;
             }
             else
             {
-                pocessList = GrpEntity.detailInfo;
+                processList = GrpEntity.detailInfo;
             }
 
-            if (pocessList != null)
+            if (processList != null)
             {
-                if (pocessList.Count > 0)
+                if (processList.Count > 0)
                 {
                     if (!string.IsNullOrEmpty(word))
                     {
-                        for (int i = 0; i < pocessList.Count; i++)
+                        for (int i = 0; i < processList.Count; i++)
                         {
-                            ReciteDetailEntity detailEntity = pocessList[i];
+                            ReciteDetailEntity detailEntity = processList[i];
                             if (detailEntity.word.Equals(word))
                             {
                                 // 选链接处理的记录
-                                for (int j = i + 1; j < pocessList.Count; j++)
+                                for (int j = i + 1; j < processList.Count; j++)
                                 {
-                                    detailEntity = pocessList[j];
+                                    detailEntity = processList[j];
                                     // 查看是否符合要求
                                     if ("recite_unfinish".Equals(StartMode))
                                     {
@@ -651,7 +651,7 @@ namespace LorlaLix
                     {
                         if ("recite_unfinish".Equals(StartMode))
                         {
-                            foreach (ReciteDetailEntity detailEntity in pocessList)
+                            foreach (ReciteDetailEntity detailEntity in processList)
                             {
                                 if ("2".Equals(detailEntity.reciteKbn))
                                 {
@@ -662,7 +662,7 @@ namespace LorlaLix
                         }
                         else if ("recite_settled".Equals(StartMode))
                         {
-                            foreach (ReciteDetailEntity detailEntity in pocessList)
+                            foreach (ReciteDetailEntity detailEntity in processList)
                             {
                                 if ("1".Equals(detailEntity.reciteKbn))
                                 {
@@ -674,7 +674,7 @@ namespace LorlaLix
                         else
                         {
                             // 如果找不到取第一项
-                            nextEntity = pocessList[0];
+                            nextEntity = processList[0];
                         }
                     }
                 }
@@ -689,17 +689,17 @@ namespace LorlaLix
         private void showListOfReciteInfo()
         {
             // 选择处理的记录范围
-            List<ReciteDetailEntity> pocessList = null;
+            List<ReciteDetailEntity> processList = null;
             // 乱策模式下
             if ("recite_random".Equals(StartMode))
             {
-                pocessList = RandomDetailInfo;
+                processList = RandomDetailInfo;
             }
             else
             {
-                pocessList = GrpEntity.detailInfo;
+                processList = GrpEntity.detailInfo;
             }
-            if (pocessList == null || pocessList.Count == 0)
+            if (processList == null || processList.Count == 0)
             {
                 return;
             }
@@ -708,15 +708,15 @@ namespace LorlaLix
             List<ReciteDetailEntity> showListInfo = new List<ReciteDetailEntity>();
             if ("recite_jun".Equals(StartMode))
             {
-                showListInfo = pocessList;
+                showListInfo = processList;
             }
             else if ("recite_random".Equals(StartMode))
             {
-                showListInfo = pocessList;
+                showListInfo = processList;
             }
             else if ("recite_unfinish".Equals(StartMode))
             {
-                foreach (ReciteDetailEntity entity in pocessList)
+                foreach (ReciteDetailEntity entity in processList)
                 {
                     if ("2".Equals(entity.reciteKbn))
                     {
@@ -726,7 +726,7 @@ namespace LorlaLix
             }
             else if ("recite_settled".Equals(StartMode))
             {
-                foreach (ReciteDetailEntity entity in pocessList)
+                foreach (ReciteDetailEntity entity in processList)
                 {
                     if ("1".Equals(entity.reciteKbn))
                     {
@@ -871,13 +871,13 @@ namespace LorlaLix
             }
             else
             {
-                MyLabel noinfore = new MyLabel(Controller);
-                noinfore.SetText(LANG.getString("LANG_TITLE_DETAIL_NO_DATA"));
-                noinfore.SetTextFontSize(CommonConst.INTERVAL * 18 / 20);
-                noinfore.SetFrame(CommonConst.INTERVAL, coverView.LayoutParameters.Height / 2 - 3 * CommonConst.INTERVAL, coverView.LayoutParameters.Width - CommonConst.INTERVAL, 2 * CommonConst.INTERVAL);
-                noinfore.SetTextColor(Color.Gray);
-                noinfore.SetTextAlignment(GravityFlags.Center);
-                coverView.AddSubview(noinfore);
+                MyLabel noInfoLabel = new MyLabel(Controller);
+                noInfoLabel.SetText(LANG.getString("LANG_TITLE_DETAIL_NO_DATA"));
+                noInfoLabel.SetTextFontSize(CommonConst.INTERVAL * 18 / 20);
+                noInfoLabel.SetFrame(CommonConst.INTERVAL, coverView.LayoutParameters.Height / 2 - 3 * CommonConst.INTERVAL, coverView.LayoutParameters.Width - CommonConst.INTERVAL, 2 * CommonConst.INTERVAL);
+                noInfoLabel.SetTextColor(Color.Gray);
+                noInfoLabel.SetTextAlignment(GravityFlags.Center);
+                coverView.AddSubview(noInfoLabel);
             }
         }
 
@@ -1240,7 +1240,7 @@ namespace LorlaLix
             if (entity != null)
             {
                 // 设定题目
-                setSessionNameByWord(entity.word);
+                setSectionNameByWord(entity.word);
                 // 加入该对象
                 ReciteDetailView.objData = entity;
 
@@ -1399,11 +1399,11 @@ namespace LorlaLix
             else
             {
                 // 数据没找到
-                MyLabel noinfore = new MyLabel(Controller, LANG.getString("LANG_TITLE_DETAIL_NO_DATA"));
-                noinfore.SetTextFontSize(CommonConst.INTERVAL * 18 / 20);
-                noinfore.SetFrame(CommonConst.INTERVAL, ReciteDetailView.LayoutParameters.Height / 2 - 3 * CommonConst.INTERVAL, ReciteDetailView.LayoutParameters.Width - CommonConst.INTERVAL, 2 * CommonConst.INTERVAL);
-                noinfore.SetTextAlignment(GravityFlags.Center);
-                ReciteDetailView.AddSubview(noinfore);
+                MyLabel noInfoLabel = new MyLabel(Controller, LANG.getString("LANG_TITLE_DETAIL_NO_DATA"));
+                noInfoLabel.SetTextFontSize(CommonConst.INTERVAL * 18 / 20);
+                noInfoLabel.SetFrame(CommonConst.INTERVAL, ReciteDetailView.LayoutParameters.Height / 2 - 3 * CommonConst.INTERVAL, ReciteDetailView.LayoutParameters.Width - CommonConst.INTERVAL, 2 * CommonConst.INTERVAL);
+                noInfoLabel.SetTextAlignment(GravityFlags.Center);
+                ReciteDetailView.AddSubview(noInfoLabel);
             }
         }
 
