@@ -173,7 +173,7 @@ namespace LorlaLix
 
             // 4.显示进度表的展开
             ListShowImage = new MyButton(Controller);
-            ListShowImage.SetFrame((float)(BtnList.LayoutParameters.Width / 2 - 0.6f * CommonConst.INTERVAL), headHeight - (float)(0.5 * CommonConst.INTERVAL), (float)(1.5 * CommonConst.INTERVAL), (float)(0.5 * CommonConst.INTERVAL));
+            ListShowImage.SetFrame(BtnList.LayoutParameters.Width / 2 - 0.6f * CommonConst.INTERVAL, headHeight - (float)(0.5 * CommonConst.INTERVAL), (float)(1.5 * CommonConst.INTERVAL), (float)(0.5 * CommonConst.INTERVAL));
             ListShowImage.ClearBackgroundColor();
             ListShowImage.SetBackgroundImage(Resource.Drawable.down2);
             ListShowImage.Enabled = false;
@@ -198,7 +198,7 @@ namespace LorlaLix
         {
             // 容器准备
             coverBtn = new MyView(Controller);
-            coverBtn.SetFrame(0, view.LayoutParameters.Height - (float)(5 * CommonConst.INTERVAL) - Common.StatusBarHeight, view.LayoutParameters.Width, 5 * CommonConst.INTERVAL + Common.StatusBarHeight);
+            coverBtn.SetFrame(0, view.LayoutParameters.Height - 5 * CommonConst.INTERVAL - Common.StatusBarHeight, view.LayoutParameters.Width, 5 * CommonConst.INTERVAL + Common.StatusBarHeight);
             coverBtn.ClearBackgroundColor();
             view.AddSubview(coverBtn);
 
@@ -256,7 +256,7 @@ namespace LorlaLix
             if (!"recite_random".Equals(StartMode))
             {
                 MyButton BtnChoice = new MyButton(Controller, coverBtn);
-                BtnChoice.SetFrame(view.LayoutParameters.Width * 2 / 3 + CommonConst.INTERVAL, CommonConst.INTERVAL, (float)(view.LayoutParameters.Width / 3 - 1.5f * CommonConst.INTERVAL), CommonConst.INTERVAL * 3);
+                BtnChoice.SetFrame(view.LayoutParameters.Width * 2 / 3 + CommonConst.INTERVAL, CommonConst.INTERVAL, view.LayoutParameters.Width / 3 - 1.5f * CommonConst.INTERVAL, CommonConst.INTERVAL * 3);
                 BtnChoice.ClearBackgroundColor();
                 MyView sectionListBack = null;
                 BtnChoice.Click += (a, e) =>
@@ -281,12 +281,12 @@ namespace LorlaLix
                         }
 
                         sectionListBack = new MyView(Controller);
-                        sectionListBack.SetFrame(view.LayoutParameters.Width / 3 - CommonConst.INTERVAL, view.LayoutParameters.Height - (float)(6 * CommonConst.INTERVAL) - Common.StatusBarHeight - sheetNum * heightOneLine, view.LayoutParameters.Width * 2 / 3, sheetNum * heightOneLine + 2 * CommonConst.INTERVAL + CommonConst.INTERVAL);
+                        sectionListBack.SetFrame(view.LayoutParameters.Width / 3 - CommonConst.INTERVAL, view.LayoutParameters.Height - 6 * CommonConst.INTERVAL - Common.StatusBarHeight - sheetNum * heightOneLine, view.LayoutParameters.Width * 2 / 3, sheetNum * heightOneLine + 2 * CommonConst.INTERVAL + CommonConst.INTERVAL);
                         sectionListBack.SetBackgroundColor(Color.Cyan);
                         sectionListBack.SetBorderInfo(CommonConst.INTERVAL / 20, Color.Gray, CommonConst.INTERVAL * 5 / 20);
 
                         MyScrollView listScroll = new MyScrollView(Controller, sectionListBack);
-                        listScroll.SetFrame(CommonConst.INTERVAL / 20, 2 * CommonConst.INTERVAL, view.LayoutParameters.Width * 2 / 3 - (float)(CommonConst.INTERVAL * 2 / 20), sheetNum * heightOneLine + CommonConst.INTERVAL - (float)(CommonConst.INTERVAL * 2 / 20));
+                        listScroll.SetFrame(CommonConst.INTERVAL / 20, 2 * CommonConst.INTERVAL, view.LayoutParameters.Width * 2 / 3 - CommonConst.INTERVAL * 2 / 20, sheetNum * heightOneLine + CommonConst.INTERVAL - CommonConst.INTERVAL * 2 / 20);
                         listScroll.SetBackgroundColor(Color.White);
                         sectionListBack.AddSubview(listScroll);
                         view.AddSubview(sectionListBack);
@@ -1328,7 +1328,7 @@ namespace LorlaLix
                 {
                     MyImageView imgSearch = new MyImageView(Controller);
                     imgSearch.ClearBackgroundColor();
-                    imgSearch.SetFrame((float)(Common.ScreenWidth / 4), heightOfNow, (float)(Common.ScreenWidth / 2), (float)(Common.ScreenWidth / 2));
+                    imgSearch.SetFrame(Common.ScreenWidth / 4, heightOfNow, Common.ScreenWidth / 2, Common.ScreenWidth / 2);
                     BaseService.ShowUriPictureAsync(entity.picPath, imgSearch, "1");
                     ReciteDetailView.AddSubview(imgSearch);
 
