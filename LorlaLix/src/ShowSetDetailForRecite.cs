@@ -14,11 +14,6 @@ using Android.Views;
 using Newtonsoft.Json;
 using Android.Runtime;
 using System.Threading.Tasks;
-using System.Security.Cryptography.X509Certificates;
-using static Android.Graphics.Paint;
-using Java.Security;
-using System.Security.Policy;
-using Android.Service.QuickSettings;
 
 namespace LorlaLix
 {
