@@ -270,7 +270,7 @@ namespace LorlaLix
         /*
          * 获取详细信息(异步)
          */
-        private void getDetailInfoByAsyn(ReciteGrpEntity grpInfo)
+        private void getDetailInfoByAsync(ReciteGrpEntity grpInfo)
         {
             if (grpInfo.detailInfo == null || grpInfo.detailInfo.Count == 0)
             {
@@ -384,7 +384,7 @@ namespace LorlaLix
             i ++;
 
             // 统计课群信息
-            getDetailInfoByAsyn(grpInfo);
+            getDetailInfoByAsync(grpInfo);
         }
 
         /*
