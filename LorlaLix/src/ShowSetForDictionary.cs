@@ -114,16 +114,16 @@ namespace LorlaLix
 
 							if (string.IsNullOrEmpty(DicName.GetText()))
 							{
-								bool flag = false;
+								bool isExists = false;
 								for (int i = 0; i < JsonDicTypeList.Count; i++)
 								{
 									if (DicType.Equals(JsonDicTypeList[i].dicType))
 									{
-										flag = true;
+										isExists = true;
 										break;
 									}
 								}
-								if (!flag)
+								if (!isExists)
 								{
 									DicType = JsonDicTypeList[0].dicType;
 								}
@@ -148,16 +148,16 @@ namespace LorlaLix
 			{
 				if (string.IsNullOrEmpty(DicName.GetText()))
 				{
-					bool flag = false;
+					bool isExists = false;
 					for (int i = 0; i < JsonDicTypeList.Count; i++)
 					{
 						if (DicType.Equals(JsonDicTypeList[i].dicType))
 						{
-							flag = true;
+							isExists = true;
 							break;
 						}
 					}
-					if (!flag)
+					if (!isExists)
 					{
 						DicType = JsonDicTypeList[0].dicType;
 					}
@@ -239,12 +239,12 @@ namespace LorlaLix
 			DicName.SetTextColor(Color.White);
 			DicName.SetTextAlignment(Android.Views.GravityFlags.Center);
 			btnDicSet.AddSubview(DicName);
-			MyButton iamgeview = new MyButton(Controller);
-			iamgeview.SetFrame(btnDicSet.LayoutParameters.Width / 2 - (float)(0.6 * CommonConst.INTERVAL), (float)(1.3 * CommonConst.INTERVAL), (float)(1.2 * CommonConst.INTERVAL), (float)(0.5 * CommonConst.INTERVAL));
-			iamgeview.ClearBackgroundColor();
-			iamgeview.SetBackgroundImage(Resource.Drawable.iconyigoulekai);
-			iamgeview.Enabled = false;
-			btnDicSet.AddSubview(iamgeview);
+			MyButton imageView = new MyButton(Controller);
+			imageView.SetFrame(btnDicSet.LayoutParameters.Width / 2 - (float)(0.6 * CommonConst.INTERVAL), (float)(1.3 * CommonConst.INTERVAL), (float)(1.2 * CommonConst.INTERVAL), (float)(0.5 * CommonConst.INTERVAL));
+			imageView.ClearBackgroundColor();
+			imageView.SetBackgroundImage(Resource.Drawable.iconyigoulekai);
+			imageView.Enabled = false;
+			btnDicSet.AddSubview(imageView);
 			viewWordSearch.AddSubview(btnDicSet);
 
 			if (JsonDicTypeList != null && JsonDicTypeList.Count > 0 && string.IsNullOrEmpty(DicName.GetText()))
@@ -636,13 +636,13 @@ namespace LorlaLix
 						tvSample2.SetTextColor(Color.Blue);
 						DicWebView.AddSubview(tvSample2);
 
-						MyButton btnReadSamaple2 = new MyButton(Controller);
-						btnReadSamaple2.SetFrame(DicWebView.LayoutParameters.Width - CommonConst.INTERVAL, tvSample1.GetRectPosition(), CommonConst.INTERVAL, CommonConst.INTERVAL);
-						btnReadSamaple2.ClearBackgroundColor();
-						btnReadSamaple2.SetBackgroundImage(Resource.Drawable.xiaoyin);
-						btnReadSamaple2.Click += btnRead_Click;
-						btnReadSamaple2.objData = entityWordSample.sentence2;
-						DicWebView.AddSubview(btnReadSamaple2);
+						MyButton btnReadSample2 = new MyButton(Controller);
+						btnReadSample2.SetFrame(DicWebView.LayoutParameters.Width - CommonConst.INTERVAL, tvSample1.GetRectPosition(), CommonConst.INTERVAL, CommonConst.INTERVAL);
+						btnReadSample2.ClearBackgroundColor();
+						btnReadSample2.SetBackgroundImage(Resource.Drawable.xiaoyin);
+						btnReadSample2.Click += btnRead_Click;
+						btnReadSample2.objData = entityWordSample.sentence2;
+						DicWebView.AddSubview(btnReadSample2);
 
 						posY = tvSample2.GetRectPosition();
 						num++;
@@ -683,10 +683,10 @@ namespace LorlaLix
 				return;
 			}
 
-			String stARead = (string)((MyButton)sender).objData;
-			if (!string.IsNullOrEmpty(stARead))
+			String strRead = (string)((MyButton)sender).objData;
+			if (!string.IsNullOrEmpty(strRead))
 			{
-				speech.Start(stARead);
+				speech.Start(strRead);
 			}
 		}
 
@@ -706,10 +706,10 @@ namespace LorlaLix
 				return;
 			}
 
-			String stARead = (string)((MyButton)sender).objData;
-			if (!string.IsNullOrEmpty(stARead))
+			String strRead = (string)((MyButton)sender).objData;
+			if (!string.IsNullOrEmpty(strRead))
 			{
-				speech.StartFrom(stARead);
+				speech.StartFrom(strRead);
 			}
 		}
 
