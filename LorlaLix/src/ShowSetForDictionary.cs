@@ -191,7 +191,7 @@ namespace LorlaLix
 			SearchBar.SetPadding(CommonConst.INTERVAL * 3 / 20);
 			SearchBar.SetBackgroundColor(Color.White);
 			SearchBar.SetKeyboardType(Android.Text.InputTypes.ClassText);
-			SearchBar.SetBorderInfo(CommonConst.INTERVAL * 3 / 20, Color.Rgb(238, 238, 238), (float)(CommonConst.INTERVAL * 7 / 20));
+			SearchBar.SetBorderInfo(CommonConst.INTERVAL * 3 / 20, Color.Rgb(238, 238, 238), CommonConst.INTERVAL * 7 / 20);
 			SearchBar.Click += (sender, e) =>
 			{
 				if (DicRirekiView != null)
@@ -217,7 +217,7 @@ namespace LorlaLix
 					args.Handled = true;
 				}
 			};
-			SearchBar.SetFrame((float)(2.3 * CommonConst.INTERVAL), CommonConst.INTERVAL * 5 / 20, View.LayoutParameters.Width - (float)(6.6 * CommonConst.INTERVAL), (float)(2 * CommonConst.INTERVAL));
+			SearchBar.SetFrame((float)(2.3 * CommonConst.INTERVAL), CommonConst.INTERVAL * 5 / 20, View.LayoutParameters.Width - (float)(6.6 * CommonConst.INTERVAL), 2 * CommonConst.INTERVAL);
 			viewWordSearch.AddSubview(SearchBar);
 
 			MyButton btnDicRireki = new MyButton(Controller);
@@ -336,7 +336,7 @@ namespace LorlaLix
 				return;
 			}
 
-			float heightOneLine = (float)(2 * CommonConst.INTERVAL);
+			float heightOneLine = 2 * CommonConst.INTERVAL;
 
 			DicTypeView = new MyView(Controller);
 			DicTypeView.SetFrame(View.LayoutParameters.Width - 4 * CommonConst.INTERVAL, (float)(2.7 * CommonConst.INTERVAL), (float)(3.5 * CommonConst.INTERVAL), JsonDicTypeList.Count * heightOneLine);
@@ -566,8 +566,7 @@ namespace LorlaLix
 					btnReadWordMeaning.SetBackgroundImage(Resource.Drawable.xiaoyin);
 					btnReadWordMeaning.Click += btnRead_Click;
 					Regex rx = new Regex("[(].*?[)]");
-					String strReplace = rx.Replace(entity1.word, "");
-					btnReadWordMeaning.objData = strReplace;
+					btnReadWordMeaning.objData = rx.Replace(entity1.word, "");
 					DicWebView.AddSubview(btnReadWordMeaning);
 
 					posY = tvWordMeaning.GetRectPosition() + CommonFunction.ConvertDp2Px(Controller, 1);
