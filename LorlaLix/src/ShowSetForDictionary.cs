@@ -29,7 +29,7 @@ namespace LorlaLix
 
 		public ShowSetForDictionary(RelativeLayout view, BaseController controller, string title) : base(view, controller, title)
 		{
-			DicType = 156840;
+			DicType = (int)CommonTool.TransLang.TYPE_CHN_ENG;
 			if (!"0".Equals(PageIsWebInfo.showSetForDictionary.ispage))
 			{
 				uiConfigForWeb(PageIsWebInfo.showSetForDictionary.url);
