@@ -19,9 +19,9 @@ namespace LorlaLix
 	/// </summary>
 	public class ShowSetForTranslator : BaseShowSet
     {
-        private Color EnglishMoodeColor;
+        private Color EnglishModeColor;
 
-        private Color JapaneseMoodeColor;
+        private Color JapaneseModeColor;
 
         private MyActivityIndicatorView indicatorView { get; set; }
 
@@ -60,8 +60,8 @@ namespace LorlaLix
         public ShowSetForTranslator(RelativeLayout view, BaseController controller, string title)
             : base(view, controller, title)
         {
-            EnglishMoodeColor = Color.Rgb(238, 238, 238);
-            JapaneseMoodeColor = Color.Rgb(238, 238, 238);
+            EnglishModeColor = Color.Rgb(238, 238, 238);
+            JapaneseModeColor = Color.Rgb(238, 238, 238);
 
             if (!"0".Equals(Common.PageIsWebInfo.showSetForTranslator.ispage))
             {
@@ -216,13 +216,13 @@ namespace LorlaLix
         private void uiConfig()
         {
 
-            MyButton btnDisPatch = new MyButton(Controller);
-            btnDisPatch.SetFrame(View.LayoutParameters.Width / 4 - 2 * CommonConst.INTERVAL, View.LayoutParameters.Height - 6 * CommonConst.INTERVAL, 4 * CommonConst.INTERVAL, 4 * CommonConst.INTERVAL);
-            btnDisPatch.ClearBackgroundColor();
-            btnDisPatch.CreateCircle(4 * CommonConst.INTERVAL, 4 * CommonConst.INTERVAL);
-            btnDisPatch.SetBackgroundImage(Resource.Drawable.LuYinNoBg);
-            btnDisPatch.objData = false;
-            btnDisPatch.Touch += delegate (object sender, View.TouchEventArgs e) {
+            MyButton btnDispatch = new MyButton(Controller);
+            btnDispatch.SetFrame(View.LayoutParameters.Width / 4 - 2 * CommonConst.INTERVAL, View.LayoutParameters.Height - 6 * CommonConst.INTERVAL, 4 * CommonConst.INTERVAL, 4 * CommonConst.INTERVAL);
+            btnDispatch.ClearBackgroundColor();
+            btnDispatch.CreateCircle(4 * CommonConst.INTERVAL, 4 * CommonConst.INTERVAL);
+            btnDispatch.SetBackgroundImage(Resource.Drawable.LuYinNoBg);
+            btnDispatch.objData = false;
+            btnDispatch.Touch += delegate (object sender, View.TouchEventArgs e) {
                 if (MotionEventActions.Down == e.Event.Action)
                 {
                     startRecord_Click(sender, e);
@@ -232,7 +232,7 @@ namespace LorlaLix
                     endRecord_Click(sender, e);
                 }
             };
-            View.AddSubview(btnDisPatch);
+            View.AddSubview(btnDispatch);
 
             MyButton btnChangeDic = new MyButton(Controller,View);
 
@@ -273,13 +273,13 @@ namespace LorlaLix
                 }
             }
 
-            MyButton btnRecive = new MyButton(Controller);
-            btnRecive.SetFrame(View.LayoutParameters.Width * 3 / 4 - 2 * CommonConst.INTERVAL, View.LayoutParameters.Height - 6 * CommonConst.INTERVAL, 4 * CommonConst.INTERVAL, 4 * CommonConst.INTERVAL);
-            btnRecive.ClearBackgroundColor();
-            btnRecive.CreateCircle(4 * CommonConst.INTERVAL, 4 * CommonConst.INTERVAL);
-            btnRecive.SetBackgroundImage(Resource.Drawable.LuYinNoBg);
-            btnRecive.objData = true;
-            btnRecive.Touch += delegate (object sender, View.TouchEventArgs e) {
+            MyButton btnReceive = new MyButton(Controller);
+            btnReceive.SetFrame(View.LayoutParameters.Width * 3 / 4 - 2 * CommonConst.INTERVAL, View.LayoutParameters.Height - 6 * CommonConst.INTERVAL, 4 * CommonConst.INTERVAL, 4 * CommonConst.INTERVAL);
+            btnReceive.ClearBackgroundColor();
+            btnReceive.CreateCircle(4 * CommonConst.INTERVAL, 4 * CommonConst.INTERVAL);
+            btnReceive.SetBackgroundImage(Resource.Drawable.LuYinNoBg);
+            btnReceive.objData = true;
+            btnReceive.Touch += delegate (object sender, View.TouchEventArgs e) {
                 if (MotionEventActions.Down == e.Event.Action)
                 {
                     startRecord_Click(sender, e);
@@ -289,13 +289,13 @@ namespace LorlaLix
                     endRecord_Click(sender, e);
                 }
             };
-            View.AddSubview(btnRecive);
+            View.AddSubview(btnReceive);
 
-            MyLabel disPatchLabel = new MyLabel(Controller);
-            disPatchLabel.SetFrame(CommonConst.INTERVAL, CommonConst.INTERVAL, View.LayoutParameters.Width - 2 * CommonConst.INTERVAL, CommonConst.INTERVAL);
-            disPatchLabel.SetText(LANG.getString("LANG_SET_TRANS_BEFORE"));
-            disPatchLabel.SetTextFontSizeBold(CommonConst.INTERVAL * 17/20f);
-            View.AddSubview(disPatchLabel);
+            MyLabel dispatchLabel = new MyLabel(Controller);
+            dispatchLabel.SetFrame(CommonConst.INTERVAL, CommonConst.INTERVAL, View.LayoutParameters.Width - 2 * CommonConst.INTERVAL, CommonConst.INTERVAL);
+            dispatchLabel.SetText(LANG.getString("LANG_SET_TRANS_BEFORE"));
+            dispatchLabel.SetTextFontSizeBold(CommonConst.INTERVAL * 17/20f);
+            View.AddSubview(dispatchLabel);
 
             MyLabel switchReadLabel = new MyLabel(Controller);
             switchReadLabel.SetFrame(View.LayoutParameters.Width / 2, CommonConst.INTERVAL, View.LayoutParameters.Width / 2 - 4 * CommonConst.INTERVAL, CommonConst.INTERVAL);
@@ -560,7 +560,7 @@ namespace LorlaLix
 			DicTypeView.AddSubview(btnSelectDic);
         }
 
-        private void ft(String buffer)
+        private void setReadResultText(String buffer)
         {
             ReadResultArea.Text = buffer;
         }
