@@ -47,7 +47,7 @@ namespace LorlaLix
 
         private MyView DicTypeView { get; set; }
 
-        private int TransType = 156840;
+        private int TransType = (int)TransLang.TYPE_CHN_ENG;
 
         private bool isAlreadyTrans = false;
         #endregion
