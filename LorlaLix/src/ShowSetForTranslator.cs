@@ -332,7 +332,7 @@ namespace LorlaLix
             View.AddSubview(btnTrans);
 
             MyButton btnRead = new MyButton(Controller);
-            btnRead.SetFrame((float)(View.LayoutParameters.Width - 8 * CommonConst.INTERVAL), (float)(View.LayoutParameters.Height / 2 - 3.7 * CommonConst.INTERVAL), (float)(2.5 * CommonConst.INTERVAL), (float)(2.5 * CommonConst.INTERVAL));
+            btnRead.SetFrame(View.LayoutParameters.Width - 8 * CommonConst.INTERVAL, (float)(View.LayoutParameters.Height / 2 - 3.7 * CommonConst.INTERVAL), (float)(2.5 * CommonConst.INTERVAL), (float)(2.5 * CommonConst.INTERVAL));
             btnRead.ClearBackgroundColor();
             btnRead.SetBackgroundImage(Resource.Drawable.DuYin);
             btnRead.Click += btnRead_Click;
