@@ -118,7 +118,7 @@ namespace LorlaLix
             subView.Touch += (sender, e) =>
             {
                 // 击中按钮查看历史读书的信息对象
-                MyButton button = (MyButton)subView;
+                MyButton button = subView;
                 switch (e.Event.Action & MotionEventActions.Mask)
                 {
                     // 按下
