@@ -60,7 +60,7 @@ namespace LorlaLix
         /// <summary>
         /// 逆方向の組合せ（例 CHN_ENG → ENG_CHN）
         /// </summary>
-        public TransLang GetReversalLocation(TransLang lang)
+        public TransLang GetReversalTransLang(TransLang lang)
         {
             int code = (int)lang;
             return (TransLang)(code % 1000 * 1000 + code / 1000);

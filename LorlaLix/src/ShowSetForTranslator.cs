@@ -445,7 +445,7 @@ namespace LorlaLix
                 if (isRightBtn)
                 {
                     speech.SetTransLang((TransLang)transType);
-                    transType = (int)recognizer.GetReversalLocation((TransLang)transType);
+                    transType = (int)recognizer.GetReversalTransLang((TransLang)transType);
                 }
 
                 TransSearchedInfoEntity result = WebHtmlService.getTranslatorInfoByWord(Controller, str, transType);
