@@ -29,7 +29,7 @@ namespace LorlaLix
 
 		public ShowSetForDictionary(RelativeLayout view, BaseController controller, string title) : base(view, controller, title)
 		{
-			DicType = 156840;
+			DicType = (int)CommonTool.TransLang.TYPE_CHN_ENG;
 			if (!"0".Equals(PageIsWebInfo.showSetForDictionary.ispage))
 			{
 				uiConfigForWeb(PageIsWebInfo.showSetForDictionary.url);
@@ -114,16 +114,16 @@ namespace LorlaLix
 
 							if (string.IsNullOrEmpty(DicName.GetText()))
 							{
-								bool flag = false;
+								bool isExists = false;
 								for (int i = 0; i < JsonDicTypeList.Count; i++)
 								{
 									if (DicType.Equals(JsonDicTypeList[i].dicType))
 									{
-										flag = true;
+										isExists = true;
 										break;
 									}
 								}
-								if (!flag)
+								if (!isExists)
 								{
 									DicType = JsonDicTypeList[0].dicType;
 								}
@@ -148,16 +148,16 @@ namespace LorlaLix
 			{
 				if (string.IsNullOrEmpty(DicName.GetText()))
 				{
-					bool flag = false;
+					bool isExists = false;
 					for (int i = 0; i < JsonDicTypeList.Count; i++)
 					{
 						if (DicType.Equals(JsonDicTypeList[i].dicType))
 						{
-							flag = true;
+							isExists = true;
 							break;
 						}
 					}
-					if (!flag)
+					if (!isExists)
 					{
 						DicType = JsonDicTypeList[0].dicType;
 					}
@@ -191,7 +191,7 @@ namespace LorlaLix
 			SearchBar.SetPadding(CommonConst.INTERVAL * 3 / 20);
 			SearchBar.SetBackgroundColor(Color.White);
 			SearchBar.SetKeyboardType(Android.Text.InputTypes.ClassText);
-			SearchBar.SetBorderInfo(CommonConst.INTERVAL * 3 / 20, Color.Rgb(238, 238, 238), (float)(CommonConst.INTERVAL * 7 / 20));
+			SearchBar.SetBorderInfo(CommonConst.INTERVAL * 3 / 20, Color.Rgb(238, 238, 238), CommonConst.INTERVAL * 7 / 20);
 			SearchBar.Click += (sender, e) =>
 			{
 				if (DicRirekiView != null)
@@ -217,7 +217,7 @@ namespace LorlaLix
 					args.Handled = true;
 				}
 			};
-			SearchBar.SetFrame((float)(2.3 * CommonConst.INTERVAL), CommonConst.INTERVAL * 5 / 20, View.LayoutParameters.Width - (float)(6.6 * CommonConst.INTERVAL), (float)(2 * CommonConst.INTERVAL));
+			SearchBar.SetFrame((float)(2.3 * CommonConst.INTERVAL), CommonConst.INTERVAL * 5 / 20, View.LayoutParameters.Width - (float)(6.6 * CommonConst.INTERVAL), 2 * CommonConst.INTERVAL);
 			viewWordSearch.AddSubview(SearchBar);
 
 			MyButton btnDicRireki = new MyButton(Controller);
@@ -239,12 +239,12 @@ namespace LorlaLix
 			DicName.SetTextColor(Color.White);
 			DicName.SetTextAlignment(Android.Views.GravityFlags.Center);
 			btnDicSet.AddSubview(DicName);
-			MyButton iamgeview = new MyButton(Controller);
-			iamgeview.SetFrame(btnDicSet.LayoutParameters.Width / 2 - (float)(0.6 * CommonConst.INTERVAL), (float)(1.3 * CommonConst.INTERVAL), (float)(1.2 * CommonConst.INTERVAL), (float)(0.5 * CommonConst.INTERVAL));
-			iamgeview.ClearBackgroundColor();
-			iamgeview.SetBackgroundImage(Resource.Drawable.iconyigoulekai);
-			iamgeview.Enabled = false;
-			btnDicSet.AddSubview(iamgeview);
+			MyButton imageView = new MyButton(Controller);
+			imageView.SetFrame(btnDicSet.LayoutParameters.Width / 2 - (float)(0.6 * CommonConst.INTERVAL), (float)(1.3 * CommonConst.INTERVAL), (float)(1.2 * CommonConst.INTERVAL), (float)(0.5 * CommonConst.INTERVAL));
+			imageView.ClearBackgroundColor();
+			imageView.SetBackgroundImage(Resource.Drawable.iconyigoulekai);
+			imageView.Enabled = false;
+			btnDicSet.AddSubview(imageView);
 			viewWordSearch.AddSubview(btnDicSet);
 
 			if (JsonDicTypeList != null && JsonDicTypeList.Count > 0 && string.IsNullOrEmpty(DicName.GetText()))
@@ -336,7 +336,7 @@ namespace LorlaLix
 				return;
 			}
 
-			float heightOneLine = (float)(2 * CommonConst.INTERVAL);
+			float heightOneLine = 2 * CommonConst.INTERVAL;
 
 			DicTypeView = new MyView(Controller);
 			DicTypeView.SetFrame(View.LayoutParameters.Width - 4 * CommonConst.INTERVAL, (float)(2.7 * CommonConst.INTERVAL), (float)(3.5 * CommonConst.INTERVAL), JsonDicTypeList.Count * heightOneLine);
@@ -566,8 +566,7 @@ namespace LorlaLix
 					btnReadWordMeaning.SetBackgroundImage(Resource.Drawable.xiaoyin);
 					btnReadWordMeaning.Click += btnRead_Click;
 					Regex rx = new Regex("[(].*?[)]");
-					String strReplace = rx.Replace(entity1.word, "");
-					btnReadWordMeaning.objData = strReplace;
+					btnReadWordMeaning.objData = rx.Replace(entity1.word, "");
 					DicWebView.AddSubview(btnReadWordMeaning);
 
 					posY = tvWordMeaning.GetRectPosition() + CommonFunction.ConvertDp2Px(Controller, 1);
@@ -636,13 +635,13 @@ namespace LorlaLix
 						tvSample2.SetTextColor(Color.Blue);
 						DicWebView.AddSubview(tvSample2);
 
-						MyButton btnReadSamaple2 = new MyButton(Controller);
-						btnReadSamaple2.SetFrame(DicWebView.LayoutParameters.Width - CommonConst.INTERVAL, tvSample1.GetRectPosition(), CommonConst.INTERVAL, CommonConst.INTERVAL);
-						btnReadSamaple2.ClearBackgroundColor();
-						btnReadSamaple2.SetBackgroundImage(Resource.Drawable.xiaoyin);
-						btnReadSamaple2.Click += btnRead_Click;
-						btnReadSamaple2.objData = entityWordSample.sentence2;
-						DicWebView.AddSubview(btnReadSamaple2);
+						MyButton btnReadSample2 = new MyButton(Controller);
+						btnReadSample2.SetFrame(DicWebView.LayoutParameters.Width - CommonConst.INTERVAL, tvSample1.GetRectPosition(), CommonConst.INTERVAL, CommonConst.INTERVAL);
+						btnReadSample2.ClearBackgroundColor();
+						btnReadSample2.SetBackgroundImage(Resource.Drawable.xiaoyin);
+						btnReadSample2.Click += btnRead_Click;
+						btnReadSample2.objData = entityWordSample.sentence2;
+						DicWebView.AddSubview(btnReadSample2);
 
 						posY = tvSample2.GetRectPosition();
 						num++;
@@ -683,10 +682,10 @@ namespace LorlaLix
 				return;
 			}
 
-			String stARead = (string)((MyButton)sender).objData;
-			if (!string.IsNullOrEmpty(stARead))
+			String strRead = (string)((MyButton)sender).objData;
+			if (!string.IsNullOrEmpty(strRead))
 			{
-				speech.Start(stARead);
+				speech.Start(strRead);
 			}
 		}
 
@@ -706,10 +705,10 @@ namespace LorlaLix
 				return;
 			}
 
-			String stARead = (string)((MyButton)sender).objData;
-			if (!string.IsNullOrEmpty(stARead))
+			String strRead = (string)((MyButton)sender).objData;
+			if (!string.IsNullOrEmpty(strRead))
 			{
-				speech.StartFrom(stARead);
+				speech.StartFrom(strRead);
 			}
 		}
 
