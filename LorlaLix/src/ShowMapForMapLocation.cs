@@ -216,8 +216,7 @@ namespace LorlaLix
 				{
 					for (int i = 0; i < ListNewAddUserInfo.Count; i++)
 					{
-						GPSUserEntity entity = ListNewAddUserInfo[i];
-						addItemToNotification(entity, i, NotificationScrollView);
+						addItemToNotification(ListNewAddUserInfo[i], i, NotificationScrollView);
 					}
 				}
 				else
@@ -681,7 +680,7 @@ namespace LorlaLix
 
 			MyView showView = new MyView(Controller);
 			showView.SetFrame(5 * CommonConst.INTERVAL,
-								  (float)(3 * CommonConst.INTERVAL),
+								  3 * CommonConst.INTERVAL,
 								  View.LayoutParameters.Width - 7 * CommonConst.INTERVAL,
                                   View.LayoutParameters.Width - 4 * CommonConst.INTERVAL
                              );
@@ -925,18 +924,18 @@ namespace LorlaLix
 			{
 				lblMessageStatus.Text = LANG.getString("LANG_MAP_INF_TITLESTATUS") + LANG.getString("LANG_MAP_INF_STATUS_POSREFUSAL");
                 
-				MyLabel lblMassageApprove = new MyLabel(Controller);
-				lblMassageApprove.SetFrame(CommonConst.INTERVAL,
+				MyLabel lblMessageApprove = new MyLabel(Controller);
+				lblMessageApprove.SetFrame(CommonConst.INTERVAL,
 				                           showView.LayoutParameters.Height / 3,
 				                           showView.LayoutParameters.Width - 2 * CommonConst.INTERVAL,
 				                           4 * CommonConst.INTERVAL
 				                          );
-				lblMassageApprove.SetMultiLines();
-				lblMassageApprove.ClearBackgroundColor();
-				lblMassageApprove.SetTextFontSize(CommonConst.INTERVAL * 13 / 20);
-				lblMassageApprove.Text = LANG.getString("LANG_MAP_INF_POSREFUSAL_NOTAGAIN");
-				lblMassageApprove.SetTextAlignment(GravityFlags.Center);
-				showView.AddSubview(lblMassageApprove);
+				lblMessageApprove.SetMultiLines();
+				lblMessageApprove.ClearBackgroundColor();
+				lblMessageApprove.SetTextFontSize(CommonConst.INTERVAL * 13 / 20);
+				lblMessageApprove.Text = LANG.getString("LANG_MAP_INF_POSREFUSAL_NOTAGAIN");
+				lblMessageApprove.SetTextAlignment(GravityFlags.Center);
+				showView.AddSubview(lblMessageApprove);
 			}
 			coverView.AddSubview(showView);
 		}
@@ -950,8 +949,7 @@ namespace LorlaLix
 		{
 			mapView.RemoveAllAnnotations();
 			mapView.SetLocationCoordinate2D(entity);
-            BasicMapAnnotation theMapAnnotation = new BasicMapAnnotation(entity.longitude, entity.latitude, userInfo.nickName, "更新日時:" + entity.datetime);
-			mapView.AddAnnotation(theMapAnnotation);
+			mapView.AddAnnotation(new BasicMapAnnotation(entity.longitude, entity.latitude, userInfo.nickName, "更新日時:" + entity.datetime));
 		}
 
 		/// <summary>
@@ -966,7 +964,7 @@ namespace LorlaLix
 
 			MyView showView = new MyView(Controller);
 			showView.SetFrame(5 * CommonConst.INTERVAL,
-								  (float)(3 * CommonConst.INTERVAL),
+								  3 * CommonConst.INTERVAL,
 								  View.LayoutParameters.Width - 7 * CommonConst.INTERVAL,
 								  View.LayoutParameters.Width - 4 * CommonConst.INTERVAL
 							     );
@@ -1001,7 +999,7 @@ namespace LorlaLix
 			MyTextField searchNameField = new MyTextField(Controller);
 			searchNameField.SetFrame( CommonConst.INTERVAL / 2,
 										(float)(2.5 * CommonConst.INTERVAL),
-										(float)(showView.LayoutParameters.Width - 4 * CommonConst.INTERVAL),
+										showView.LayoutParameters.Width - 4 * CommonConst.INTERVAL,
 										(float)(1.5 * CommonConst.INTERVAL)
 			                        );
 			searchNameField.SetBorderInfo(CommonConst.INTERVAL * 2 / 20, Color.Gray, CommonConst.INTERVAL * 5 / 20);
