@@ -28,7 +28,7 @@ namespace LorlaLix
 
         private Timer timerOfPlay;
         private Timer timer;
-        private MyLabel LvlForCountDown;
+        private MyLabel LblForCountDown;
         private List<HwkTypeBEntity> listHwkInfo;
         private List<HwkTypeBEntity> listHwkInfoCopy;
         private MyLabel HintLbl;
@@ -161,7 +161,7 @@ namespace LorlaLix
             LeftView.AddSubview(audioBtn);
 
             HintLbl = new MyLabel(Controller);
-            HintLbl.SetFrame((float)(4 * CommonConst.INTERVAL - LorlaLix.Common.ScreenHeight / 2f),
+            HintLbl.SetFrame(4 * CommonConst.INTERVAL - LorlaLix.Common.ScreenHeight / 2f,
                 LorlaLix.Common.ScreenHeight / 2f, LorlaLix.Common.ScreenHeight - 6 * CommonConst.INTERVAL,
                 CommonConst.INTERVAL * 3);
             HintLbl.Left = (int)(4 * CommonConst.INTERVAL - LorlaLix.Common.ScreenHeight / 2f);
@@ -328,14 +328,14 @@ namespace LorlaLix
                 }
                 else
                 {
-                    bool flag = true;
-                    while (flag)
+                    bool isSearching = true;
+                    while (isSearching)
                     {
                         int index = random.Next(listHwkInfoCopy.Count);
                         if (!newList.Contains(listHwkInfoCopy[index]))
                         {
                             newList.Add(listHwkInfoCopy[index]);
-                            flag = false;
+                            isSearching = false;
                         }
                     }
                 }
@@ -453,8 +453,8 @@ namespace LorlaLix
 
                 count = random.Next(pointList.Count);
                 float w = LorlaLix.Common.ScreenWidth * 2f / 13f;
-                karutaBtn.SetFrame((float)((Common.ScreenWidth - 8 * CommonConst.INTERVAL) * 100f /pointList[count].X),
-                    (float)(Common.ScreenHeight * 100f / pointList[count].Y), w, w * 4 / 5);
+                karutaBtn.SetFrame((Common.ScreenWidth - 8 * CommonConst.INTERVAL) * 100f /pointList[count].X,
+                    Common.ScreenHeight * 100f / pointList[count].Y, w, w * 4 / 5);
 
                 pointList.RemoveAt(count);
 
@@ -464,7 +464,7 @@ namespace LorlaLix
 
                 karutaBtn.objData = list[i];
                 karutaBtn.SetHidden(true);
-                karutaBtn.Click += new EventHandler(kakuraBtn_Click);
+                karutaBtn.Click += new EventHandler(karutaBtn_Click);
                 karutaList.Add(karutaBtn);
                 View.AddSubview(karutaBtn);
             }
@@ -562,13 +562,13 @@ namespace LorlaLix
                     var path = entity.audioPath;
                     if (path.Length > 29)
                     {
-                        var fileParth = path.Substring(path.Length - 26, 13);
+                        var filePath = path.Substring(path.Length - 26, 13);
                         var fileName = path.Substring(path.Length - 29, 22);
                         var contributorFlg = path.Substring(path.Length - 7, 3);
 
                         //拡張フォルダ
                         var extendPath = CommonFileNameConst.BASE_PERSONAL_PATH
-                            + "/" + fileParth + "/" + fileName;
+                            + "/" + filePath + "/" + fileName;
                         //音声ファイル
                         var extendAudioPath = extendPath + "/" + fileName
                             + contributorFlg + path.Substring(path.Length - 4);
@@ -627,30 +627,30 @@ namespace LorlaLix
         {
             if (CountToStart > 0)
             {
-                if (LvlForCountDown == null)
+                if (LblForCountDown == null)
                 {
-                    LvlForCountDown = new MyLabel(Controller);
-                    LvlForCountDown.SetText(CountToStart.ToString());
-                    LvlForCountDown.SetFrame((View.LayoutParameters.Width / 2) 
+                    LblForCountDown = new MyLabel(Controller);
+                    LblForCountDown.SetText(CountToStart.ToString());
+                    LblForCountDown.SetFrame((View.LayoutParameters.Width / 2) 
                         - 4 * CommonConst.INTERVAL, 
                         (View.LayoutParameters.Height / 2) - 4 * CommonConst.INTERVAL,
                         8 * CommonConst.INTERVAL, 8 * CommonConst.INTERVAL);
-                    LvlForCountDown.ClearBackgroundColor();
-                    LvlForCountDown.SetTextFontSizeBold(CommonConst.INTERVAL * 5);
-                    LvlForCountDown.SetTextAlignment(GravityFlags.Center);
-                    View.AddSubview(LvlForCountDown);
+                    LblForCountDown.ClearBackgroundColor();
+                    LblForCountDown.SetTextFontSizeBold(CommonConst.INTERVAL * 5);
+                    LblForCountDown.SetTextAlignment(GravityFlags.Center);
+                    View.AddSubview(LblForCountDown);
                 }
                 else
                 {
-                    LvlForCountDown.SetText(CountToStart.ToString());
+                    LblForCountDown.SetText(CountToStart.ToString());
                 }
             }
             else
             {
-                if (LvlForCountDown != null)
+                if (LblForCountDown != null)
                 {
-                    View.RemoveView(LvlForCountDown);
-                    LvlForCountDown = null;
+                    View.RemoveView(LblForCountDown);
+                    LblForCountDown = null;
                 }
             }
         }
@@ -705,8 +705,8 @@ namespace LorlaLix
             showTitle.SetTextColor(Color.White);
             resultView.AddSubview(showTitle);
 
-            var widthOfKakura = (resultView.LayoutParameters.Width - 6 * CommonConst.INTERVAL) / 4;
-            var heightOfKakura = widthOfKakura * 3 / 4;
+            var widthOfKaruta = (resultView.LayoutParameters.Width - 6 * CommonConst.INTERVAL) / 4;
+            var heightOfKaruta = widthOfKaruta * 3 / 4;
             timer = new Timer();
             timer.Interval = 300;
             timer.Elapsed += (sender, args) =>
@@ -716,33 +716,33 @@ namespace LorlaLix
                         if (myList.Count > 0)
                         {
                             HwkTypeBEntity entity = (HwkTypeBEntity)myList[myList.Count - 1].objData;
-                            MyButton kakuraBtn = new MyButton(Controller);
+                            MyButton karutaBtn = new MyButton(Controller);
                             if (!string.IsNullOrEmpty(entity.title) && entity.title.Length > 4
                                 && "http".Equals(entity.title.Substring(0, 4).ToLower()))
                             {
-                                BaseService.ShowUriPictureAsync(entity.title, kakuraBtn, "3", true);
+                                BaseService.ShowUriPictureAsync(entity.title, karutaBtn, "3", true);
                             }
                             else
                             {
-                                kakuraBtn.SetTitle(entity.title);
-                                kakuraBtn.SetTitleColor(Color.Blue);
-                                kakuraBtn.SetBackgroundColor(Color.White);
+                                karutaBtn.SetTitle(entity.title);
+                                karutaBtn.SetTitleColor(Color.Blue);
+                                karutaBtn.SetBackgroundColor(Color.White);
                             }
-                            kakuraBtn.SetTitleFont(CommonConst.INTERVAL * 13 / 20, true);
-                            kakuraBtn.SetFrame(resultView.LayoutParameters.Width - 4 *
-                                (widthOfKakura + CommonConst.INTERVAL)
-                                + ((countAll - myList.Count) % 4 * (widthOfKakura + CommonConst.INTERVAL / 3)),
+                            karutaBtn.SetTitleFont(CommonConst.INTERVAL * 13 / 20, true);
+                            karutaBtn.SetFrame(resultView.LayoutParameters.Width - 4 *
+                                (widthOfKaruta + CommonConst.INTERVAL)
+                                + ((countAll - myList.Count) % 4 * (widthOfKaruta + CommonConst.INTERVAL / 3)),
                                 (float)(5.5 * CommonConst.INTERVAL + ((countAll - myList.Count) / 4) *
-                                (heightOfKakura + CommonConst.INTERVAL * 0.25)), widthOfKakura, heightOfKakura);
-                            kakuraBtn.SetBorderInfo(CommonConst.INTERVAL / 20, Color.Gray, CommonConst.INTERVAL * 5 / 20);
-                            kakuraBtn.Click += (object a, EventArgs e) =>
+                                (heightOfKaruta + CommonConst.INTERVAL * 0.25)), widthOfKaruta, heightOfKaruta);
+                            karutaBtn.SetBorderInfo(CommonConst.INTERVAL / 20, Color.Gray, CommonConst.INTERVAL * 5 / 20);
+                            karutaBtn.Click += (object a, EventArgs e) =>
                             {
-                                kakuraBtn.SetBackgroundImage(0);
-                                kakuraBtn.SetBackgroundColor(Color.White);
-                                kakuraBtn.SetTitle(entity.answer);
-                                kakuraBtn.SetBorderInfo(CommonConst.INTERVAL / 20, Color.Gray, CommonConst.INTERVAL * 5 / 20);
+                                karutaBtn.SetBackgroundImage(0);
+                                karutaBtn.SetBackgroundColor(Color.White);
+                                karutaBtn.SetTitle(entity.answer);
+                                karutaBtn.SetBorderInfo(CommonConst.INTERVAL / 20, Color.Gray, CommonConst.INTERVAL * 5 / 20);
                             };
-                            resultView.AddSubview(kakuraBtn);
+                            resultView.AddSubview(karutaBtn);
 
                             myList[myList.Count - 1].SetHidden(true);
                             RightView.RemoveView(myList[myList.Count - 1]);
@@ -912,7 +912,7 @@ namespace LorlaLix
                                 int i = myList.Count;
                                 newBtn.SetFrame((float)(0.5 * CommonConst.INTERVAL) + i % 4 * CommonConst.INTERVAL,
                                     (float)(CommonConst.INTERVAL * 13 + (i / 4) * (CommonConst.INTERVAL * 0.8)),
-                                    (float)(CommonConst.INTERVAL * 1), (float)(CommonConst.INTERVAL * 0.75));
+                                    CommonConst.INTERVAL * 1, (float)(CommonConst.INTERVAL * 0.75));
                                 myList.Add(newBtn);
                             }
                             else
@@ -920,7 +920,7 @@ namespace LorlaLix
                                 int i = youList.Count;
                                 newBtn.SetFrame((float)(0.5 * CommonConst.INTERVAL) + i % 4 * CommonConst.INTERVAL,
                                     (float)(CommonConst.INTERVAL * 7 + (i / 4) * (CommonConst.INTERVAL * 0.8)),
-                                    (float)(CommonConst.INTERVAL * 1), (float)(CommonConst.INTERVAL * 0.75));
+                                    CommonConst.INTERVAL * 1, (float)(CommonConst.INTERVAL * 0.75));
                                 youList.Add(newBtn);
                             }
 
@@ -960,10 +960,9 @@ namespace LorlaLix
             View.AddSubview(handShow);
         }
 
-        private void kakuraBtn_Click(object sender, EventArgs e)
+        private void karutaBtn_Click(object sender, EventArgs e)
         {
-            MyButton btn = (MyButton)sender;
-            clickToKarutaCard(true, btn);
+            clickToKarutaCard(true, (MyButton)sender);
         }
 
         private void settingBtn_Click(object sender, EventArgs e)
@@ -1016,13 +1015,13 @@ namespace LorlaLix
 
                 Controller.RunOnUiThread(() =>
                 {
-                    MyLabel Lvl = new MyLabel(Controller);
-                    Lvl.SetText(LANG.getString("LANG_HWKDETAIL_LBL_SECTION"));
-                    Lvl.SetFrame((settingView.LayoutParameters.Width / 2) + (float)(0.5 * CommonConst.INTERVAL), 2 * CommonConst.INTERVAL,
+                    MyLabel Lbl = new MyLabel(Controller);
+                    Lbl.SetText(LANG.getString("LANG_HWKDETAIL_LBL_SECTION"));
+                    Lbl.SetFrame((settingView.LayoutParameters.Width / 2) + (float)(0.5 * CommonConst.INTERVAL), 2 * CommonConst.INTERVAL,
                         (settingView.LayoutParameters.Width / 2) - CommonConst.INTERVAL, 2 * CommonConst.INTERVAL);
-                    Lvl.SetTextFontSize(CommonConst.INTERVAL * 17 / 20);
-                    Lvl.SetTextAlignment(GravityFlags.Center);
-                    settingView.AddSubview(Lvl);
+                    Lbl.SetTextFontSize(CommonConst.INTERVAL * 17 / 20);
+                    Lbl.SetTextAlignment(GravityFlags.Center);
+                    settingView.AddSubview(Lbl);
 
                     int cnt = sectionList == null ? 1 : ((sectionList.Count + 1) % 2 == 0) ? (sectionList.Count + 1) / 2 : (sectionList.Count + 1) / 2 + 1;
                     float w = (float)((settingView.LayoutParameters.Width / 2 - CommonConst.INTERVAL) / 2 - 0.5 * CommonConst.INTERVAL);
@@ -1072,7 +1071,7 @@ namespace LorlaLix
                                 sectionBtn.SetBackgroundColor(Color.Gray);
                             }
                         }
-                        sectionBtn.Click += (EventHandler)((sender1, e1) =>
+                        sectionBtn.Click += ((sender1, e1) =>
                         {
                             MyButton currentBtn = (MyButton)sender1;
                             SectionDetailEntity current = (SectionDetailEntity)currentBtn.objData;
