@@ -35,16 +35,16 @@ namespace LorlaLix
         {
             View.RemoveAllViews();
 
-            MyButton btnprev = new MyButton(Controller);
-            btnprev.SetFrame(Common.ScreenWidth - CommonConst.INTERVAL * 9, CommonConst.INTERVAL, 4 * CommonConst.INTERVAL, 2 * CommonConst.INTERVAL);
-            btnprev.ClearBackgroundColor();
-            btnprev.SetTitle(LANG.getString("LANG_HWKDETAIL_BTN_PREV"));
-            btnprev.Click += (sender, e) =>
+            MyButton btnPrev = new MyButton(Controller);
+            btnPrev.SetFrame(Common.ScreenWidth - CommonConst.INTERVAL * 9, CommonConst.INTERVAL, 4 * CommonConst.INTERVAL, 2 * CommonConst.INTERVAL);
+            btnPrev.ClearBackgroundColor();
+            btnPrev.SetTitle(LANG.getString("LANG_HWKDETAIL_BTN_PREV"));
+            btnPrev.Click += (sender, e) =>
             {
                 showNextHwkInfoToScreen(false);
             };
-            btnprev.SetBackgroundImage(2131165316);
-            View.AddSubview(btnprev);
+            btnPrev.SetBackgroundImage(CommonFileNameConst.IMAGE_HWKDETAIL_BTN_LEFT);
+            View.AddSubview(btnPrev);
 
             MyButton btnNext = new MyButton(Controller);
             btnNext.SetFrame(Common.ScreenWidth - CommonConst.INTERVAL * 5, CommonConst.INTERVAL, 4 * CommonConst.INTERVAL, 2 * CommonConst.INTERVAL);
@@ -55,7 +55,7 @@ namespace LorlaLix
 
             btnNext.ClearBackgroundColor();
             btnNext.SetTitle(LANG.getString("LANG_HWKDETAIL_BTN_NEXT"));
-            btnNext.SetBackgroundImage(2131165318);
+            btnNext.SetBackgroundImage(CommonFileNameConst.IMAGE_HWKDETAIL_BTN_RIGHT);
             View.AddSubview(btnNext);
 
 
@@ -72,7 +72,7 @@ namespace LorlaLix
             };
             btnCommentary.ClearBackgroundColor();
             btnCommentary.SetTitle(LANG.getString("LANG_HWKDETAIL_BTN_COMMENTARY"));
-            btnCommentary.SetBackgroundImage(2131165314);
+            btnCommentary.SetBackgroundImage(CommonFileNameConst.IMAGE_HWKDETAIL_BTN_CONTENT);
             View.AddSubview(btnCommentary);
 
             canvasView = new FingerPaintCanvasView(Controller);
@@ -188,19 +188,19 @@ namespace LorlaLix
 
                      if (result == null || listHwkInfo == null)
                      {
-                         iv.SetImageFromFile(2131165331);
+                         iv.SetImageFromFile(CommonFileNameConst.IMAGE_HWKDETAIL_NO);
                      }
                      else
                      {
                          HwkTypeAEntity hwkInfo = listHwkInfo[Position];
                          if (hwkInfo.answer.Equals(result))
                          {
-                             iv.SetImageFromFile(2131165332);
+                             iv.SetImageFromFile(CommonFileNameConst.IMAGE_HWKDETAIL_YES);
                              IsToNext = true;
                          }
                          else
                          {
-                             iv.SetImageFromFile(2131165331);
+                             iv.SetImageFromFile(CommonFileNameConst.IMAGE_HWKDETAIL_NO);
                          }
                      }
                  });
