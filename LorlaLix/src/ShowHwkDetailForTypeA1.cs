@@ -79,7 +79,7 @@ namespace LorlaLix
             };
             btnCommentary.ClearBackgroundColor();
             btnCommentary.SetTitle(LANG.getString("LANG_HWKDETAIL_BTN_COMMENTARY"));
-            btnCommentary.SetBackgroundImage(2131165314);
+            btnCommentary.SetBackgroundImage(Resource.Drawable.hwkdetail_btn_content);
             View.AddSubview(btnCommentary);
         }
 
@@ -166,9 +166,7 @@ namespace LorlaLix
 
                 for (int i = 0; i < entity.selItemList.Count; i++)
                 {
-                    HwkSelItemEntity subEntity = null;
-
-                    subEntity = entity.selItemList[i];
+                    HwkSelItemEntity subEntity = entity.selItemList[i];
 
                     var btnQus1 = new MyButton(Controller);
                     int row = i / 2;
@@ -188,24 +186,24 @@ namespace LorlaLix
                         resultView.SetBackgroundColor(Color.Argb(125,0,0,0));
                         View.AddSubview(resultView);
 
-                        var btnResult = new MyImageView(Controller);                       
-                        btnResult.SetFrame(Common.ScreenWidth / 2 - 3 * CommonConst.INTERVAL, Common.ScreenHeight / 2 - 3 * CommonConst.INTERVAL, CommonConst.INTERVAL * 6, CommonConst.INTERVAL*6);
-                        btnResult.SetBackgroundColor(Color.Cyan);
-                        btnResult.SetBorderInfo(0, Color.Cyan, CommonConst.INTERVAL * 10 / 20);
+                        var imgResult = new MyImageView(Controller);                       
+                        imgResult.SetFrame(Common.ScreenWidth / 2 - 3 * CommonConst.INTERVAL, Common.ScreenHeight / 2 - 3 * CommonConst.INTERVAL, CommonConst.INTERVAL * 6, CommonConst.INTERVAL*6);
+                        imgResult.SetBackgroundColor(Color.Cyan);
+                        imgResult.SetBorderInfo(0, Color.Cyan, CommonConst.INTERVAL * 10 / 20);
 
                         //タイマー
                         timer = new Timer();
                         timer.Interval = 2000;        // ２秒
                         timer.Elapsed += timer_CloseResult;
                         timer.Start();
-                        resultView.AddSubview(btnResult);
+                        resultView.AddSubview(imgResult);
 
                         if (entity.answer.Equals(subEntity.selItem) || entity.answer.Equals(subEntity.snBang.ToString())) {
-                            btnResult.SetImageFromFile(Resource.Drawable.hwk_hint_ok);
+                            imgResult.SetImageFromFile(Resource.Drawable.hwk_hint_ok);
                             IsToNext = true;
                         }
                         else {
-                            btnResult.SetImageFromFile(Resource.Drawable.hwk_hint_ng);
+                            imgResult.SetImageFromFile(Resource.Drawable.hwk_hint_ng);
                         }
                         
                     };
