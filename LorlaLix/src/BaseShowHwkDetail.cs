@@ -16,7 +16,7 @@ namespace LorlaLix
     {
         protected MyView View;
         protected BaseController Controller;
-        private MyLabel LabelTile;
+        private MyLabel LabelTitle;
         private MyWebView resultView;
 
         protected BaseShowHwkDetail(RelativeLayout view, BaseController controller, string titleText)
@@ -38,20 +38,20 @@ namespace LorlaLix
             if (!string.IsNullOrEmpty(titleText))
             {
                 //title領域
-                var tileView = new MyView(Controller);
-                tileView.SetFrame(0, 0, Common.ScreenWidth, Common.ScreenWidth / 10);
-                tileView.SetBackgroundColor(Android.Graphics.Color.Rgb(238, 238, 238));
+                var titleView = new MyView(Controller);
+                titleView.SetFrame(0, 0, Common.ScreenWidth, Common.ScreenWidth / 10);
+                titleView.SetBackgroundColor(Android.Graphics.Color.Rgb(238, 238, 238));
 
                 //topタイルラベル
-                LabelTile = new MyLabel(Controller);
-                LabelTile.SetBackgroundColor(Android.Graphics.Color.Rgb(238, 238, 238));
-                LabelTile.SetFrame(CommonConst.INTERVAL, 0, Common.ScreenWidth - 2 * CommonConst.INTERVAL, Common.ScreenHeight / 10);
-                LabelTile.SetTextAlignment(Android.Views.GravityFlags.Center);
-                LabelTile.SetTextFontSize(CommonConst.INTERVAL * 18 / 20);
-                LabelTile.Text = titleText;
+                LabelTitle = new MyLabel(Controller);
+                LabelTitle.SetBackgroundColor(Android.Graphics.Color.Rgb(238, 238, 238));
+                LabelTitle.SetFrame(CommonConst.INTERVAL, 0, Common.ScreenWidth - 2 * CommonConst.INTERVAL, Common.ScreenHeight / 10);
+                LabelTitle.SetTextAlignment(Android.Views.GravityFlags.Center);
+                LabelTitle.SetTextFontSize(CommonConst.INTERVAL * 18 / 20);
+                LabelTitle.Text = titleText;
 
-                tileView.AddView(LabelTile);
-                view.AddView(tileView);
+                titleView.AddView(LabelTitle);
+                view.AddView(titleView);
 
                 View.SetFrame(0, Common.ScreenHeight / 10, Common.ScreenWidth, Common.ScreenHeight - Common.ScreenWidth / 10);
             }
@@ -76,7 +76,7 @@ namespace LorlaLix
         /// </summary>
         public void SetTitleText(string titleText)
         {
-            LabelTile.Text = titleText;
+            LabelTitle.Text = titleText;
         }
 
         /// <summary>
@@ -187,9 +187,9 @@ namespace LorlaLix
                 }
                 else if ("chgtitle".Equals(paramList[0]))
                 {
-                    if (LabelTile != null)
+                    if (LabelTitle != null)
                     {
-                        LabelTile.SetText(HttpUtility.UrlDecode(paramList[1]));
+                        LabelTitle.SetText(HttpUtility.UrlDecode(paramList[1]));
                     }
                 }
             }

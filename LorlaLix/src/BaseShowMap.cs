@@ -11,7 +11,7 @@ namespace LorlaLix {
       protected MyView View = null; // ビュー
       protected BaseController Controller = null; // 表示に使うコントローラー
       protected MyScrollView ScrollView = null;
-      private MyLabel LabelTile = null;
+      private MyLabel LabelTitle = null;
          
       /// <summary>
       /// コンストラクター
@@ -25,14 +25,14 @@ namespace LorlaLix {
          var size = Common.ScreenWidth / 16f;
 
          if(!string.IsNullOrEmpty(titleText)) {
-            LabelTile = new MyLabel(controller);
-            LabelTile.SetBackgroundColor(Color.Rgb(238, 238, 238));
-            LabelTile.SetFrame(CommonConst.INTERVAL, 0, Common.ScreenWidth - 2f*CommonConst.INTERVAL,
+            LabelTitle = new MyLabel(controller);
+            LabelTitle.SetBackgroundColor(Color.Rgb(238, 238, 238));
+            LabelTitle.SetFrame(CommonConst.INTERVAL, 0, Common.ScreenWidth - 2f*CommonConst.INTERVAL,
                Common.ScreenWidth / 9f);
-            LabelTile.SetTextAlignment(GravityFlags.Center);
-            LabelTile.SetTextFontSize((CommonConst.INTERVAL * 18f) / 20f);
-            LabelTile.Text = titleText;
-            view.AddView(LabelTile);
+            LabelTitle.SetTextAlignment(GravityFlags.Center);
+            LabelTitle.SetTextFontSize((CommonConst.INTERVAL * 18f) / 20f);
+            LabelTitle.Text = titleText;
+            view.AddView(LabelTitle);
 
             // ビューを配置
             View.SetFrame(0, Common.ScreenWidth / 9f, Common.ScreenWidth, Common.ScreenHeight - Common.ScreenWidth / 9f);
@@ -71,7 +71,7 @@ namespace LorlaLix {
 
       // タイトルを変えたいとき
       public void SetTitleText(string titleText) {
-         LabelTile.Text = titleText;
+         LabelTitle.Text = titleText;
       }
 
       // 右の方を閉じる時
