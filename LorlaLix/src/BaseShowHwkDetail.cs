@@ -1,8 +1,5 @@
 using System;
 using Android.Widget;
-using Android.Content;
-using Android.Graphics;
-using Android.Webkit;
 using CommonTool;
 using LorlaLix;
 using System.Web;

@@ -4,13 +4,9 @@ using System.Threading.Tasks;
 using CommonTool;
 using FileSystem;
 using Newtonsoft.Json;
-using LorlaLix.serverHwkService;
 using Android.Widget;
-using Android.Content;
 using Android.Graphics;
-using Android.Graphics.Drawables;
 using LorlaLix;
-using Android.Runtime;
 using System.Timers;
 
 namespace LorlaLix

@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Android.App;
-using Android.Content;
-using Android.OS;
-using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 
@@ -14,7 +10,6 @@ using FileSystem;
 using CommonTool;
 using System.Timers;
 using Android.Graphics;
-using Android.Graphics.Drawables;
 
 namespace LorlaLix
 {

@@ -1,14 +1,4 @@
-using Android.App;
-using Android.Content;
-using Android.OS;
-using Android.Runtime;
-using Android.Views;
 using Android.Widget;
-using Android.Webkit;
-using Android.Media;
-using Android.Provider;
-using Android.Graphics;
-using Android.Content.PM;
 
 namespace LorlaLix
 {

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Android.Graphics;
-using Android.Locations;
-using Android.OS;
-using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using CommonTool;
