@@ -49,7 +49,7 @@ namespace LorlaLix
                 SetupInfo.bookCd = entity.bookCd;
                 SetupInfo.homeworkKbn = entity.homeworkKbn;
                 SetupInfo.sectionBang = 0;
-                SetupInfo.facilityValue = 3500;
+                SetupInfo.facilityValue = CommonConst.FACILITY_VALUE_NORMAL;
                 SetupInfo.isAutoSound = true;
                 FileSystemForHomework.WriteJsonForSetupInfo(CommonFileNameConst.JSON_PATH_HOMEWORK, SetupInfo);
             }
@@ -1049,7 +1049,7 @@ namespace LorlaLix
                                 sectionBtn.SetBackgroundColor(Color.Gray);
                             }
                             SectionDetailEntity s1 = new SectionDetailEntity();
-                            s1.sectionBang = "0";
+                            s1.sectionBang = CommonConst.VIEW_SECTION_ALL;
                             sectionBtn.objData = s1;
                         }
                         else
@@ -1070,7 +1070,7 @@ namespace LorlaLix
                         {
                             MyButton currentBtn = (MyButton)sender1;
                             SectionDetailEntity current = (SectionDetailEntity)currentBtn.objData;
-                            if ("0".Equals(current.sectionBang))
+                            if (CommonConst.VIEW_SECTION_ALL.Equals(current.sectionBang))
                             {
                                 sectionBang = 0;
                             }
@@ -1110,7 +1110,7 @@ namespace LorlaLix
             MyButton diffBtn = new MyButton(Controller);
             easyBtn.SetFrame((settingView.LayoutParameters.Width / 2 - 6 * CommonConst.INTERVAL) / 2,
                 5 * CommonConst.INTERVAL, 6 * CommonConst.INTERVAL, 2 * CommonConst.INTERVAL);
-            if (facilityValue == 5000)
+            if (facilityValue == CommonConst.FACILITY_VALUE_EASY)
             {
                 easyBtn.SetBackgroundImage(Resource.Drawable.icon_selected);
             }
@@ -1120,7 +1120,7 @@ namespace LorlaLix
             }
             easyBtn.Click += (a, args) =>
             {
-                facilityValue = 5000;
+                facilityValue = CommonConst.FACILITY_VALUE_EASY;
                 easyBtn.SetBackgroundImage(Resource.Drawable.icon_selected);
                 normalBtn.SetBackgroundImage(Resource.Drawable.icon_select);
                 diffBtn.SetBackgroundImage(Resource.Drawable.icon_select);
@@ -1131,7 +1131,7 @@ namespace LorlaLix
 
             normalBtn.SetFrame((settingView.LayoutParameters.Width / 2 - 6 * CommonConst.INTERVAL) / 2,
                 8 * CommonConst.INTERVAL, 6 * CommonConst.INTERVAL, 2 * CommonConst.INTERVAL);
-            if (facilityValue == 3500)
+            if (facilityValue == CommonConst.FACILITY_VALUE_NORMAL)
             {
                 normalBtn.SetBackgroundImage(Resource.Drawable.icon_selected);
             }
@@ -1141,7 +1141,7 @@ namespace LorlaLix
             }
             normalBtn.Click += (a, args) =>
             {
-                facilityValue = 3500;
+                facilityValue = CommonConst.FACILITY_VALUE_NORMAL;
                 easyBtn.SetBackgroundImage(Resource.Drawable.icon_select);
                 normalBtn.SetBackgroundImage(Resource.Drawable.icon_selected);
                 diffBtn.SetBackgroundImage(Resource.Drawable.icon_select);
@@ -1152,7 +1152,7 @@ namespace LorlaLix
 
             diffBtn.SetFrame((settingView.LayoutParameters.Width / 2 - 6 * CommonConst.INTERVAL) / 2,
                 11 * CommonConst.INTERVAL, 6 * CommonConst.INTERVAL, 2 * CommonConst.INTERVAL);
-            if (facilityValue == 2300)
+            if (facilityValue == CommonConst.FACILITY_VALUE_DIFF)
             {
                 diffBtn.SetBackgroundImage(Resource.Drawable.icon_selected);
             }
@@ -1162,7 +1162,7 @@ namespace LorlaLix
             }
             diffBtn.Click += (a, args) =>
             {
-                facilityValue = 2300;
+                facilityValue = CommonConst.FACILITY_VALUE_DIFF;
                 easyBtn.SetBackgroundImage(Resource.Drawable.icon_select);
                 normalBtn.SetBackgroundImage(Resource.Drawable.icon_select);
                 diffBtn.SetBackgroundImage(Resource.Drawable.icon_selected);
