@@ -201,11 +201,11 @@ namespace LorlaLix
             {
                 System.Console.WriteLine("WebMstService.getPageIsWebInfo start");
                 string path = CommonFileNameConst.JSON_PATH_KEY_RIREKI + ".json";
-                string pagIsWebInfoStr = FileSystem.FileSystemForKeyRireki.ReadJsonForRireki(path, "pageisweb");
-                if (!string.IsNullOrEmpty(pagIsWebInfoStr))
+                string pageIsWebInfoStr = FileSystem.FileSystemForKeyRireki.ReadJsonForRireki(path, "pageisweb");
+                if (!string.IsNullOrEmpty(pageIsWebInfoStr))
                 {
                     DataContractJsonSerializer json2 = new DataContractJsonSerializer(typeof(PageIsWebEntity));
-                    using (System.IO.MemoryStream stream2 = new System.IO.MemoryStream(Encoding.UTF8.GetBytes(pagIsWebInfoStr)))
+                    using (System.IO.MemoryStream stream2 = new System.IO.MemoryStream(Encoding.UTF8.GetBytes(pageIsWebInfoStr)))
                     {
                         Common.PageIsWebInfo = (PageIsWebEntity)json2.ReadObject(stream2);
                     }
@@ -640,11 +640,11 @@ namespace LorlaLix
                 //スケール調整
                 if ((int)Common.ModelType > 2)
                 {
-                    CommonConst.INTERVAL = (float)CommonFunction.ConvertDp2Px(this, CommonConst.INTERVAL) * Common.ScreenWidth / CommonFunction.ConvertDp2Px(this, 417);
+                    CommonConst.INTERVAL = CommonFunction.ConvertDp2Px(this, CommonConst.INTERVAL) * Common.ScreenWidth / CommonFunction.ConvertDp2Px(this, 417);
                 }
                 else
                 {
-                    CommonConst.INTERVAL = (float)CommonFunction.ConvertDp2Px(this, CommonConst.INTERVAL) * Common.ScreenWidth / CommonFunction.ConvertDp2Px(this, 360);
+                    CommonConst.INTERVAL = CommonFunction.ConvertDp2Px(this, CommonConst.INTERVAL) * Common.ScreenWidth / CommonFunction.ConvertDp2Px(this, 360);
                 }
             }
             //UI設定
@@ -675,11 +675,11 @@ namespace LorlaLix
             {
                 System.Console.WriteLine("WebMstService.getPageIsWebInfo start");
                 string path = CommonFileNameConst.JSON_PATH_KEY_RIREKI + ".json";
-                string pagIsWebInfoStr = FileSystem.FileSystemForKeyRireki.ReadJsonForRireki(path, "pageisweb");
-                if (!string.IsNullOrEmpty(pagIsWebInfoStr))
+                string pageIsWebInfoStr = FileSystem.FileSystemForKeyRireki.ReadJsonForRireki(path, "pageisweb");
+                if (!string.IsNullOrEmpty(pageIsWebInfoStr))
                 {
                     DataContractJsonSerializer json2 = new DataContractJsonSerializer(typeof(PageIsWebEntity));
-                    using (System.IO.MemoryStream stream2 = new System.IO.MemoryStream(Encoding.UTF8.GetBytes(pagIsWebInfoStr)))
+                    using (System.IO.MemoryStream stream2 = new System.IO.MemoryStream(Encoding.UTF8.GetBytes(pageIsWebInfoStr)))
                     {
                         Common.PageIsWebInfo = (PageIsWebEntity)json2.ReadObject(stream2);
                     }
@@ -771,22 +771,22 @@ namespace LorlaLix
                     //お知らせ情報を定期的に取得する
                     while (true)
                     {
-                        FileSystem.NotificationInfo notificaitonInfo = WebSetService.getNotification(null);
-                        if (notificaitonInfo != null)
+                        FileSystem.NotificationInfo notificationInfo = WebSetService.getNotification(null);
+                        if (notificationInfo != null)
                         {
                             this.RunOnUiThread(() =>
                             {
                                 try
                                 {
-                                    if (notificaitonInfo.listEntity != null && Common.IsAllowNotification)
+                                    if (notificationInfo.listEntity != null && Common.IsAllowNotification)
                                     {
-                                        foreach (FileSystem.NotificationEntity ent in notificaitonInfo.listEntity)
+                                        foreach (FileSystem.NotificationEntity ent in notificationInfo.listEntity)
                                         {
                                             NotificationContent.PushNotificationContent(ent, this);
                                         }
                                     }
 
-                                    NotificationContent.SetNotificationDt(notificaitonInfo.datetime);
+                                    NotificationContent.SetNotificationDt(notificationInfo.datetime);
 
 
 
