@@ -24,7 +24,7 @@ namespace LorlaLix {
         protected MyView View;
         protected BaseController Controller;
         protected MyScrollView ScrollView;
-        private MyLabel LabelTile;
+        private MyLabel LabelTitle;
         public MyWebView resultView;
         private MyActivityIndicatorView indicatorView;
         private MyView startView;
@@ -41,27 +41,27 @@ namespace LorlaLix {
             }
 
             if (!string.IsNullOrEmpty(titleText)) {
-                LabelTile = new MyLabel(Controller, titleText);
-                LabelTile.SetBackgroundColor(Color.Rgb(238, 238, 238));
-                LabelTile.SetFrame(0f, 0, (float)Common.ScreenWidth, Common.ScreenWidth / 9f);
-                LabelTile.SetTextAlignment(GravityFlags.Center);
-                LabelTile.SetTextFontSize(CommonConst.INTERVAL * 18f / 20);
+                LabelTitle = new MyLabel(Controller, titleText);
+                LabelTitle.SetBackgroundColor(Color.Rgb(238, 238, 238));
+                LabelTitle.SetFrame(0f, 0, Common.ScreenWidth, Common.ScreenWidth / 9f);
+                LabelTitle.SetTextAlignment(GravityFlags.Center);
+                LabelTitle.SetTextFontSize(CommonConst.INTERVAL * 18f / 20);
 
-                ((ViewGroup)controller.View).AddView(LabelTile);
-                View.SetFrame(0f, Common.ScreenWidth / 9f, (float)Common.ScreenWidth, Controller.View.LayoutParameters.Height - Common.ScreenWidth / 9f);
+                controller.View.AddView(LabelTitle);
+                View.SetFrame(0f, Common.ScreenWidth / 9f, Common.ScreenWidth, Controller.View.LayoutParameters.Height - Common.ScreenWidth / 9f);
             } else {
-                View.SetFrame(0, 0, (float)Common.ScreenWidth, Controller.View.LayoutParameters.Height);
+                View.SetFrame(0, 0, Common.ScreenWidth, Controller.View.LayoutParameters.Height);
             }
-            ((ViewGroup)Controller.View).AddView(View);
+            Controller.View.AddView(View);
 
             ScrollView = new MyScrollView(this.Controller, this.View);
-            ScrollView.SetFrame(0, 0, (float)Common.ScreenWidth, View.LayoutParameters.Height - Common.StatusBarHeight);
+            ScrollView.SetFrame(0, 0, Common.ScreenWidth, View.LayoutParameters.Height - Common.StatusBarHeight);
             View.AddSubview(ScrollView);
 
         }
 
         public void close() {
-            ((ViewGroup)View).RemoveAllViews();
+            View.RemoveAllViews();
         }
 
         public void uiConfigForWeb(string url) {
@@ -268,8 +268,8 @@ namespace LorlaLix {
                     Console.Out.WriteLine(Js2);
 
                 } else if ("chgtitle".Equals(jsInfos[0])) {
-                    if(LabelTile != null) {
-                        LabelTile.SetText(HttpUtility.UrlDecode(jsInfos[1]));
+                    if(LabelTitle != null) {
+                        LabelTitle.SetText(HttpUtility.UrlDecode(jsInfos[1]));
                     }
 
                 } else if ("readwords".Equals(jsInfos[0])) {
@@ -280,11 +280,11 @@ namespace LorlaLix {
                 } else if ("settoolbar".Equals(jsInfos[0])) {
 
                     RelativeLayout toolbar = Controller.FindViewById<RelativeLayout>(Resource.Id.toolbar);
-                    int toolbarHeigth = (int)(Common.ScreenWidth / 7f);
+                    int toolbarHeight = (int)(Common.ScreenWidth / 7f);
                     if ("show".Equals(jsInfos[1])) {
                         toolbar.Visibility = ViewStates.Visible;
-                        Controller.View.LayoutParameters.Height = (int)Common.ScreenHeight - toolbarHeigth;
-                        View.LayoutParameters.Height = (int)Common.ScreenHeight - toolbarHeigth;
+                        Controller.View.LayoutParameters.Height = (int)Common.ScreenHeight - toolbarHeight;
+                        View.LayoutParameters.Height = (int)Common.ScreenHeight - toolbarHeight;
                         resultView.LayoutParameters.Height = (int)(Common.ScreenHeight - Common.StatusBarHeight - Common.ScreenWidth / 9f);
                     } else {
                         toolbar.Visibility = ViewStates.Gone;
@@ -421,16 +421,16 @@ namespace LorlaLix {
             }
         }
 
-        public string GetMethodByJs(string infos) {
+        public string GetMethodByJs(string info) {
             string result = string.Empty;
-            string[] info = infos.Split("__");
-            string type = info[0];
+            string[] infos = info.Split("__");
+            string type = infos[0];
             if (type.Equals("getobjectdata")) {
                 if (Controller.ObjectData != null) {
                     result = JsonConvert.SerializeObject(Controller.ObjectData);
                 }
             } else if (type.Equals("getkey")) {
-                result = FileSystem.FileSystemForKeyRireki.ReadJsonForRireki(CommonFileNameConst.JSON_PATH_KEY_RIREKI + ".json",info[1]);
+                result = FileSystem.FileSystemForKeyRireki.ReadJsonForRireki(CommonFileNameConst.JSON_PATH_KEY_RIREKI + ".json",infos[1]);
             } else if (type.Equals("gettools")) {
                 FileSystem.JsonToolsContent info2 = FileSystem.FileSystemForToolsRireki.ReadJsonForRireki(CommonFileNameConst.JSON_PATH_TOOLS_RIREKI);
                 if(info2 != null) {
@@ -456,8 +456,7 @@ namespace LorlaLix {
             } else if (type.Equals("getnotification")) {
                 FileSystem.JsonNotiContent info2 = FileSystem.FileSystemForNotification.ReadJsonForNotification(CommonFileNameConst.JSON_PATH_NOTIFICATION);
                 if (info2 != null) {
-                    List<FileSystem.NotificationEntity> records = info2.Rireki;
-                    result = JsonConvert.SerializeObject(records);
+                    result = JsonConvert.SerializeObject(info2.Rireki);
                 }
             }
             return result;
