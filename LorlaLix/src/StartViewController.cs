@@ -62,13 +62,13 @@ namespace LorlaLix
                  System.Threading.Tasks.Task.Run(() =>
                  {
                      Console.WriteLine("Task.Run WebMstService.getPageIsWebInfo end");
-                     PageIsWebEntity pageIswebEntity = WebMstService.getPageIsWebInfo(this);
+                     PageIsWebEntity pageIsWebEntity = WebMstService.getPageIsWebInfo(this);
 
-                     if (pageIswebEntity != null)
+                     if (pageIsWebEntity != null)
                      {
                          KeyInfoEntity keyInfo = new KeyInfoEntity();
                          keyInfo.key = "pageisweb";
-                         keyInfo.info = JsonConvert.SerializeObject(pageIswebEntity);
+                         keyInfo.info = JsonConvert.SerializeObject(pageIsWebEntity);
                          string fileName = CommonFileNameConst.JSON_PATH_KEY_RIREKI + ".json";
                          FileSystemForKeyRireki.WriteJsonForRireki(fileName, keyInfo);
                          Console.WriteLine("Task.Run WebMstService.getPageIsWebInfo end");
