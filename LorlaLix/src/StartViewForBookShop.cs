@@ -24,8 +24,7 @@ namespace LorlaLix
                         indicatorView.StopAnima();
 
                         uiConfig(listOfRecommend);
-                        string lang = Common.Lang;
-                        initForWebService(Controller.YqrCode, lang, 0);
+                        initForWebService(Controller.YqrCode, Common.Lang, 0);
                     });
                 });
             } else {
@@ -124,15 +123,15 @@ namespace LorlaLix
                         yellowLine1.SetFrame(CommonConst.INTERVAL, HeightOfHead, 5 * CommonConst.INTERVAL, (float)(1.5 * CommonConst.INTERVAL));
                         yellowLine1.ClearBackgroundColor();
 
-                        string languge = "LANG_BOOK_SHOP_ENGLISH";
+                        string language = "LANG_BOOK_SHOP_ENGLISH";
                         if ("Ja".Equals(langCode)) {
-                            languge = "LANG_BOOK_SHOP_JAPANESE";
+                            language = "LANG_BOOK_SHOP_JAPANESE";
                         } else if ("Zh".Equals(langCode)) {
-                            languge = "LANG_BOOK_SHOP_CHINESE";
+                            language = "LANG_BOOK_SHOP_CHINESE";
                         }
                         MyLabel headView = new MyLabel(Controller);
                         headView.SetFrame(CommonConst.INTERVAL, HeightOfHead + (float)(0.5 * CommonConst.INTERVAL), 5 * CommonConst.INTERVAL, (float)(1.5 * CommonConst.INTERVAL));
-                        headView.SetText(LANG.getString(languge));
+                        headView.SetText(LANG.getString(language));
                         headView.SetTextFontSize(CommonConst.INTERVAL * 13 / 20);
                         headView.SetTextAlignment(Android.Views.GravityFlags.Center);
                         ScrollView.AddSubview(headView);
@@ -149,7 +148,7 @@ namespace LorlaLix
                         for (int i = 0; i < entityList.Count; i++) {
                             addBookInfoToScreen(i, entityList.ToArray()[i]);
                         }
-                        HeightOfHead += (float)(2 * CommonConst.INTERVAL + (entityList.Count % 3 == 0 ? entityList.Count / 3 : ((entityList.Count / 3) + 1)) * (int)(Common.ScreenWidth * 0.25 * 1.5 + Common.ScreenWidth * 0.06 + CommonConst.INTERVAL));
+                        HeightOfHead += 2 * CommonConst.INTERVAL + (entityList.Count % 3 == 0 ? entityList.Count / 3 : ((entityList.Count / 3) + 1)) * (int)(Common.ScreenWidth * 0.25 * 1.5 + Common.ScreenWidth * 0.06 + CommonConst.INTERVAL);
                         //======================= new end
                     }
                     
