@@ -146,8 +146,7 @@ namespace LorlaLix
                 Controller.PerformSegue("to_set", Controller);
             } else if ("12".Equals(type)) {
                 Controller.ScreenMode = "12";
-                BookMastInfoEntity entity = FileSystemForHomework.ReadJsonForHwkBookInfo(CommonFileNameConst.JSON_PATH_HOMEWORK);
-                Controller.ObjectData = entity;
+                Controller.ObjectData = FileSystemForHomework.ReadJsonForHwkBookInfo(CommonFileNameConst.JSON_PATH_HOMEWORK);
                 Controller.PerformSegue("to_hwk", Controller);
             }
         }
