@@ -87,12 +87,12 @@ namespace LorlaLix
                 bookPicBtn.AddSubview(lblNotifi);
             }
             //説明のラベル
-            MyLabel linfoLabel = new MyLabel(Controller);
-            linfoLabel.Text = name;
-            linfoLabel.SetTextColor(Android.Graphics.Color.Gray);
-            linfoLabel.SetTextFontSize(CommonTool.CommonConst.INTERVAL);
-            linfoLabel.SetFrame((int)(2 * CommonTool.CommonConst.INTERVAL + imgHeight), 0, (int)(ScrollView.LayoutParameters.Width - (2 * CommonTool.CommonConst.INTERVAL + imgHeight)), (int)btnHeight);
-            bookPicBtn.AddSubview(linfoLabel);
+            MyLabel infoLabel = new MyLabel(Controller);
+            infoLabel.Text = name;
+            infoLabel.SetTextColor(Android.Graphics.Color.Gray);
+            infoLabel.SetTextFontSize(CommonTool.CommonConst.INTERVAL);
+            infoLabel.SetFrame((int)(2 * CommonTool.CommonConst.INTERVAL + imgHeight), 0, (int)(ScrollView.LayoutParameters.Width - (2 * CommonTool.CommonConst.INTERVAL + imgHeight)), (int)btnHeight);
+            bookPicBtn.AddSubview(infoLabel);
         }
         /// <summary>
         /// 通知件数を表示する
