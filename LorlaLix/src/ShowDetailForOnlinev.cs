@@ -166,7 +166,7 @@ namespace LorlaLix
             ScrollView.AddSubview(lblPagePartInfo);
 
             this.BtnDownLoad = new MyButton(Controller);
-            this.BtnDownLoad.SetFrame(Common.ScreenWidth - CommonTool.CommonConst.INTERVAL * 70f / 20, HeadView.GetRectPosition() + CommonTool.CommonConst.INTERVAL, (float)(CommonTool.CommonConst.INTERVAL * 2), (float)(CommonTool.CommonConst.INTERVAL * 2));
+            this.BtnDownLoad.SetFrame(Common.ScreenWidth - CommonTool.CommonConst.INTERVAL * 70f / 20, HeadView.GetRectPosition() + CommonTool.CommonConst.INTERVAL, CommonTool.CommonConst.INTERVAL * 2, CommonTool.CommonConst.INTERVAL * 2);
             this.BtnDownLoad.ClearBackgroundColor();
             this.BtnDownLoad.SetBackgroundImage(Resource.Drawable.download_ic);
             this.BtnDownLoad.Click += GetBtnDownLoad_TouchUpInside;
@@ -177,7 +177,7 @@ namespace LorlaLix
             this.ScrollView.AddSubview(this.BtnDownLoad);
 
             this.DownloadProcess = new MyLabel(Controller);
-            this.DownloadProcess.SetFrame(Common.ScreenWidth - CommonTool.CommonConst.INTERVAL * 30f / 20, HeadView.GetRectPosition() + 2 * CommonTool.CommonConst.INTERVAL, (float)(CommonTool.CommonConst.INTERVAL * 30f / 20), (float)(CommonTool.CommonConst.INTERVAL));
+            this.DownloadProcess.SetFrame(Common.ScreenWidth - CommonTool.CommonConst.INTERVAL * 30f / 20, HeadView.GetRectPosition() + 2 * CommonTool.CommonConst.INTERVAL, CommonTool.CommonConst.INTERVAL * 30f / 20, CommonTool.CommonConst.INTERVAL);
             this.DownloadProcess.ClearBackgroundColor();
             this.DownloadProcess.SetTextAlignment(GravityFlags.Bottom | GravityFlags.Left);
             this.DownloadProcess.SetTextFontSize(CommonTool.CommonConst.INTERVAL * 10f / 20);
@@ -185,10 +185,10 @@ namespace LorlaLix
 
             if (!string.IsNullOrEmpty(VideoURL))
             {
-                string locaFileName = CommonFileNameConst.BASE_PERSONAL_PATH + "/" +
+                string localFileName = CommonFileNameConst.BASE_PERSONAL_PATH + "/" +
                     ((ShowDetailViewController)Controller).onlineYqr.Substring(3, 13) + "/" +
                     ((ShowDetailViewController)Controller).onlineYqr + VideoURL.Substring(VideoURL.Length - 4);
-                if (File.Exists(locaFileName))
+                if (File.Exists(localFileName))
                 {
                     this.BtnDownLoad.SetBackgroundImage(Resource.Drawable.download_over_ic);
                 }
@@ -213,9 +213,9 @@ namespace LorlaLix
             if (downloadClient == null)
             {
                 string url = VideoURL;
-                string fileForder = CommonFileNameConst.BASE_PERSONAL_PATH + "/" + ((ShowDetailViewController)Controller).onlineYqr.Substring(3, 13);
-                string localfile = fileForder + "/" + ((ShowDetailViewController)Controller).onlineYqr + url.Substring(url.Length - 4);
-                string localTempfile = fileForder + "/" + ((ShowDetailViewController)Controller).onlineYqr + "_temp" + url.Substring(url.Length - 4);
+                string fileFolder = CommonFileNameConst.BASE_PERSONAL_PATH + "/" + ((ShowDetailViewController)Controller).onlineYqr.Substring(3, 13);
+                string localfile = fileFolder + "/" + ((ShowDetailViewController)Controller).onlineYqr + url.Substring(url.Length - 4);
+                string localTempfile = fileFolder + "/" + ((ShowDetailViewController)Controller).onlineYqr + "_temp" + url.Substring(url.Length - 4);
 
                 if (File.Exists(localfile))
                 {
@@ -230,9 +230,9 @@ namespace LorlaLix
                 else
                 {
                     //下载文件 
-                    if (!Directory.Exists(fileForder))
+                    if (!Directory.Exists(fileFolder))
                     {
-                        Directory.CreateDirectory(fileForder);
+                        Directory.CreateDirectory(fileFolder);
                     }
                     if (File.Exists(localTempfile))
                     {
@@ -286,9 +286,9 @@ namespace LorlaLix
             {
                 this.BtnDownLoad.SetBackgroundImage(Resource.Drawable.download_over_ic);
                 string url = VideoURL;
-                string fileForder = CommonFileNameConst.BASE_PERSONAL_PATH + "/" + ((ShowDetailViewController)Controller).onlineYqr.Substring(3, 13);
-                string localfile = fileForder + "/" + ((ShowDetailViewController)Controller).onlineYqr + url.Substring(url.Length - 4);
-                string localTempfile = fileForder + "/" + ((ShowDetailViewController)Controller).onlineYqr + "_temp" + url.Substring(url.Length - 4);
+                string fileFolder = CommonFileNameConst.BASE_PERSONAL_PATH + "/" + ((ShowDetailViewController)Controller).onlineYqr.Substring(3, 13);
+                string localfile = fileFolder + "/" + ((ShowDetailViewController)Controller).onlineYqr + url.Substring(url.Length - 4);
+                string localTempfile = fileFolder + "/" + ((ShowDetailViewController)Controller).onlineYqr + "_temp" + url.Substring(url.Length - 4);
                 if (File.Exists(localTempfile))
                 {
                     File.Move(localTempfile, localfile);
