@@ -248,9 +248,9 @@ namespace LorlaLix
 
             FileSystem.OnlinevSectionEntity data = (FileSystem.OnlinevSectionEntity)sectionBtn.objData;
 
-            for (int j = 0; j < ((ViewGroup)ScrollSection.ForAddViews).ChildCount; j++)
+            for (int j = 0; j < ScrollSection.ForAddViews.ChildCount; j++)
             {
-                Android.Views.View tmpView = ((ViewGroup)ScrollSection.ForAddViews).GetChildAt(j);
+                Android.Views.View tmpView = ScrollSection.ForAddViews.GetChildAt(j);
 
                 if(tmpView is MyImageView)
                 {
@@ -258,7 +258,7 @@ namespace LorlaLix
 
                     if(((MyImageView)tmpView).Equals(sectionBtn))
                     {
-                        ((MyImageView)tmpView).SetBorderInfo((float)(CommonTool.CommonConst.INTERVAL * 2 / 20), Android.Graphics.Color.Red);
+                        ((MyImageView)tmpView).SetBorderInfo(CommonTool.CommonConst.INTERVAL * 2 / 20, Android.Graphics.Color.Red);
                     }
                     else
                     {
@@ -267,9 +267,9 @@ namespace LorlaLix
                 }
             }
 
-            for (int i = 0; i < ((ViewGroup)ScrollSection.ForAddViews).ChildCount; i ++)
+            for (int i = 0; i < ScrollSection.ForAddViews.ChildCount; i ++)
             {
-                Android.Views.View tmpView = ((ViewGroup)ScrollSection.ForAddViews).GetChildAt(i);
+                Android.Views.View tmpView = ScrollSection.ForAddViews.GetChildAt(i);
 
                 if (tmpView is MyImageView)
                 {
@@ -277,7 +277,7 @@ namespace LorlaLix
 
                     if (((MyImageView)tmpView).Equals(sectionBtn))
                     {
-                        ((MyImageView)tmpView).SetBorderInfo((float)(CommonTool.CommonConst.INTERVAL * 2 / 20), Android.Graphics.Color.Red);
+                        ((MyImageView)tmpView).SetBorderInfo(CommonTool.CommonConst.INTERVAL * 2 / 20, Android.Graphics.Color.Red);
                     }
                     else
                     {
@@ -286,7 +286,7 @@ namespace LorlaLix
                 }
             }
 
-            ((ViewGroup)ScrollView.ForAddViews).RemoveAllViews();
+            ScrollView.ForAddViews.RemoveAllViews();
 
             if (listInfo != null && listInfo.Count > 0)
             {
