@@ -1,20 +1,15 @@
 using Android.OS;
-using Android.Util;
 using Android.Views;
 using System;
 using Android.App;
 using Android.Widget;
 using Android.Content;
-using Java.IO;
-using Android.Net.Wifi;
 using System.Collections.Generic;
 using Android.Content.PM;
-using Android.Bluetooth;
 using Android.Graphics;
 using Android.Content.Res;
 using System.Text;
 using System.Net;
-using Java.Net;
 using System.Runtime.Serialization.Json;
 using CommonTool;
 

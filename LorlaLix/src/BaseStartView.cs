@@ -1,21 +1,15 @@
 using CommonTool;
-using DSBForForm;
 
 using System;
 using System.Collections.Generic;
 using System.Web;
 
-using Android.Content;
 using Android.Graphics;
-using Android.OS;
 using Android.Views;
 using Android.Views.Animations;
-using Android.Views.InputMethods;
 using Android.Widget;
-using Android.Content.PM;
 
 using Newtonsoft.Json;
-using Xamarin.Forms.Platform.Android;
 
 
 namespace LorlaLix {

@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Linq;
 
 using Android.App;
 using Android.Content;
@@ -9,11 +7,7 @@ using Android.Views;
 
 using Xamarin.Forms.Platform.Android;
 using Android.Media;
-using Android.Graphics.Drawables;
-using Android.Graphics;
 using Android.Widget;
-
-using FileSystem;
 
 namespace LorlaLix
 {

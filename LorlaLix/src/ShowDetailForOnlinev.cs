@@ -2,13 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
-using Android.App;
-using Android.Content;
 using Android.Graphics;
-using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using DSBForForm;
 using FileSystem;
 using Newtonsoft.Json;
 

@@ -1,4 +1,3 @@
-using Android.Graphics;
 using Android.Views;
 using Android.Widget;
 using FileSystem;

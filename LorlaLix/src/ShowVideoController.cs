@@ -1,19 +1,8 @@
 using System;
-using System.Threading.Tasks;
 
 using Android.App;
 using Android.Content;
-using Android.Graphics;
 using Android.OS;
-using Android.Runtime;
-using Android.Views;
-using Android.Webkit;
-using Android.Widget;
-
-using Xamarin.Forms.Platform.Android;
-using Java.Util.Concurrent.Atomic;
-
-using CommonTool;
 
 
 

@@ -1,7 +1,6 @@
 using Android.OS;
 using Android.Content.PM;
 using Android.Support.V7.App;
-using Android.Util;
 using Android.App;
 using Android.Content;
 

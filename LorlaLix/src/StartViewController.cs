@@ -9,11 +9,7 @@ using Android.Views;
 using Android.Widget;
 using CommonTool;
 using FileSystem;
-using Java.Lang;
 using Newtonsoft.Json;
-using static Android.Provider.Telephony;
-using Object = Java.Lang.Object;
-using Toolbar = Android.Support.V7.Widget.Toolbar;
 
 namespace LorlaLix
 {

@@ -1,6 +1,3 @@
-using Android.Graphics;
-using Android.Views;
-using Android.Widget;
 using CommonTool;
 using FileSystem;
 using System;

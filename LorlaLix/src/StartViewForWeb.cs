@@ -1,8 +1,3 @@
-using Android.Widget;
-using Android.Graphics;
-using Android.Views;
-
-
 namespace LorlaLix
 {
     public class StartViewForWeb : BaseStartView

@@ -1,15 +1,10 @@
 using System;
 using System.ComponentModel;
-using System.IO;
-using CommonTool;
-using LorlaLix;
 using DSBForForm;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Android.Widget;
 using RelativeLayout = Android.Widget.RelativeLayout;
-using Android.OS;
-using Java.IO;
 using Android.Content;
 
 [assembly: ExportRenderer(typeof(VideoPlayer), typeof(LorlaLix.VideoPlayerRenderer))]
