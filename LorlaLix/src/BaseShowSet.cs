@@ -18,7 +18,7 @@ namespace LorlaLix
         protected MyView HeadView { get; set; }
         protected BaseController Controller { get; set; }
         protected MyScrollView ScrollView { get; set; }
-        private MyLabel LabelTile { get; set; }
+        private MyLabel LabelTitle { get; set; }
         private MyWebView resultView { get; set; }
 
         protected BaseShowSet(RelativeLayout view, BaseController controller, string titleText)
@@ -34,13 +34,13 @@ namespace LorlaLix
                 this.HeadView.SetBackgroundColor(Color.Rgb(238, 238, 238));
                 view.AddView(this.HeadView);
 
-                this.LabelTile = new MyLabel(this.Controller);
-                this.LabelTile.SetBackgroundColor(Color.Rgb(238, 238, 238));
-                this.LabelTile.SetFrame(CommonConst.INTERVAL, 0, Common.ScreenWidth, Common.ScreenWidth / 10);
-                this.LabelTile.SetTextAlignment(GravityFlags.Center);
-                this.LabelTile.SetTextFontSize(CommonConst.INTERVAL * 18 / 20);
-                this.LabelTile.Text = titleText;
-                this.HeadView.AddView(this.LabelTile);
+                this.LabelTitle = new MyLabel(this.Controller);
+                this.LabelTitle.SetBackgroundColor(Color.Rgb(238, 238, 238));
+                this.LabelTitle.SetFrame(CommonConst.INTERVAL, 0, Common.ScreenWidth, Common.ScreenWidth / 10);
+                this.LabelTitle.SetTextAlignment(GravityFlags.Center);
+                this.LabelTitle.SetTextFontSize(CommonConst.INTERVAL * 18 / 20);
+                this.LabelTitle.Text = titleText;
+                this.HeadView.AddView(this.LabelTitle);
 
                 this.View.SetFrame(0, Common.ScreenWidth / 10, Common.ScreenWidth, Common.ScreenHeight - Common.ScreenWidth / 10);
             }
@@ -72,7 +72,7 @@ namespace LorlaLix
 
         public void SetTitleText(string titleText)
         {
-            this.LabelTile.Text = titleText;
+            this.LabelTitle.Text = titleText;
         }
 
         public void close() {
@@ -156,8 +156,8 @@ namespace LorlaLix
                 }
                 else if ("chgtitle".Equals(arr[0]))
                 {
-                    if (LabelTile != null) {
-                        LabelTile.SetText(HttpUtility.UrlDecode(arr[1]));
+                    if (LabelTitle != null) {
+                        LabelTitle.SetText(HttpUtility.UrlDecode(arr[1]));
                     }
                 }
             }

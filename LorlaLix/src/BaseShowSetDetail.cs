@@ -15,7 +15,7 @@ namespace LorlaLix
         protected MyView View = null;
         protected BaseController Controller = null;
         protected MyScrollView ScrollView = null;
-        private MyLabel LabelTile = null;
+        private MyLabel LabelTitle = null;
         //头部的区域
         protected MyView HeadView = null;
 
@@ -34,15 +34,15 @@ namespace LorlaLix
                 HeadView.SetFrame(0, 0, Common.ScreenWidth, Common.ScreenWidth / 10);
                 HeadView.SetBackgroundColor(Android.Graphics.Color.Rgb(238, 238, 238));
 
-                LabelTile = new MyLabel(Controller);
+                LabelTitle = new MyLabel(Controller);
 
 
-                LabelTile.SetBackgroundColor(Android.Graphics.Color.Rgb(238, 238, 238));
-                LabelTile.SetFrame(CommonConst.INTERVAL + (float)(1.5 * tempInterval), 0, Common.ScreenWidth - (float)(2 * (CommonConst.INTERVAL + 1.5 * tempInterval)), Common.ScreenWidth / 10);
-                LabelTile.SetTextAlignment(GravityFlags.Center);
-                LabelTile.SetTextFontSize(CommonConst.INTERVAL * 18 / 20);
-                LabelTile.Text = titleText;
-                HeadView.AddSubview(LabelTile);
+                LabelTitle.SetBackgroundColor(Android.Graphics.Color.Rgb(238, 238, 238));
+                LabelTitle.SetFrame(CommonConst.INTERVAL + (float)(1.5 * tempInterval), 0, Common.ScreenWidth - (float)(2 * (CommonConst.INTERVAL + 1.5 * tempInterval)), Common.ScreenWidth / 10);
+                LabelTitle.SetTextAlignment(GravityFlags.Center);
+                LabelTitle.SetTextFontSize(CommonConst.INTERVAL * 18 / 20);
+                LabelTitle.Text = titleText;
+                HeadView.AddSubview(LabelTitle);
                 view.AddView(HeadView);
 
                 View.SetFrame(0, Common.ScreenWidth / 10, Common.ScreenWidth, Common.ScreenHeight - Common.ScreenWidth / 10);
@@ -69,7 +69,7 @@ namespace LorlaLix
         /** 修改标题文字 **/
         public void SetTitleText(string titleText)
         {
-            LabelTile.Text = titleText;
+            LabelTitle.Text = titleText;
         }
 
         /** 显示页面关闭 **/

@@ -19,7 +19,7 @@ namespace LorlaLix
         protected MyView View;
         protected BaseController Controller;
         protected MyScrollView ScrollView;
-        protected MyLabel LabelTile; 
+        protected MyLabel LabelTitle; 
 
         protected BaseShowSetInfo(RelativeLayout view, BaseController controller, string titleText)
         {
@@ -29,13 +29,13 @@ namespace LorlaLix
             if (!String.IsNullOrEmpty(titleText))
             {
 
-                LabelTile = new MyLabel(Controller);
-                LabelTile.SetBackgroundColor(Android.Graphics.Color.Rgb(0xEE, 0xEE, 0xEE));
-                LabelTile.SetFrame(0, 0, Common.ScreenWidth, Common.ScreenWidth / 10);
-                LabelTile.SetTextFontSize(CommonConst.INTERVAL * 18 / 20);
-                LabelTile.Text = titleText;
-                LabelTile.SetTextAlignment(GravityFlags.Center);
-                view.AddView(LabelTile);
+                LabelTitle = new MyLabel(Controller);
+                LabelTitle.SetBackgroundColor(Android.Graphics.Color.Rgb(0xEE, 0xEE, 0xEE));
+                LabelTitle.SetFrame(0, 0, Common.ScreenWidth, Common.ScreenWidth / 10);
+                LabelTitle.SetTextFontSize(CommonConst.INTERVAL * 18 / 20);
+                LabelTitle.Text = titleText;
+                LabelTitle.SetTextAlignment(GravityFlags.Center);
+                view.AddView(LabelTitle);
 
                 View.SetFrame(0, Common.ScreenWidth / 10, Common.ScreenWidth, Common.ScreenHeight - Common.ScreenWidth / 10);
             }
@@ -65,7 +65,7 @@ namespace LorlaLix
 
         public void SetTitleText(string titleText)
         {
-            LabelTile.Text = titleText;
+            LabelTitle.Text = titleText;
         }
 
         public void close()
@@ -155,7 +155,7 @@ namespace LorlaLix
             : base(view, controller, LANG.getString("LANG_TITLE_HELP"))
         {
             HelpEntity helpEntity = JsonConvert.DeserializeObject<HelpEntity>(Controller.ObjectData.ToString());
-            LabelTile.Text = helpEntity.title;
+            LabelTitle.Text = helpEntity.title;
             uiConfig(helpEntity);
         }
 
@@ -185,7 +185,7 @@ namespace LorlaLix
             : base(view, controller, LANG.getString("LANG_TITLE_FEEDBACK"))
         {
             FbEntity = JsonConvert.DeserializeObject<FeedbackEntity>(Controller.ObjectData.ToString());
-            LabelTile.Text = FbEntity.title;              
+            LabelTitle.Text = FbEntity.title;              
             uiConfig();
 
             MyButton ansFeedbackBtn = new MyButton(Controller);
