@@ -95,7 +95,7 @@ namespace LorlaLix
 
             resultView.SetFrame(0, 0, View.LayoutParameters.Width, View.LayoutParameters.Height - Common.StatusBarHeight);
             resultView.SetMyWebViewClient(layoutForProgressDialog,
-                    (HybridWebViewClient.FromJsHandler)this.fromJsLoading);
+                    this.fromJsLoading);
             View.AddSubview(resultView);
             resultView.LoadUrl(url);
 
