@@ -83,7 +83,7 @@ namespace LorlaLix
     [Activity(ScreenOrientation = Android.Content.PM.ScreenOrientation.Portrait, WindowSoftInputMode = SoftInput.AdjustResize)]
     public class ShowSetDetailController : BaseController
     {
-        private ShowSetDetailForChgHeadPic classOfStart = null;
+        private ShowSetDetailForChgHeadPic classOfChgHeadPic = null;
         private ShowSetDetailForRecite classOfRecite = null;
 
         protected override void OnCreate(Bundle savedInstanceState)
@@ -114,7 +114,7 @@ namespace LorlaLix
             else if ("6".Equals(ScreenMode))
             {
                 //显示FEEDBAck
-                ShowSetDetailForFeedback showSetDetailForFeeedback = new ShowSetDetailForFeedback(View, this);
+                ShowSetDetailForFeedback showSetDetailForFeedback = new ShowSetDetailForFeedback(View, this);
 
 
             }
@@ -148,7 +148,7 @@ namespace LorlaLix
             {
                 //设置头像
 
-                classOfStart = new ShowSetDetailForChgHeadPic(View, this);
+                classOfChgHeadPic = new ShowSetDetailForChgHeadPic(View, this);
             }
             else if ("recite_jun".Equals(ScreenMode) || "recite_random".Equals(ScreenMode) || "recite_unfinish".Equals(ScreenMode) || "recite_settled".Equals(ScreenMode))
             {
@@ -232,10 +232,9 @@ namespace LorlaLix
 
 
             // 回写头像
-            if (classOfStart != null && StartOpenFolderController.ForBackBitmap != null)
+            if (classOfChgHeadPic != null && StartOpenFolderController.ForBackBitmap != null)
             {
-                Android.Graphics.Bitmap newBitMap = StartOpenFolderController.ForBackBitmap;
-                classOfStart.ReShowAvatar(newBitMap);
+                classOfChgHeadPic.ReShowAvatar(StartOpenFolderController.ForBackBitmap);
                 StartOpenFolderController.ForBackBitmap = null;
             }
 
