@@ -356,7 +356,7 @@ namespace LorlaLix
             MyButton closeNotice = new MyButton(Controller);
             closeNotice.SetBackgroundImage(Resource.Drawable.close_dialog);
             closeNotice.SetFrame(answerView.LayoutParameters.Width - 2 * CommonConst.INTERVAL, CommonConst.INTERVAL, CommonConst.INTERVAL, CommonConst.INTERVAL);
-            closeNotice.Click += (object a, EventArgs y) =>
+            closeNotice.Click += (object sender1, EventArgs e1) =>
             {
                 answerView.RemoveAllViews();
                 coverView.RemoveAllViews();
