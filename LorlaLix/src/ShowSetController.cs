@@ -270,7 +270,7 @@ namespace LorlaLix
         {
             if (intent != null && intent.HasExtra("BackToInfo"))
             {
-                this.BackToInfo = intent.GetStringExtra("BackToInfo") ?? null;
+                this.BackToInfo = intent.GetStringExtra("BackToInfo");
             }
             if (intent != null && "chglang".Equals(BackToInfo))
             {
