@@ -59,11 +59,11 @@ namespace LorlaLix
             VersionNew.SetTextAlignment(GravityFlags.Center);
 			View.AddSubview(VersionNew);
 
-			MyLabel versionSusen = new MyLabel(Controller);
-			versionSusen.SetFrame(0, VersionNew.GetRectPosition() + CommonConst.INTERVAL, Common.ScreenWidth, CommonConst.INTERVAL);
-			versionSusen.Text = LANG.getString("LANG_INFO_VARSION_SUSEN");
-			versionSusen.SetTextAlignment(GravityFlags.Center);
-			View.AddSubview(versionSusen);
+			MyLabel versionSuisen = new MyLabel(Controller);
+			versionSuisen.SetFrame(0, VersionNew.GetRectPosition() + CommonConst.INTERVAL, Common.ScreenWidth, CommonConst.INTERVAL);
+			versionSuisen.Text = LANG.getString("LANG_INFO_VARSION_SUSEN");
+			versionSuisen.SetTextAlignment(GravityFlags.Center);
+			View.AddSubview(versionSuisen);
 		}
 
 		public void initForWebService()
