@@ -96,12 +96,12 @@ namespace LorlaLix
             labelContent.SetTextColor(Color.DarkGray);
             button.AddSubview(labelContent);
 
-            MyLabel labelData = new MyLabel(Controller, button);
-            labelData.SetFrame(CommonConst.INTERVAL, (float)(CommonConst.INTERVAL * 2.75), button.LayoutParameters.Width / 2, (float)(CommonConst.INTERVAL * 0.75));
-            labelData.AddLeftImageForLabel(Resource.Drawable.time, CommonConst.INTERVAL / 4, (float)(CommonConst.INTERVAL * 0.75), entity.updateDt);
-            labelData.SetTextFontSize(CommonConst.INTERVAL * 13 / 20);
-            labelData.SetTextColor(Color.DarkGray);
-            button.AddSubview(labelData);
+            MyLabel labelDate = new MyLabel(Controller, button);
+            labelDate.SetFrame(CommonConst.INTERVAL, (float)(CommonConst.INTERVAL * 2.75), button.LayoutParameters.Width / 2, (float)(CommonConst.INTERVAL * 0.75));
+            labelDate.AddLeftImageForLabel(Resource.Drawable.time, CommonConst.INTERVAL / 4, (float)(CommonConst.INTERVAL * 0.75), entity.updateDt);
+            labelDate.SetTextFontSize(CommonConst.INTERVAL * 13 / 20);
+            labelDate.SetTextColor(Color.DarkGray);
+            button.AddSubview(labelDate);
 
             this.ScrollView.AddSubview(button);
         }
