@@ -29,7 +29,7 @@ namespace LorlaLix
                 uiConfigForWeb(Common.PageIsWebInfo.showSetForPersonal.url);
 
                 //通过此方法得到页面的参数
-                Controller.ObjectData = (object)Common.UserInfoApp;
+                Controller.ObjectData = Common.UserInfoApp;
 
                 //设置注册回调方法
                 Controller.setMethodByJs = SetMethodByJs;
