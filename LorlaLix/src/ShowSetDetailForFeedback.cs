@@ -35,14 +35,13 @@ namespace LorlaLix
             //反馈区域
             MyButton feedbackBtn = new MyButton(Controller, ScrollView);
             feedbackBtn.SetBackgroundColor(Android.Graphics.Color.Red);
-            float temp = CommonConst.INTERVAL / 4;
-            feedbackBtn.SetBorderInfo(CommonConst.INTERVAL / 10, Android.Graphics.Color.Red, temp);
+            feedbackBtn.SetBorderInfo(CommonConst.INTERVAL / 10, Android.Graphics.Color.Red, CommonConst.INTERVAL / 4);
             feedbackBtn.SetTextSize(Android.Util.ComplexUnitType.Px, 18);
-            feedbackBtn.SetFrame(View.LayoutParameters.Width - (float)(5 * CommonConst.INTERVAL), CommonConst.INTERVAL, (float)(4 * CommonConst.INTERVAL), (int)(CommonConst.INTERVAL * 1.5));
+            feedbackBtn.SetFrame(View.LayoutParameters.Width - 5 * CommonConst.INTERVAL, CommonConst.INTERVAL, 4 * CommonConst.INTERVAL, (int)(CommonConst.INTERVAL * 1.5));
             feedbackBtn.Click += feedbackBtn_Click;
 
             MyLabel feedbackLabel = new MyLabel(Controller);
-            feedbackLabel.SetFrame(0, 0, (float)(4 * CommonConst.INTERVAL), (int)(CommonConst.INTERVAL * 1.5));
+            feedbackLabel.SetFrame(0, 0, 4 * CommonConst.INTERVAL, (int)(CommonConst.INTERVAL * 1.5));
             feedbackLabel.SetText(LANG.getString("LANG_BTN_FEEDBACK"));
             feedbackLabel.SetTextFontSize(CommonConst.INTERVAL * 13 / 20);
             feedbackLabel.SetTextColor(Android.Graphics.Color.White);
@@ -133,12 +132,12 @@ namespace LorlaLix
             feedbackItemBtn.AddSubview(feedbackTime);
 
             //区分
-            MyLabel feedbackGropu = new MyLabel(Controller, feedbackItemBtn);
-            feedbackGropu.SetFrame(feedbackItemBtn.LayoutParameters.Width - (float)(CommonConst.INTERVAL * 3.75), (float)(CommonConst.INTERVAL * 2.75), CommonConst.INTERVAL * 3, (float)(CommonConst.INTERVAL * 0.75));
-            feedbackGropu.AddLeftImageForLabel(Resource.Drawable.ic_feedback_group, CommonConst.INTERVAL / 4, (float)(CommonConst.INTERVAL * 0.75), entity.groupKbnMei);
-            feedbackGropu.SetTextFontSize(CommonConst.INTERVAL * 13 / 20);
-            feedbackGropu.SetTextColor(Android.Graphics.Color.DarkGray);
-            feedbackItemBtn.AddSubview(feedbackGropu);
+            MyLabel feedbackGroup = new MyLabel(Controller, feedbackItemBtn);
+            feedbackGroup.SetFrame(feedbackItemBtn.LayoutParameters.Width - (float)(CommonConst.INTERVAL * 3.75), (float)(CommonConst.INTERVAL * 2.75), CommonConst.INTERVAL * 3, (float)(CommonConst.INTERVAL * 0.75));
+            feedbackGroup.AddLeftImageForLabel(Resource.Drawable.ic_feedback_group, CommonConst.INTERVAL / 4, (float)(CommonConst.INTERVAL * 0.75), entity.groupKbnMei);
+            feedbackGroup.SetTextFontSize(CommonConst.INTERVAL * 13 / 20);
+            feedbackGroup.SetTextColor(Android.Graphics.Color.DarkGray);
+            feedbackItemBtn.AddSubview(feedbackGroup);
             ScrollView.AddSubview(feedbackItemBtn);
 
         }
