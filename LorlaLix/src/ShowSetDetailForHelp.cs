@@ -64,8 +64,7 @@ namespace LorlaLix
             MyButton helpItemBtn = new MyButton(Controller, View);
             helpItemBtn.objData = entity;
             helpItemBtn.SetFrame(0, (count * (heightPic - 1)) + HelpPic.GetRectHeight() + 2 * CommonConst.INTERVAL, View.LayoutParameters.Width, heightPic);
-            float temp = CommonConst.INTERVAL / 20;
-            helpItemBtn.SetBorderInfo(temp, Android.Graphics.Color.Gray, 0);
+            helpItemBtn.SetBorderInfo(CommonConst.INTERVAL / 20, Android.Graphics.Color.Gray, 0);
             helpItemBtn.Click += listItem_Click;
 
             //标题
