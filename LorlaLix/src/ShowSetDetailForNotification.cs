@@ -110,9 +110,8 @@ namespace LorlaLix
         {
             HwkTypeInfoEntity hwkTypeInfoEntity = JsonConvert.DeserializeObject<HwkTypeInfoEntity>((Controller.ObjectData != null) ? Controller.ObjectData.ToString() : null);
             //メッセージを取得する。
-            string target = linkUrl;
             // 执行加载页面
-            resultView.LoadUrl(target);
+            resultView.LoadUrl(linkUrl);
         }
 
         public class HybridWebViewClient : WebViewClient
