@@ -65,12 +65,12 @@ namespace LorlaLix
             languageBtn.Click += listItem_Click;
 
             //语言标题
-            MyLabel HelpTitle = new MyLabel(Controller);
-            HelpTitle.SetFrame(CommonConst.INTERVAL, 0, languageBtn.LayoutParameters.Width - CommonConst.INTERVAL, languageBtn.LayoutParameters.Height);
-            HelpTitle.SetTextAlignment(GravityFlags.Left | GravityFlags.CenterVertical);
-            HelpTitle.Text = title;
-            HelpTitle.ClearBackgroundColor();
-            languageBtn.AddSubview(HelpTitle);
+            MyLabel languageTitle = new MyLabel(Controller);
+            languageTitle.SetFrame(CommonConst.INTERVAL, 0, languageBtn.LayoutParameters.Width - CommonConst.INTERVAL, languageBtn.LayoutParameters.Height);
+            languageTitle.SetTextAlignment(GravityFlags.Left | GravityFlags.CenterVertical);
+            languageTitle.Text = title;
+            languageTitle.ClearBackgroundColor();
+            languageBtn.AddSubview(languageTitle);
 
             //语言选择图片
             MyImageView languagePic = new MyImageView(Controller);
