@@ -38,34 +38,34 @@ namespace LorlaLix
             privacyView.SetFrame(0, (count * (heightPic + CommonFunction.ConvertDp2Px(Controller, 1))) + CommonConst.INTERVAL, View.LayoutParameters.Width, heightPic);
 
             //设置标题
-            MyLabel HelpTitle = new MyLabel(Controller);
-            HelpTitle.SetFrame(CommonConst.INTERVAL, 0, privacyView.LayoutParameters.Width - CommonConst.INTERVAL, privacyView.LayoutParameters.Height);
-            HelpTitle.SetTextAlignment(GravityFlags.Left | GravityFlags.CenterVertical);
-            HelpTitle.Text = title;
-            privacyView.AddSubview(HelpTitle);
+            MyLabel privacyTitle = new MyLabel(Controller);
+            privacyTitle.SetFrame(CommonConst.INTERVAL, 0, privacyView.LayoutParameters.Width - CommonConst.INTERVAL, privacyView.LayoutParameters.Height);
+            privacyTitle.SetTextAlignment(GravityFlags.Left | GravityFlags.CenterVertical);
+            privacyTitle.Text = title;
+            privacyView.AddSubview(privacyTitle);
 
             //开关
-            MySwitch swich = new MySwitch(Controller);
-            swich.SetFrame(privacyView.LayoutParameters.Width - (CommonConst.INTERVAL * 3),
+            MySwitch privacySwitch = new MySwitch(Controller);
+            privacySwitch.SetFrame(privacyView.LayoutParameters.Width - (CommonConst.INTERVAL * 3),
                 CommonConst.INTERVAL / 4,
                 (float)(CommonConst.INTERVAL * 2.5),
                 privacyView.LayoutParameters.Height - CommonConst.INTERVAL);
-            swich.Checked = isOn;
-            swich.CheckedChange += delegate
+            privacySwitch.Checked = isOn;
+            privacySwitch.CheckedChange += delegate
             {
                 if ("feedback".Equals(position))
                 {
-                    Common.IsFeedbackOpen = swich.Checked;
+                    Common.IsFeedbackOpen = privacySwitch.Checked;
                     FileSystem.FileSystemForUserInfo.WriteJsonForFeedbackOpen(CommonFileNameConst.JSON_PATH_USER, Common.IsFeedbackOpen);
                 }
                 else if ("notification".Equals(position))
                 {
-                    Common.IsAllowNotification = swich.Checked;
+                    Common.IsAllowNotification = privacySwitch.Checked;
                     FileSystem.FileSystemForUserInfo.WriteJsonForAllowNotification(CommonFileNameConst.JSON_PATH_USER, Common.IsAllowNotification);
                 }
             };
 
-            privacyView.AddSubview(swich);
+            privacyView.AddSubview(privacySwitch);
 
             View.AddSubview(privacyView);
         }
