@@ -20,7 +20,7 @@ namespace LorlaLix
 {
     public class ShowSetDetailForChgNickName : BaseShowSetDetail
     {
-        private MyTextField userIdField;
+        private MyTextField nickNameField;
 
         private string Lang = Common.Lang;
 
@@ -35,16 +35,16 @@ namespace LorlaLix
             UserInfoEntity entity = Newtonsoft.Json.JsonConvert.DeserializeObject<UserInfoEntity>(Controller.ObjectData.ToString());
 
             // 昵称输入框
-            userIdField = new MyTextField(Controller);
-            userIdField.SetFrame(CommonConst.INTERVAL, CommonConst.INTERVAL, View.LayoutParameters.Width - 2 * CommonConst.INTERVAL, CommonConst.INTERVAL * 2);
-            userIdField.SetKeyboardType(InputTypes.ClassText);                                                                    // 显示为普通输入键盘
-            userIdField.SetBackgroundColor(Color.White);                                                                       // 背景为白色 
-            userIdField.SetBorderInfo(CommonConst.INTERVAL * 2 / 20, Color.Gray, CommonConst.INTERVAL * 5 / 20);                           // 边界为浅灰色， 是一条线
-            userIdField.SetPadding(CommonConst.INTERVAL * 6 / 20);                                                                // 设置内边距为10， 即输入的文字离边距为10
-            userIdField.SetTextFontSize(CommonConst.INTERVAL * 13 / 20);                                                           // 设置字体大小为15， 即文本行的高度为15
-            userIdField.FocusChange += (sender, args) => { userIdField.EndEditing(true); };          // 取消输入框的键盘
-            userIdField.SetText(entity.nickName);        // 设置文本
-            View.AddSubview(userIdField);
+            nickNameField = new MyTextField(Controller);
+            nickNameField.SetFrame(CommonConst.INTERVAL, CommonConst.INTERVAL, View.LayoutParameters.Width - 2 * CommonConst.INTERVAL, CommonConst.INTERVAL * 2);
+            nickNameField.SetKeyboardType(InputTypes.ClassText);                                                                    // 显示为普通输入键盘
+            nickNameField.SetBackgroundColor(Color.White);                                                                       // 背景为白色 
+            nickNameField.SetBorderInfo(CommonConst.INTERVAL * 2 / 20, Color.Gray, CommonConst.INTERVAL * 5 / 20);                           // 边界为浅灰色， 是一条线
+            nickNameField.SetPadding(CommonConst.INTERVAL * 6 / 20);                                                                // 设置内边距为10， 即输入的文字离边距为10
+            nickNameField.SetTextFontSize(CommonConst.INTERVAL * 13 / 20);                                                           // 设置字体大小为15， 即文本行的高度为15
+            nickNameField.FocusChange += (sender, args) => { nickNameField.EndEditing(true); };          // 取消输入框的键盘
+            nickNameField.SetText(entity.nickName);        // 设置文本
+            View.AddSubview(nickNameField);
 
             // 提交按钮
             MyButton submitBtn = new MyButton(Controller);
@@ -65,7 +65,7 @@ namespace LorlaLix
 
             // 初始化数据
             UserInfoEntity entity = Newtonsoft.Json.JsonConvert.DeserializeObject<UserInfoEntity>(Controller.ObjectData.ToString());
-            entity.nickName = userIdField.Text.Trim();
+            entity.nickName = nickNameField.Text.Trim();
 
             // 在线程中执行
             Task.Run(() =>
