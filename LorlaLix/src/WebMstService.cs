@@ -168,10 +168,10 @@ namespace LorlaLix
                     string jsonStr = BaseService.GetDataInfo(controller, retStr);
                     if (!string.IsNullOrEmpty(jsonStr))
                     {
-                        using (MemoryStream muStream = new MemoryStream(Encoding.UTF8.GetBytes(jsonStr)))
+                        using (MemoryStream mStream = new MemoryStream(Encoding.UTF8.GetBytes(jsonStr)))
                         {
-                            DataContractJsonSerializer set = new DataContractJsonSerializer(typeof(List<DetailImgInfoEntity>));
-                            entity = (List<DetailImgInfoEntity>)set.ReadObject(muStream);
+                            DataContractJsonSerializer js = new DataContractJsonSerializer(typeof(List<DetailImgInfoEntity>));
+                            entity = (List<DetailImgInfoEntity>)js.ReadObject(mStream);
                         }
                     }
                 }
