@@ -85,7 +85,7 @@ namespace LorlaLix
         /// <returns>オンv詳細情報リスト(異常時はnull)</returns>
         public static List<OnlinevDetailEntity> getOnlinevDetailListInfo(BaseController controller, string country , string grpCd, string sectionBang)
         {
-            List<OnlinevDetailEntity> onlinevDatailInfo = null;
+            List<OnlinevDetailEntity> onlinevDetailInfo = null;
             try
             {
                 using (var service = new serverOnvService.DSBOnvServiceImplService())
@@ -98,7 +98,7 @@ namespace LorlaLix
                         var serializer = new DataContractJsonSerializer(typeof(List<FileSystem.OnlinevDetailEntity>));
                         using (MemoryStream ms = new MemoryStream(Encoding.UTF8.GetBytes(strJson)))
                         {
-                            onlinevDatailInfo = (List<FileSystem.OnlinevDetailEntity>)serializer.ReadObject(ms);
+                            onlinevDetailInfo = (List<FileSystem.OnlinevDetailEntity>)serializer.ReadObject(ms);
                         }
                     }
                 }
@@ -107,7 +107,7 @@ namespace LorlaLix
             {
                 BaseService.ShowNetErrorMsgBox(controller);
             }
-            return onlinevDatailInfo;
+            return onlinevDetailInfo;
         }
 
 
@@ -141,7 +141,7 @@ namespace LorlaLix
 
         internal static OnlinevDetailEntity getOnlinevDetailInfo(BaseController controller, string countyCd, string grpCd, string sectionBang, string snBang)
         {
-            OnlinevDetailEntity onlinevDatailInfo = null;
+            OnlinevDetailEntity onlinevDetailInfo = null;
             try
             {
                 using (var service = new serverOnvService.DSBOnvServiceImplService())
@@ -154,7 +154,7 @@ namespace LorlaLix
                         using (MemoryStream ms = new MemoryStream(Encoding.UTF8.GetBytes(strJson)))
                         {
                             var serializer = new DataContractJsonSerializer(typeof(FileSystem.OnlinevDetailEntity));
-                            onlinevDatailInfo = (FileSystem.OnlinevDetailEntity)serializer.ReadObject(ms);
+                            onlinevDetailInfo = (FileSystem.OnlinevDetailEntity)serializer.ReadObject(ms);
                         }
                     }
                 }
@@ -163,7 +163,7 @@ namespace LorlaLix
             {
                 BaseService.ShowNetErrorMsgBox(controller);
             }
-            return onlinevDatailInfo;
+            return onlinevDetailInfo;
 
         }
 
@@ -200,7 +200,7 @@ namespace LorlaLix
 
         internal static List<OnlinevSectionEntity> getSectionListInfoByGrpCd(BaseController controller, string countryCd, string onlineGrpCd)
         {
-            List<OnlinevSectionEntity> SectionDatailInfo = null;
+            List<OnlinevSectionEntity> SectionDetailInfo = null;
             try
             {
                 using (var service = new serverOnvService.DSBOnvServiceImplService())
@@ -213,7 +213,7 @@ namespace LorlaLix
                         var serializer = new DataContractJsonSerializer(typeof(List<FileSystem.OnlinevSectionEntity>));
                         using (MemoryStream ms = new MemoryStream(Encoding.UTF8.GetBytes(strJson)))
                         {
-                            SectionDatailInfo = (List<FileSystem.OnlinevSectionEntity>)serializer.ReadObject(ms);
+                            SectionDetailInfo = (List<FileSystem.OnlinevSectionEntity>)serializer.ReadObject(ms);
                         }
                     }
                 }
@@ -222,7 +222,7 @@ namespace LorlaLix
             {
                 BaseService.ShowNetErrorMsgBox(controller);
             }
-            return SectionDatailInfo;
+            return SectionDetailInfo;
         }
 
         internal static OnlinevSectionEntity setOnlinevSectionInfo(BaseController controller, byte[] picBytes, OnlinevSectionEntity detailInfo)
