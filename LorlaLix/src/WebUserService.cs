@@ -343,13 +343,13 @@ namespace LorlaLix
             return result;
         }
 
-        public static void setBaseTerminal(BaseController controller, string agencyId, string facilityNo, string blandMei, string modelMei)
+        public static void setBaseTerminal(BaseController controller, string agencyId, string facilityNo, string brandMei, string modelMei)
         {
             try
             {
                 using (DSBUserServiceImplService service = new DSBUserServiceImplService())
                 {
-                    string ret = service.setBaseTerminal(BaseService.SetCtx(), agencyId, facilityNo, blandMei, modelMei);
+                    string ret = service.setBaseTerminal(BaseService.SetCtx(), agencyId, facilityNo, brandMei, modelMei);
                     service.Dispose();
                 }
             }
