@@ -28,8 +28,8 @@ namespace LorlaLix
         [Obsolete]
         public override bool ShouldOverrideUrlLoading(WebView view, string url)
         {
-            var protain = url.Substring(0, 6);
-            if (protain.Equals("app://"))
+            var protocol = url.Substring(0, 6);
+            if (protocol.Equals("app://"))
             {
                 if (CommonFunction.IsSameOrigin(view.Url, pageUrl))
                 {
