@@ -40,7 +40,7 @@ namespace LorlaLix
                 FileSystemForNotification.WriteJsonForNotification(CommonFileNameConst.JSON_PATH_NOTIFICATION, entity);
 
                 // Oreo
-                if ((int)Build.VERSION.SdkInt >= 26)
+                if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
                 {
                     var notificationManager = (NotificationManager)controller.GetSystemService(Context.NotificationService);
                     Notification notification = new Notification();
@@ -48,8 +48,8 @@ namespace LorlaLix
                     var id = "dushubao_channel_1";
                     var name = "dushubao_channel";
                     var description = "this is a dushubao channel";
-                    var importace = NotificationImportance.Default;
-                    var notificationChannel = new NotificationChannel(id, name, importace) { Description = description };
+                    var importance = NotificationImportance.Default;
+                    var notificationChannel = new NotificationChannel(id, name, importance) { Description = description };
                     notificationManager.CreateNotificationChannel(notificationChannel); // チャンネル確保
 
                     var intent = new Intent(controller, typeof(StartViewController));
