@@ -185,7 +185,7 @@ namespace LorlaLix
                 bgcolor = (Background as ColorDrawable).Color;
                 gDrawable.SetColor(bgcolor);
             }
-            gDrawable.SetCornerRadius((float)cornerRadius / 2);
+            gDrawable.SetCornerRadius(cornerRadius / 2);
             gDrawable.SetStroke(0, bgcolor);
             CornerRadius = (int)(cornerRadius / 2);
             Background = gDrawable;

@@ -202,7 +202,7 @@ namespace LorlaLix
                 bgcolor = (Background as ColorDrawable).Color;
                 gDrawable.SetColor(bgcolor);
             }
-            gDrawable.SetCornerRadius((float)cornerRadius / 2);
+            gDrawable.SetCornerRadius(cornerRadius / 2);
             gDrawable.SetStroke(0, bgcolor);
             Background = gDrawable;
 
@@ -228,7 +228,7 @@ namespace LorlaLix
             MyLabel mLblBtnTitle = new MyLabel(Controller, title);
             mLblBtnTitle.SetTextFontSize(CommonTool.CommonConst.INTERVAL * 15 / 20);
             mLblBtnTitle.SetMultiLines();
-            mLblBtnTitle.SetRectForAutoHeight(0.0f, (float)width, width);
+            mLblBtnTitle.SetRectForAutoHeight(0.0f, width, width);
             mLblBtnTitle.SetTextAlignment(GravityFlags.Center);
             this.AddSubview(mLblBtnTitle);
 

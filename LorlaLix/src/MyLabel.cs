@@ -279,7 +279,7 @@ namespace LorlaLix
             gDrawable.SetShape(ShapeType.Rectangle);
 
             var cornerRadius = Math.Min(width, height);
-            gDrawable.SetCornerRadius((float)cornerRadius / 2);
+            gDrawable.SetCornerRadius(cornerRadius / 2);
             gDrawable.SetStroke(0, Android.Graphics.Color.White);
             if (Background is ColorDrawable)
             {
@@ -493,15 +493,13 @@ namespace LorlaLix
             paint.TextSize = textSize;
             // Measure using a static layout
             var layout = new StaticLayout(source, paint, width, Android.Text.Layout.Alignment.AlignNormal, _spacingMult, _spacingAdd, true);
-            var height = layout.Height;
-            return height;
+            return layout.Height;
         }
         private int GetTextWidth(string source, TextPaint paint, int width, float textSize)
         {
             paint.TextSize = textSize;
             var layout = new StaticLayout(source, paint, width, Android.Text.Layout.Alignment.AlignNormal, _spacingMult, _spacingAdd, true);
-            var textWidth = layout.Width;
-            return textWidth;
+            return layout.Width;
         }
     }
 }

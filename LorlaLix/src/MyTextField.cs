@@ -81,8 +81,8 @@ namespace LorlaLix
 
             if (this.Background is ColorDrawable)
             {
-                var Pc = ((this.Background) as ColorDrawable).Color;
-                gdrawable.SetColor((int)Pc);
+                var bgcolor = ((this.Background) as ColorDrawable).Color;
+                gdrawable.SetColor((int)bgcolor);
             }
 
             this.Background = gdrawable;
@@ -91,7 +91,7 @@ namespace LorlaLix
 
         public void SetPadding(float padding)
         {
-            this.SetPaddingRelative((int)CommonFunction.ConvertDp2Px(Controller, padding), (int)0, (int)0, (int)0);
+            this.SetPaddingRelative((int)CommonFunction.ConvertDp2Px(Controller, padding), 0, 0, 0);
         }
 
         public void SetTextFontSize(float size)
