@@ -73,7 +73,7 @@ namespace LorlaLix
             {
                 ((ViewGroup)parent).RemoveView(child);
             }
-            AddView(child, new AbsoluteLayout.LayoutParams(child.LayoutParameters.Width,child.LayoutParameters.Height,((int)child.Left), ((int)child.Top)));
+            AddView(child, new AbsoluteLayout.LayoutParams(child.LayoutParameters.Width,child.LayoutParameters.Height,child.Left, child.Top));
         }
         public void SetBorderInfo(float width, Android.Graphics.Color color, float cornerRadius)
         {
