@@ -19,7 +19,7 @@ namespace LorlaLix
         public MySideWebView(BaseController controller) : base(controller)
         {
             Controller =controller;
-            SetBackgroundColor(Color.Argb(0, 0, 0, 0));         //第1步，设背景色
+            SetBackgroundColor(Color.Argb(0, 0, 0, 0));         //设背景色
             Settings.JavaScriptEnabled = true; 
             Settings.DomStorageEnabled = true;
             DeleteWebStorageData();
