@@ -23,7 +23,7 @@ namespace LorlaLix
             Controller = context;
             SetBackgroundColor(Color.White);
             ForParentView = view;
-            this.LayoutParameters = new FrameLayout.LayoutParams(-1, -1);
+            this.LayoutParameters = new FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
         }
 
         public void SetFrame(float left, float top, float width, float height)
@@ -109,8 +109,8 @@ namespace LorlaLix
 
 			if (this.Background is ColorDrawable)
 			{
-				var Pc = ((this.Background) as ColorDrawable).Color;
-				gdrawable.SetColor((int)Pc);
+				var bgcolor = ((this.Background) as ColorDrawable).Color;
+				gdrawable.SetColor((int)bgcolor);
 			}
 
 			this.Background = gdrawable;

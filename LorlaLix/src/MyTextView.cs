@@ -118,8 +118,8 @@ namespace LorlaLix
 
             if (this.Background is ColorDrawable)
             {
-                var Pc = ((this.Background) as ColorDrawable).Color;
-                gdrawable.SetColor((int)Pc);
+                var bgcolor = ((this.Background) as ColorDrawable).Color;
+                gdrawable.SetColor((int)bgcolor);
             }
 
             this.Background = gdrawable;

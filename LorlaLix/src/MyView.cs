@@ -96,8 +96,8 @@ namespace LorlaLix
 
             if (this.Background is ColorDrawable)
             {
-                var Pc = ((this.Background) as ColorDrawable).Color;
-                gdrawable.SetColor((int)Pc);
+                var bgcolor = ((this.Background) as ColorDrawable).Color;
+                gdrawable.SetColor((int)bgcolor);
             }
 
             this.Background = gdrawable;
@@ -114,8 +114,8 @@ namespace LorlaLix
 
             if (this.Background is ColorDrawable)
             {
-                var Pc = ((this.Background) as ColorDrawable).Color;
-                gdrawable.SetColor((int)Pc);
+                var bgcolor = ((this.Background) as ColorDrawable).Color;
+                gdrawable.SetColor((int)bgcolor);
             }
 
             this.Background = gdrawable;
