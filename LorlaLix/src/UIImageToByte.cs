@@ -120,8 +120,7 @@ namespace LorlaLix
             int height = cgImage.Height;
             
             byte[] pixels = ImageToByte(cgImage);
-            string ret = ReadYQRCode.BitmapBinary.ConvertToStringByBytes(pixels, width, height);
-            return ret;
+            return ReadYQRCode.BitmapBinary.ConvertToStringByBytes(pixels, width, height);
         }
 
         /// <summary>
