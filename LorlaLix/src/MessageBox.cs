@@ -16,7 +16,7 @@ namespace LorlaLix
         public static OkBtnHandler MessageBoxOk;
         public static CancelBtnHandler MessageCancel;
 
-        public static string CoverTheHtmlToString(string html)
+        public static string ConvertTheHtmlToString(string html)
         {
             return "<![CDATA[" + html + "]]>";
         }
