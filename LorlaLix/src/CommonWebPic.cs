@@ -1,8 +1,3 @@
-using Android.Content;
-using Android.Graphics;
-
-using Camera = Android.Hardware.Camera;
-
 namespace LorlaLix
 {
     public class CommonWebPic

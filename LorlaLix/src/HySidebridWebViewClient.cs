@@ -1,12 +1,6 @@
 using System;
-using Android.Content;
 using Android.Graphics;
-using Android.OS;
-using Android.Runtime;
-using Android.Views;
 using Android.Webkit;
-using Android.Widget;
-using Newtonsoft.Json.Linq;
 
 namespace LorlaLix
 {
