@@ -1,12 +1,6 @@
 using System;
-using Android.Content;
 using Android.Graphics;
-using Android.OS;
-using Android.Runtime;
-using Android.Views;
 using Android.Webkit;
-using Android.Widget;
-using Newtonsoft.Json.Linq;
 
 namespace LorlaLix
 {
@@ -28,8 +22,8 @@ namespace LorlaLix
         [Obsolete]
         public override bool ShouldOverrideUrlLoading(WebView view, string url)
         {
-            var protain = url.Substring(0, 6);
-            if (protain.Equals("app://"))
+            var protocol = url.Substring(0, 6);
+            if (protocol.Equals("app://"))
             {
                 if (CommonFunction.IsSameOrigin(view.Url, pageUrl))
                 {

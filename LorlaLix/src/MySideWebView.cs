@@ -19,7 +19,7 @@ namespace LorlaLix
         public MySideWebView(BaseController controller) : base(controller)
         {
             Controller =controller;
-            SetBackgroundColor(Color.Argb(0, 0, 0, 0));         //第1步，设背景色
+            SetBackgroundColor(Color.Argb(0, 0, 0, 0));         //设背景色
             Settings.JavaScriptEnabled = true; 
             Settings.DomStorageEnabled = true;
             DeleteWebStorageData();
@@ -73,7 +73,7 @@ namespace LorlaLix
             {
                 ((ViewGroup)parent).RemoveView(child);
             }
-            AddView(child, new AbsoluteLayout.LayoutParams(child.LayoutParameters.Width,child.LayoutParameters.Height,((int)child.Left), ((int)child.Top)));
+            AddView(child, new AbsoluteLayout.LayoutParams(child.LayoutParameters.Width,child.LayoutParameters.Height,child.Left, child.Top));
         }
         public void SetBorderInfo(float width, Android.Graphics.Color color, float cornerRadius)
         {
