@@ -24,7 +24,7 @@ namespace LorlaLix
         protected MyScrollView ScrollView;
 
 
-        private MyLabel LabelTile;
+        private MyLabel LabelTitle;
 
         private MyWebView resultView;
 
@@ -43,14 +43,14 @@ namespace LorlaLix
             if (!string.IsNullOrEmpty(titleText))
             {
                 //タイトル
-                LabelTile = new MyLabel(this.Controller, titleText);
-                LabelTile.SetBackgroundColor(Color.Rgb(238, 238, 238));
-                LabelTile.SetNeedsResize(true);
-                LabelTile.SetFrame(0, 0, Common.ScreenWidth, Common.ScreenWidth / 10);
-                LabelTile.SetTextAlignment(GravityFlags.Center);
-                LabelTile.SetTextFontSize(CommonConst.INTERVAL * 18 / 20);
+                LabelTitle = new MyLabel(this.Controller, titleText);
+                LabelTitle.SetBackgroundColor(Color.Rgb(238, 238, 238));
+                LabelTitle.SetNeedsResize(true);
+                LabelTitle.SetFrame(0, 0, Common.ScreenWidth, Common.ScreenWidth / 10);
+                LabelTitle.SetTextAlignment(GravityFlags.Center);
+                LabelTitle.SetTextFontSize(CommonConst.INTERVAL * 18 / 20);
 
-                view.AddView(LabelTile);
+                view.AddView(LabelTitle);
 
                 //スクロール
                 View.SetFrame(0, Common.ScreenWidth / 10, Common.ScreenWidth, Common.ScreenHeight - Common.ScreenWidth / 10);
@@ -88,7 +88,7 @@ namespace LorlaLix
         /// <param name="titleText"></param>
         public void SetTitleText(string titleText)
         {
-            LabelTile.Text = titleText;
+            LabelTitle.Text = titleText;
         }
 
 
@@ -195,9 +195,9 @@ namespace LorlaLix
                 }
                 else if ("chgtitle".Equals(paramArray[0]))
                 {
-                    if (LabelTile != null)
+                    if (LabelTitle != null)
                     {
-                        LabelTile.SetText(HttpUtility.UrlDecode(paramArray[1]));
+                        LabelTitle.SetText(HttpUtility.UrlDecode(paramArray[1]));
                     }
                 }
             }

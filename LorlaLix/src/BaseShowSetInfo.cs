@@ -265,7 +265,7 @@ namespace LorlaLix
                    var entityList = WebSetService.getFeedbackAnsListInfo(Controller, FbEntity.feedbackNo);
                         Controller.RunOnUiThread(() =>
                             {
-                                indicatorView.StopAnima();
+                                indicatorView.StopAnimating();
 
                                 if (entityList != null && entityList.Count > 0)
                                 {
@@ -400,7 +400,7 @@ namespace LorlaLix
                         WebSetService.setFeedbackAnsInfo(Controller, getAnsEntity(ansContent));
                             Controller.RunOnUiThread(() =>
                                 {
-                                    indicatorView.StopAnima();
+                                    indicatorView.StopAnimating();
                                     Controller.BackToInfo = "feedback";
                                     answerView.RemoveAllViews();
                                     coverView.RemoveAllViews();
@@ -486,7 +486,7 @@ namespace LorlaLix
                         WebSetService.setFeedbackInfo(Controller, getFeedbackEntity(title, content));
                         Controller.RunOnUiThread(() =>
                             {
-                                indicatorView.StopAnima();
+                                indicatorView.StopAnimating();
                                 Controller.BackToInfo = "feedback";
                                 Controller.PerformSegue("to_set_detail", Controller);
                             });

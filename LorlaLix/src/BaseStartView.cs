@@ -205,7 +205,7 @@ namespace LorlaLix {
 
         public void fromJsLoading(string Url) {
             if(indicatorView != null) {
-                indicatorView.StopAnima();
+                indicatorView.StopAnimating();
                 indicatorView = null;
                 if (isCanCloseByTimer) {
 

@@ -55,7 +55,7 @@ namespace LorlaLix
             base.OnPageFinished(view, url);
             if (IndicatorView != null)
             {
-                IndicatorView.StopAnima();
+                IndicatorView.StopAnimating();
             }
         }
 

@@ -51,7 +51,7 @@ namespace LorlaLix
         }
 
         // 動画を取り消す（二回目は何もしない）
-        public void StopAnima()
+        public void StopAnimating()
         {
             if (!IsAnimating)
             {

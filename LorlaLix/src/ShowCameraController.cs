@@ -77,7 +77,7 @@ namespace LorlaLix
                 string code = UIImageToByte.GrayScale(bitmap);
                 controller.RunOnUiThread(() =>
                 {
-                    indicatorView.StopAnima();
+                    indicatorView.StopAnimating();
                     if (!string.IsNullOrEmpty(code))
                     {
                         controller.YqrCode = code;

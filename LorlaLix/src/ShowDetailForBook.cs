@@ -499,7 +499,7 @@ namespace LorlaLix
 
                             Controller.RunOnUiThread(() =>
                             {
-                                indicatorView.StopAnima();
+                                indicatorView.StopAnimating();
                                 if (detailInfo != null)
                                 {
                                     //DBに刊行物情報を記録（存在すれば更新）
@@ -624,7 +624,7 @@ namespace LorlaLix
                 {
                     Controller.RunOnUiThread(() =>
                     {
-                        indicatorView.StopAnima();
+                        indicatorView.StopAnimating();
                         Controller.PerformSegue("to_start", Controller);
                     });
                 }
@@ -813,12 +813,12 @@ namespace LorlaLix
                     {
                         if (count == 0)
                         {
-                            ((MyLabel)view).Text = getTimeByMillisecond(audioPlay.CurrentTime / 1000);
+                            ((MyLabel)view).Text = getTimeBySecond(audioPlay.CurrentTime / 1000);
                             count++;
                         }
                         else
                         {
-                            ((MyLabel)view).Text = getTimeByMillisecond(audioPlay.TotalTime / 1000);
+                            ((MyLabel)view).Text = getTimeBySecond(audioPlay.TotalTime / 1000);
                         }
                     }
                     if (view is MySlider && audioPlay != null)
@@ -835,7 +835,7 @@ namespace LorlaLix
         /// </summary>
         /// <param name="second"></param>
         /// <returns></returns>
-        public string getTimeByMillisecond(int second)
+        public string getTimeBySecond(int second)
         {
             string hourTime = string.Empty;
             if (second / 3600 > 0)
@@ -856,7 +856,7 @@ namespace LorlaLix
                 //再生できなかった場合もWAITING停止
                 if (indicatorAudio != null)
                 {
-                    indicatorAudio.StopAnima();
+                    indicatorAudio.StopAnimating();
                 }
                 if (audioPlay != null && audioPlay.IsStop)
                 {
@@ -970,7 +970,7 @@ namespace LorlaLix
             Controller.RunOnUiThread(() =>
             {
                 //WAITING停止
-                indicatorAudio.StopAnima();
+                indicatorAudio.StopAnimating();
             });
         }
         #endregion

@@ -432,7 +432,7 @@ namespace LorlaLix
                             detailItemInfo = WebMstService.getDatailItemInfoByQRCode(Controller, YqrCode);
                             Controller.RunOnUiThread(() =>
                             {
-                                indicatorView.StopAnima();
+                                indicatorView.StopAnimating();
                                 if (detailInfo != null)
                                 {
                                     if (detailItemInfo != null)
@@ -584,7 +584,7 @@ namespace LorlaLix
                 {
                     Controller.RunOnUiThread(() =>
                     {
-                        indicatorView.StopAnima();
+                        indicatorView.StopAnimating();
                         //TOPページに戻る（IDに正確なデータがない場合）
                         Controller.PerformSegue("to_start", Controller);
                     });
@@ -902,12 +902,12 @@ namespace LorlaLix
                     {
                         if (count == 0)
                         {
-                            ((MyLabel)view).Text = getTimeByMillisecond(audioPlay.CurrentTime / 1000);
+                            ((MyLabel)view).Text = getTimeBySecond(audioPlay.CurrentTime / 1000);
                             count++;
                         }
                         else
                         {
-                            ((MyLabel)view).Text = getTimeByMillisecond(audioPlay.TotalTime / 1000);
+                            ((MyLabel)view).Text = getTimeBySecond(audioPlay.TotalTime / 1000);
                         }
                     }
                     if (view is MySlider)
@@ -924,7 +924,7 @@ namespace LorlaLix
         /// </summary>
         /// <param name="second">ミリ秒</param>
         /// <returns>時間表示</returns>
-        public String getTimeByMillisecond(int second)
+        public String getTimeBySecond(int second)
         {
             string time = string.Empty;
             if (second / 3600 > 0)
@@ -950,7 +950,7 @@ namespace LorlaLix
                 // 再生できなかった場合もインジゲータを止める
                 if (indicatorAudio != null)
                 {
-                    indicatorAudio.StopAnima();
+                    indicatorAudio.StopAnimating();
                 }
                 if (audioPlay != null && audioPlay.IsStop)
                 {
@@ -968,7 +968,7 @@ namespace LorlaLix
             {
                 if (indicatorAudio != null)
                 {
-                    indicatorAudio.StopAnima();
+                    indicatorAudio.StopAnimating();
                 }
             });
         }

@@ -637,7 +637,7 @@ namespace LorlaLix
 
                 this.Controller.RunOnUiThread(() =>
                 {
-                    indicatorView.StopAnima();
+                    indicatorView.StopAnimating();
                     if (this.listInfo != null && this.listInfo.Count > 0)
                     {
                         for (int i = 0; i < this.listInfo.Count; i++)

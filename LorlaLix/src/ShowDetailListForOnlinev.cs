@@ -85,7 +85,7 @@ namespace LorlaLix
 
                 Controller.RunOnUiThread(() =>
                 {
-                    indicatorView.StopAnima();
+                    indicatorView.StopAnimating();
 
                     if (listInfo != null && listInfo.Count > 0)
                     {

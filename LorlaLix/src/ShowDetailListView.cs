@@ -104,7 +104,7 @@ namespace LorlaLix
         protected MyView View;
         protected BaseController Controller;
         protected MyScrollView ScrollView;
-        private MyLabel LabelTile;
+        private MyLabel LabelTitle;
         protected MyButton PrevBtn;
         protected MyButton NextBtn;
         private MyWebView resultView;
@@ -120,13 +120,13 @@ namespace LorlaLix
             float arrowSize = CommonConst.INTERVAL * 25 / 20;
             if (!string.IsNullOrEmpty(titleText))
             {
-                this.LabelTile = new MyLabel(Controller);
-                this.LabelTile.SetFrame(CommonConst.INTERVAL + arrowSize, 0, Common.ScreenWidth - (CommonConst.INTERVAL + arrowSize) * 2, Common.ScreenWidth / 10);
-                this.LabelTile.SetBackgroundColor(Color.Rgb(238, 238, 238));
-                this.LabelTile.SetTextAlignment(GravityFlags.Center);
-                this.LabelTile.SetTextFontSize(CommonConst.INTERVAL * 18 / 20);
-                this.LabelTile.Text = titleText;
-                titleView.AddSubview(this.LabelTile);
+                this.LabelTitle = new MyLabel(Controller);
+                this.LabelTitle.SetFrame(CommonConst.INTERVAL + arrowSize, 0, Common.ScreenWidth - (CommonConst.INTERVAL + arrowSize) * 2, Common.ScreenWidth / 10);
+                this.LabelTitle.SetBackgroundColor(Color.Rgb(238, 238, 238));
+                this.LabelTitle.SetTextAlignment(GravityFlags.Center);
+                this.LabelTitle.SetTextFontSize(CommonConst.INTERVAL * 18 / 20);
+                this.LabelTitle.Text = titleText;
+                titleView.AddSubview(this.LabelTitle);
                 this.View.SetFrame(0, Common.ScreenWidth / 10, Common.ScreenWidth, Common.ScreenHeight - Common.ScreenWidth / 10);
                 if (Controller.ObjectData != null)
                 {
@@ -167,9 +167,9 @@ namespace LorlaLix
 
         public void SetTitleText(string titleText)
         {
-            if (this.LabelTile != null)
+            if (this.LabelTitle != null)
             {
-                this.LabelTile.Text = titleText;
+                this.LabelTitle.Text = titleText;
             }
         }
         public void SetEnableForPrev(bool isEnable)
@@ -232,9 +232,9 @@ namespace LorlaLix
                     string js = string.Format("javascript:WEB_COMMON.doLinkPageByApp('{0}','{1}');", paramArr[1], HttpUtility.JavaScriptStringEncode(returnStr.ToString()));
                     resultView.EvaluateJavascript(js);
                 }
-                else if ("chgtitle".Equals(paramArr[0]) && this.LabelTile != null)
+                else if ("chgtitle".Equals(paramArr[0]) && this.LabelTitle != null)
                 {
-                    this.LabelTile.SetText(HttpUtility.UrlDecode(paramArr[1]));
+                    this.LabelTitle.SetText(HttpUtility.UrlDecode(paramArr[1]));
                 }
             }
         }

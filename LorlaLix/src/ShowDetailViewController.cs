@@ -80,7 +80,7 @@ namespace LorlaLix
 
                             RunOnUiThread(() =>
                             {
-                                indicatorView.StopAnima();
+                                indicatorView.StopAnimating();
                                 if (listBookRireki == null || listBookRireki.Count == 0)
                                 {
                                     PerformSegue("to_start", this);
@@ -96,7 +96,7 @@ namespace LorlaLix
                         {
                             RunOnUiThread(() =>
                             {
-                                indicatorView.StopAnima();
+                                indicatorView.StopAnimating();
                                 PerformSegue("to_start", this);
                             });
                         }

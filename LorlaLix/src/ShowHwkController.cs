@@ -118,7 +118,7 @@ namespace LorlaLix
                 List<BookMastInfoEntity> books = WebHwkService.getBookListWithHomework(Controller);
                 Controller.RunOnUiThread(() =>
                 {
-                    indicatorView.StopAnima();
+                    indicatorView.StopAnimating();
                     if (books == null || books.Count == 0)
                     {
                         AddRow(0, LANG.getString("LANG_TITLE_DETAIL_NO_DATA"), null, null);
@@ -148,7 +148,7 @@ namespace LorlaLix
                 List<HwkTypeInfoEntity> types = WebHwkService.getHomeworkTypeListWithBookcd(Controller, book.bookCd);
                 Controller.RunOnUiThread(() =>
                 {
-                    indicatorView.StopAnima();
+                    indicatorView.StopAnimating();
                     if (types == null || types.Count == 0)
                     {
                         AddRow(1, LANG.getString("LANG_TITLE_DETAIL_NO_DATA"), null, null);

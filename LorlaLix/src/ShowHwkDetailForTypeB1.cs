@@ -233,7 +233,7 @@ namespace LorlaLix
 
                 Controller.RunOnUiThread(() =>
                 {
-                    indicatorView.StopAnima();
+                    indicatorView.StopAnimating();
 
                     if (listHwkInfo != null)
                     {

@@ -557,7 +557,7 @@ namespace LorlaLix
 					Controller.RunOnUiThread(() =>
 					{
 						ListUserInfo = listUserInfo;
-						indicatorView.StopAnima();
+						indicatorView.StopAnimating();
 						if (ListUserInfo != null && ListUserInfo.Count > 0)
 						{
 							float oldPosition = UserPicHeight + CommonConst.INTERVAL;

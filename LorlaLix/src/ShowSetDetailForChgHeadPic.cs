@@ -118,7 +118,7 @@ namespace LorlaLix
                 // 回UI线程， 取消动画
                 Controller.RunOnUiThread(() =>
                 {
-                    indicatorView.StopAnima();
+                    indicatorView.StopAnimating();
 
                     if (Common.UserInfoApp != null)
                     {

@@ -76,7 +76,7 @@ namespace LorlaLix
                 // 回UI线程， 取消动画
                 Controller.RunOnUiThread(() =>
                 {
-                    indicatorView.StopAnima();
+                    indicatorView.StopAnimating();
 
                     // 保存
                     FileSystemForUserInfo.WriteJsonForUserInfo(CommonFileNameConst.JSON_PATH_USER, Common.UserInfoApp);

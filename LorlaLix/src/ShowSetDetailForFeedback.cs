@@ -57,7 +57,7 @@ namespace LorlaLix
                 Controller.RunOnUiThread(() =>
                 {
                     //通知关闭
-                    indicatorView.StopAnima();
+                    indicatorView.StopAnimating();
 
                     if (feedbackList != null && feedbackList.Count > 0)
                     {

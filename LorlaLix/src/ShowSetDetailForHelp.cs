@@ -38,7 +38,7 @@ namespace LorlaLix
                 Controller.RunOnUiThread(() =>
                 {
                     //通知关闭
-                    indicatorView.StopAnima();
+                    indicatorView.StopAnimating();
 
                     if (helpList != null && helpList.Count > 0)
                     {

@@ -436,7 +436,7 @@ namespace LorlaLix
                     // 返回主线程处理
                     Controller.RunOnUiThread(() =>
                     {
-                        indicatorView.StopAnima();
+                        indicatorView.StopAnimating();
                         if (GrpEntity.detailInfo != null)
                         {
                             showReciteDetailInfo(getCurrentPosDetailInfo(string.Empty));
@@ -1133,7 +1133,7 @@ namespace LorlaLix
                 {
 
                     // 把进度条删除
-                    indicatorView.StopAnima();
+                    indicatorView.StopAnimating();
 
                     // 把结束标志变成真
                     isEnd = true;
@@ -1197,7 +1197,7 @@ namespace LorlaLix
                 // 返回主线程处理
                 Controller.RunOnUiThread(() =>
                 {
-                    indicatorView.StopAnima();
+                    indicatorView.StopAnimating();
                 });
             });
             for (int i = 0; i < GrpEntity.detailInfo.Count; i++)

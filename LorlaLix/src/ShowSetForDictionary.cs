@@ -481,7 +481,7 @@ namespace LorlaLix
 
 			if (indicatorView != null)
 			{
-				indicatorView.StopAnima();
+				indicatorView.StopAnimating();
 				indicatorView = null;
 			}
 			indicatorView = new MyActivityIndicatorView(Controller, View);
@@ -494,7 +494,7 @@ namespace LorlaLix
 				{
 					if (indicatorView != null)
 					{
-						indicatorView.StopAnima();
+						indicatorView.StopAnimating();
 						indicatorView = null;
 					}
 

@@ -85,7 +85,7 @@ namespace LorlaLix
 
                             Controller.RunOnUiThread(() => {
                                 // 隐藏显示加载图标，并且获取课群信息
-                                indicatorView.StopAnima();
+                                indicatorView.StopAnimating();
                                 ReciteGrpEntity item = FileSystemForReciteRireki.GetReciteGrpInfo(CommonFileNameConst.JSON_PATH_RECITE_RIREKI, grpCd);
                                 initForWebService(item);
                             });
@@ -93,7 +93,7 @@ namespace LorlaLix
                         }
 
                         Controller.RunOnUiThread(() => {
-                            indicatorView.StopAnima();
+                            indicatorView.StopAnimating();
                             MyLabel noInfoLabel = new MyLabel(controller, LANG.getString("LANG_TITLE_DETAIL_NO_DATA"));
                             noInfoLabel.SetTextFontSize(CommonConst.INTERVAL * 18 / 20);
                             noInfoLabel.SetFrame(CommonConst.INTERVAL, View.LayoutParameters.Height / 2 - 3 * CommonConst.INTERVAL, View.LayoutParameters.Width - CommonConst.INTERVAL, CommonConst.INTERVAL * 2);
@@ -136,7 +136,7 @@ namespace LorlaLix
 
                     Controller.RunOnUiThread(() => {
                         // 隐藏显示加载图标，并且获取课群信息
-                        indicatorView.StopAnima();
+                        indicatorView.StopAnimating();
                         showReciteListInfoToScreen(View, grpInfoList);
                     });
                 });
@@ -166,7 +166,7 @@ namespace LorlaLix
 
                     Controller.RunOnUiThread(() => {
                         // 隐藏显示加载图标，并且获取课群信息
-                        indicatorView.StopAnima();
+                        indicatorView.StopAnimating();
                         List<ReciteGrpEntity> list = grpInfoList;
                         if (list != null)
                         {

@@ -434,7 +434,7 @@ namespace LorlaLix
             }
             if (indicatorView != null)
             {
-                indicatorView.StopAnima();
+                indicatorView.StopAnimating();
                 indicatorView = null;
             }
             indicatorView = new MyActivityIndicatorView(Controller, View);
@@ -452,7 +452,7 @@ namespace LorlaLix
                 Controller.RunOnUiThread(delegate {
                     if (indicatorView != null)
                     {
-                        indicatorView.StopAnima();
+                        indicatorView.StopAnimating();
                         indicatorView = null;
                     }
 

@@ -21,7 +21,7 @@ namespace LorlaLix
                 Task.Run(() => {
                     listOfRecommend = WebMstService.getBookReCommendInfoListByLang(Controller, Common.Lang);
                     Controller.RunOnUiThread(() => {
-                        indicatorView.StopAnima();
+                        indicatorView.StopAnimating();
 
                         uiConfig(listOfRecommend);
                         initForWebService(Controller.YqrCode, Common.Lang, 0);
@@ -112,7 +112,7 @@ namespace LorlaLix
                 List<BookMastInfoEntity> entityList = WebMstService.getBookShopInfoListByLang(Controller, langCode, bookType, maxCount, pageNo);
                 Controller.RunOnUiThread(() => {
                     if (langCode.Equals(Common.Lang)) {
-                        indicatorView.StopAnima();
+                        indicatorView.StopAnimating();
                     }
                     if (loadNo != shopLoadNo) {
                         return;

@@ -100,7 +100,7 @@ namespace LorlaLix
 
                 Controller.RunOnUiThread(() =>
                 {
-                    indicatorView.StopAnima();
+                    indicatorView.StopAnimating();
 
                     if (entityList != null && entityList.Count > 0)
                     {
