@@ -127,9 +127,9 @@ namespace LorlaLix
             EvaluateJavascript(url,null);
         }
 
-        public void SetMyWebViewClient(MyView view,HySidebridWebViewClient.FromJsHandler handle, MyActivityIndicatorView indicatorView)
+        public void SetMyWebViewClient(MyView view,SideHybridWebViewClient.FromJsHandler handle, MyActivityIndicatorView indicatorView)
         {
-            SetWebViewClient(new HySidebridWebViewClient(Controller,view,handle, indicatorView));
+            SetWebViewClient(new SideHybridWebViewClient(Controller,view,handle, indicatorView));
         }
     }
 }

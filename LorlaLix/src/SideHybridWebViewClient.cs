@@ -4,7 +4,7 @@ using Android.Webkit;
 
 namespace LorlaLix
 {
-    public class HySidebridWebViewClient : WebViewClient
+    public class SideHybridWebViewClient : WebViewClient
     {
         public delegate void FromJsHandler(string url);
         BaseController Controller;
@@ -12,7 +12,7 @@ namespace LorlaLix
         private string pageUrl;   // アプリが開いたページ（app:// はこのページと同じオリジンからのみ受け付ける）
         public static FromJsHandler FromJsLoading;
         MyActivityIndicatorView IndicatorView;
-        public HySidebridWebViewClient(BaseController controller,MyView myView, FromJsHandler fromJsLoading, MyActivityIndicatorView indicatorView)
+        public SideHybridWebViewClient(BaseController controller,MyView myView, FromJsHandler fromJsLoading, MyActivityIndicatorView indicatorView)
         {
             Controller = controller;
             waitingFor = myView;
