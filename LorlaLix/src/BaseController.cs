@@ -526,7 +526,7 @@ namespace LorlaLix
 
             if (isCreateNew)
             {
-                StartActivityForResult(intent, 1);
+                StartActivityForResult(intent, Common.REQUEST_PARENT_CODE);
             }
             else
             {

@@ -173,7 +173,7 @@ namespace LorlaLix
                 Common.ScreenWidth = temp;
             }
 
-            if (requestCode == 1)
+            if (requestCode == Common.REQUEST_PARENT_CODE)
             {
                 if (Result.Ok.Equals(resultCode))
                 {

@@ -130,7 +130,7 @@ namespace LorlaLix
                 Common.ScreenHeight = Common.ScreenWidth;
                 Common.ScreenWidth = temp;
             }
-            if (requestCode == 1)
+            if (requestCode == Common.REQUEST_PARENT_CODE)
             {
                 if (Result.Ok == resultCode && null != intent)
                 {

@@ -304,7 +304,7 @@ namespace LorlaLix
 
                 if (isStartActivity)
                 {
-                    StartActivityForResult(intent, 1);
+                    StartActivityForResult(intent, Common.REQUEST_PARENT_CODE);
                 }
                 else
                 {

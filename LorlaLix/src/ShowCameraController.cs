@@ -45,7 +45,7 @@ namespace LorlaLix
                 }
                 ShowDetailByPicture(this, (Bitmap)data.Extras.Get("data"), TakePicture);
             }
-            else if (requestCode == 1)
+            else if (requestCode == Common.REQUEST_PARENT_CODE)
             {
                 // 詳細から戻ったら開始画面へ
                 if (data != null && data.HasExtra("BackToInfo"))

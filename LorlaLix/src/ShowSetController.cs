@@ -205,10 +205,7 @@ namespace LorlaLix
                 Common.ScreenWidth = temp;
             }
 
-            int FROM_FILE = 10;
-            int REQUEST_CODE_STT = 103;
-
-            if (requestCode == FROM_FILE)
+            if (requestCode == Recognizer.FROM_FILE)
             {
                 if (resultCode == Result.Ok)
                 {
@@ -224,7 +221,7 @@ namespace LorlaLix
                     }
                 }
             }
-            else if (requestCode == REQUEST_CODE_STT)
+            else if (requestCode == Speech.REQUEST_CODE_STT)
             {
                 if (resultCode == Result.Ok)
                 {
@@ -239,7 +236,7 @@ namespace LorlaLix
                     }
                 }
             }
-            else if(requestCode == 1)
+            else if(requestCode == Common.REQUEST_PARENT_CODE)
             {
                 if (resultCode == Result.Ok)
                 {

@@ -70,7 +70,7 @@ namespace LorlaLix
                 }
                 ShowCameraController.ShowDetailByPicture(this, bitmap, PickPicture);
             }
-            else if (requestCode == 1)
+            else if (requestCode == Common.REQUEST_PARENT_CODE)
             {
                 // 詳細から戻ったら開始画面へ
                 if (data != null && data.HasExtra("BackToInfo"))

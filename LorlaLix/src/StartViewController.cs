@@ -226,7 +226,7 @@ namespace LorlaLix
                 Common.ScreenWidth = t;
             }
 
-            if (requestCode == 1)
+            if (requestCode == Common.REQUEST_PARENT_CODE)
             {
                 BackToStartViewController(data);
             }
