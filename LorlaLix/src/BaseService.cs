@@ -181,19 +181,19 @@ namespace LorlaLix
                             if (bytes != null && bytes.Length > 0)
                             {
                                 Android.Graphics.Bitmap bitmap = Android.Graphics.BitmapFactory.DecodeByteArray(bytes, 0, bytes.Length);
-                                if (string.Equals(targetType, "1"))
+                                if (string.Equals(targetType, CommonTool.CommonConst.LOAD_TYPE_UIIMG))
                                 {
                                     ((MyImageView)imageFace).SetScaleType(Android.Widget.ImageView.ScaleType.FitCenter);
                                     ((MyImageView)imageFace).SetPadding((int)borderWidth, (int)borderWidth, (int)borderWidth, (int)borderWidth);
                                     ((MyImageView)imageFace).SetImageWithBitmap(bitmap);
                                 }
-                                else if (string.Equals(targetType, "2"))
+                                else if (string.Equals(targetType, CommonTool.CommonConst.LOAD_TYPE_UIIMG_FULL))
                                 {
                                     ((MyImageView)imageFace).SetScaleType(Android.Widget.ImageView.ScaleType.FitXy);
                                     ((MyImageView)imageFace).SetPadding((int)borderWidth, (int)borderWidth, (int)borderWidth, (int)borderWidth);
                                     ((MyImageView)imageFace).SetImageWithBitmap(bitmap);
                                 }
-                                else if (string.Equals(targetType, "3"))//図書館一覧
+                                else if (string.Equals(targetType, CommonTool.CommonConst.LOAD_TYPE_UIBTN))//図書館一覧
                                 {
                                     if (imageFace is MyButton)
                                     {
@@ -208,7 +208,7 @@ namespace LorlaLix
                                         ((MyImageButton)imageFace).ClearBackgroundImage();
                                     }
                                 }
-                                else if (string.Equals(targetType, "4"))
+                                else if (string.Equals(targetType, CommonTool.CommonConst.LOAD_TYPE_UIBTN_MODE))
                                 {
                                     ((MyImageButton)imageFace).SetScaleType(ImageView.ScaleType.FitCenter);
                                     ((MyImageButton)imageFace).SetPadding((int)borderWidth, (int)borderWidth, (int)borderWidth, (int)borderWidth);

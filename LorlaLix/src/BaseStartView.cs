@@ -145,7 +145,7 @@ namespace LorlaLix {
 
                 string startPicName = Controller.GetStartPicFileExists(imageUrl, "start_main_pic");
                 if (string.IsNullOrEmpty(startPicName) || Common.PageIsWebInfo.startViewForMy.isShowStatus.Equals("1")) {
-                    BaseService.ShowUriPictureAsync(imageUrl, imageView, "1");
+                    BaseService.ShowUriPictureAsync(imageUrl, imageView, CommonConst.LOAD_TYPE_UIIMG);
                 } else {
                     //获取Bitmap图片
                     Bitmap map = BitmapFactory.DecodeFile(startPicName);
@@ -162,7 +162,7 @@ namespace LorlaLix {
                     //获取Bitmap图片
                     string startPicFileName = Controller.GetStartPicFileExists(connectUrl, "start_logo_pic");
                     if (string.IsNullOrEmpty(startPicFileName) || Common.PageIsWebInfo.startViewForOnlinev.isShowStatus.Equals("1")) {
-                        BaseService.ShowUriPictureAsync(connectUrl, connectView, "4");
+                        BaseService.ShowUriPictureAsync(connectUrl, connectView, CommonConst.LOAD_TYPE_UIBTN_MODE);
                     } else {
                         //获取Bitmap图片
                         Bitmap map = BitmapFactory.DecodeFile(startPicFileName);
@@ -179,7 +179,7 @@ namespace LorlaLix {
                     startView.AddSubview(otherView);
                     string otherPicName = Controller.GetStartPicFileExists(otherUrl, "start_sale_pic");
                     if (string.IsNullOrEmpty(otherPicName) || Common.PageIsWebInfo.startViewForOther.isShowStatus.Equals("1")) {
-                        BaseService.ShowUriPictureAsync(otherUrl, otherView, "4");
+                        BaseService.ShowUriPictureAsync(otherUrl, otherView, CommonConst.LOAD_TYPE_UIBTN_MODE);
                     } else {
                         //获取Bitmap图片
                         Bitmap map = BitmapFactory.DecodeFile(otherPicName);

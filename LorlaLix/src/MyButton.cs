@@ -215,7 +215,7 @@ namespace LorlaLix
                 AddSubview(mImgBtn);
                 if (!string.IsNullOrEmpty(urlImgPath))
                 {
-                    BaseService.ShowUriPictureAsync(urlImgPath, mImgBtn, "1");
+                    BaseService.ShowUriPictureAsync(urlImgPath, mImgBtn, CommonTool.CommonConst.LOAD_TYPE_UIIMG);
                 }
             }
             else
@@ -224,7 +224,7 @@ namespace LorlaLix
                 this.SetCompoundDrawablesWithIntrinsicBounds(0, imgPath, 0, 0);
                 if (!string.IsNullOrEmpty(urlImgPath))
                 {
-                    BaseService.ShowUriPictureAsync(urlImgPath, this, "3");
+                    BaseService.ShowUriPictureAsync(urlImgPath, this, CommonTool.CommonConst.LOAD_TYPE_UIBTN);
                 }
             }
         }

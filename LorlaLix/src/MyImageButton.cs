@@ -236,7 +236,7 @@ namespace LorlaLix
 
             if (!string.IsNullOrEmpty(urlImgPath))
             {
-                BaseService.ShowUriPictureAsync(urlImgPath, mImgBtn, "1");
+                BaseService.ShowUriPictureAsync(urlImgPath, mImgBtn, CommonTool.CommonConst.LOAD_TYPE_UIIMG);
             }
 
         }

@@ -464,7 +464,7 @@ namespace LorlaLix
                             //本リストに表示するため
                             if (!string.IsNullOrEmpty(bookRirekiEntity.bookPic))
                             {
-                                BaseService.ShowUriPictureAsync(bookRirekiEntity.bookPic, BookPic, "2");
+                                BaseService.ShowUriPictureAsync(bookRirekiEntity.bookPic, BookPic, CommonConst.LOAD_TYPE_UIIMG_FULL);
                             }
                         }
 
@@ -527,7 +527,7 @@ namespace LorlaLix
                                         //本リストに表示するため
                                         if (!string.IsNullOrEmpty(BookData.bookPic))
                                         {
-                                            BaseService.ShowUriPictureAsync(BookData.bookPic, BookPic, "2");
+                                            BaseService.ShowUriPictureAsync(BookData.bookPic, BookPic, CommonConst.LOAD_TYPE_UIIMG_FULL);
                                         }
                                     }
 
@@ -698,7 +698,7 @@ namespace LorlaLix
                         string imgStr = CommonTool.CrossFunction.GetBookSaleUrlImg(strList[i]);
                         if (!string.IsNullOrEmpty(imgStr))
                         {
-                            BaseService.ShowUriPictureAsync(imgStr, icon, "2");
+                            BaseService.ShowUriPictureAsync(imgStr, icon, CommonConst.LOAD_TYPE_UIIMG_FULL);
                         }
                         icon.SetFrame(0f, 0f, 2 * CommonConst.INTERVAL, 2 * CommonConst.INTERVAL);
                         bookSaleUrl.AddSubview(icon);

@@ -131,7 +131,7 @@ namespace LorlaLix
             imgOnvBook.SetImageFromFile(Resource.Drawable.ic_item);
             if (!string.IsNullOrEmpty(entity.bookPic))
             {
-                BaseService.ShowUriPictureAsync(entity.bookPic, imgOnvBook, "1");
+                BaseService.ShowUriPictureAsync(entity.bookPic, imgOnvBook, CommonTool.CommonConst.LOAD_TYPE_UIIMG);
             }
             HeadView.AddSubview(imgOnvBook);
 

@@ -402,7 +402,7 @@ namespace LorlaLix
                             BookDetail.Text = bookRirekiEntity.title;
                             if (!string.IsNullOrEmpty(bookRirekiEntity.bookPic))
                             {
-                                BaseService.ShowUriPictureAsync(bookRirekiEntity.bookPic, BookPic, "2");
+                                BaseService.ShowUriPictureAsync(bookRirekiEntity.bookPic, BookPic, CommonConst.LOAD_TYPE_UIIMG_FULL);
                             }
                         }
 
@@ -462,7 +462,7 @@ namespace LorlaLix
                                         BookDetail.Text = bookRireki.title;
                                         if (!string.IsNullOrEmpty(bookRireki.bookPic))
                                         {
-                                            BaseService.ShowUriPictureAsync(bookRireki.bookPic, BookPic, "2");
+                                            BaseService.ShowUriPictureAsync(bookRireki.bookPic, BookPic, CommonConst.LOAD_TYPE_UIIMG_FULL);
                                         }
                                     }
                                     // 各ページ区画の表示領域
@@ -687,7 +687,7 @@ namespace LorlaLix
                 pageImage.ClearBackgroundColor();
                 btnViewPage.AddSubview(pageImage);
                 // Viewの背景にWebから取得した写真を表示する（load中の写真を挿入する）
-                BaseService.ShowUriPictureAsync(entity.content, pageImage, "2", true);
+                BaseService.ShowUriPictureAsync(entity.content, pageImage, CommonConst.LOAD_TYPE_UIIMG_FULL, true);
             }
             else
             {
@@ -856,7 +856,7 @@ namespace LorlaLix
                         imgLogo.SetBorderInfo(CommonConst.INTERVAL / 20, Color.Red, CommonConst.INTERVAL / 5);
                         string saleImg = CrossFunction.GetBookSaleUrlImg(saleInfo);
                         if(!string.IsNullOrEmpty(saleImg))
-                            BaseService.ShowUriPictureAsync(saleImg, imgLogo, "2");
+                            BaseService.ShowUriPictureAsync(saleImg, imgLogo, CommonConst.LOAD_TYPE_UIIMG_FULL);
                         imgLogo.SetFrame(0, 0, 2 * CommonConst.INTERVAL, 2 * CommonConst.INTERVAL);
                         btnSaleBook.AddSubview(imgLogo);
 

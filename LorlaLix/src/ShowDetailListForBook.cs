@@ -206,7 +206,7 @@ namespace LorlaLix
 
             if (!String.IsNullOrEmpty(mastInfo.bookPic))
             {
-                BaseService.ShowUriPictureAsync(mastInfo.bookPic, BookPic, "2");
+                BaseService.ShowUriPictureAsync(mastInfo.bookPic, BookPic, CommonConst.LOAD_TYPE_UIIMG_FULL);
             }
         }
 
@@ -576,7 +576,7 @@ namespace LorlaLix
                         var pic = CrossFunction.GetBookSaleUrlImg(listNetStoreInfo[i]);
                         if (!String.IsNullOrEmpty(pic))
                         {
-                            BaseService.ShowUriPictureAsync(pic, imgSaleBook, "2");
+                            BaseService.ShowUriPictureAsync(pic, imgSaleBook, CommonConst.LOAD_TYPE_UIIMG_FULL);
                         }
 
                         imgSaleBook.SetFrame(0, 0, 2 * CommonConst.INTERVAL, 2 * CommonConst.INTERVAL);
@@ -670,7 +670,7 @@ namespace LorlaLix
             imgPicBook.SetFrame(0, 0, (int)itemHeight, (int)imgWidth);
             imgPicBook.SetBorderInfo(CommonConst.INTERVAL / 20, Color.Gray, CommonConst.INTERVAL * 5 / 20);
 
-            BaseService.ShowUriPictureAsync(entity.bookPic, imgPicBook, "2");
+            BaseService.ShowUriPictureAsync(entity.bookPic, imgPicBook, CommonConst.LOAD_TYPE_UIIMG_FULL);
             subView.AddSubview(imgPicBook);
 
             //セクション

@@ -126,7 +126,7 @@ namespace LorlaLix
 
             picView.SetBorderInfo(CommonTool.CommonConst.INTERVAL / 20, Android.Graphics.Color.LightGray);
 
-            BaseService.ShowUriPictureAsync(entity.bookPic, picView, "2");
+            BaseService.ShowUriPictureAsync(entity.bookPic, picView, CommonTool.CommonConst.LOAD_TYPE_UIIMG_FULL);
 
             bView.AddSubview(picView);
 
@@ -217,7 +217,7 @@ namespace LorlaLix
                 btnSectionInfo.SetBorderInfo(CommonTool.CommonConst.INTERVAL / 20, Android.Graphics.Color.LightGray);
             }
 
-            BaseService.ShowUriPictureAsync(entity.bookPic, btnSectionInfo, "2");
+            BaseService.ShowUriPictureAsync(entity.bookPic, btnSectionInfo, CommonTool.CommonConst.LOAD_TYPE_UIIMG_FULL);
 
             btnSectionInfo.Click += sectionBtn_Click;
 

@@ -134,7 +134,7 @@ namespace LorlaLix
             {
                 MyImageView iv1 = new MyImageView(Controller);
                 iv1.SetFrame(CommonConst.INTERVAL*2, CommonConst.INTERVAL, Common.ScreenWidth - CommonConst.INTERVAL * 12, Common.ScreenHeight / 2 - CommonConst.INTERVAL * 3);
-                BaseService.ShowUriPictureAsync(hwkInfo.qusContent, iv1, "1");
+                BaseService.ShowUriPictureAsync(hwkInfo.qusContent, iv1, CommonConst.LOAD_TYPE_UIIMG);
                 iv1.SetBorderInfo(CommonConst.INTERVAL * 2 / 20, Color.DarkGray, CommonConst.INTERVAL * 10 / 20);
 
                 View.AddSubview(iv1);

@@ -139,7 +139,7 @@ namespace LorlaLix
 
                 var imgQusView = new MyImageView(Controller);
                 imgQusView.SetFrame(CommonConst.INTERVAL*2, CommonConst.INTERVAL, Common.ScreenWidth-CommonConst.INTERVAL*12, Common.ScreenHeight / 2 - CommonConst.INTERVAL*3);
-                BaseService.ShowUriPictureAsync(entity.qusContent, imgQusView, "1");
+                BaseService.ShowUriPictureAsync(entity.qusContent, imgQusView, CommonConst.LOAD_TYPE_UIIMG);
                 imgQusView.SetBorderInfo(CommonConst.INTERVAL * 2 / 20, Color.DarkGray, CommonConst.INTERVAL * 10 / 20);
                 View.AddSubview(imgQusView);
             }

@@ -207,7 +207,7 @@ namespace LorlaLix
             herImg.SetImageFromFile(Resource.Drawable.her_big);
             if (Common.UserInfoApp != null && !string.IsNullOrEmpty(Common.UserInfoApp.userPic))
             {
-                BaseService.ShowUriPictureAsync(Common.UserInfoApp.userPic, herImg, "3");
+                BaseService.ShowUriPictureAsync(Common.UserInfoApp.userPic, herImg, CommonConst.LOAD_TYPE_UIBTN);
             }
             RightView.AddSubview(herImg);
         }
@@ -435,7 +435,7 @@ namespace LorlaLix
                 if (!string.IsNullOrEmpty(list[i].title) && list[i].title.Length > 4
                     && "http".Equals(list[i].title.Substring(0, 4).ToLower()))
                 {
-                    BaseService.ShowUriPictureAsync(list[i].title, karutaBtn, "3", true);
+                    BaseService.ShowUriPictureAsync(list[i].title, karutaBtn, CommonConst.LOAD_TYPE_UIBTN, true);
                     karutaBtn.SetBackgroundColor(Color.White);
                 }
                 else
@@ -715,7 +715,7 @@ namespace LorlaLix
                             if (!string.IsNullOrEmpty(entity.title) && entity.title.Length > 4
                                 && "http".Equals(entity.title.Substring(0, 4).ToLower()))
                             {
-                                BaseService.ShowUriPictureAsync(entity.title, karutaBtn, "3", true);
+                                BaseService.ShowUriPictureAsync(entity.title, karutaBtn, CommonConst.LOAD_TYPE_UIBTN, true);
                             }
                             else
                             {
@@ -887,7 +887,7 @@ namespace LorlaLix
                                 && "http".Equals(objData.title.Substring(0, 4).ToLower()))
                             {
                                 newBtn = new MyButton(Controller);
-                                BaseService.ShowUriPictureAsync(objData.title, newBtn, "3", true);
+                                BaseService.ShowUriPictureAsync(objData.title, newBtn, CommonConst.LOAD_TYPE_UIBTN, true);
                             }
                             else
                             {

@@ -248,7 +248,7 @@ namespace LorlaLix
 
 			MyImageView userImage = new MyImageView(Controller);
 			userImage.SetImageFromFile(Resource.Drawable.account_circle_grey_512_11);
-			BaseService.ShowUriPictureAsync(entity.userPic, userImage, "1");
+			BaseService.ShowUriPictureAsync(entity.userPic, userImage, CommonConst.LOAD_TYPE_UIIMG);
 			userImage.SetFrame(CommonConst.INTERVAL / 2,
 							CommonConst.INTERVAL / 2, 
 							itemHeight - 2 * CommonConst.INTERVAL,
@@ -1079,7 +1079,7 @@ namespace LorlaLix
 				}
 				UserInfoEntity userInfo =  WebUserService.getBaseUserInfoForGPS(Controller, searchNameField.Text.Trim());
 				if (userInfo != null)
-				{					BaseService.ShowUriPictureAsync(userInfo.userPic, imageFace, "1");
+				{					BaseService.ShowUriPictureAsync(userInfo.userPic, imageFace, CommonConst.LOAD_TYPE_UIIMG);
 					imageFace.objData = userInfo.userPic;
 					userId.Text = userInfo.userId;
 					userName.Text = userInfo.nickName;

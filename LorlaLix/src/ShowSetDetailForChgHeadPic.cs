@@ -50,7 +50,7 @@ namespace LorlaLix
             if (Common.UserInfoApp != null && !string.IsNullOrEmpty(Common.UserInfoApp.userPic))
             {
                 //得到图网上的图片
-                BaseService.ShowUriPictureAsync(Common.UserInfoApp.userPic, imageFace, "1");
+                BaseService.ShowUriPictureAsync(Common.UserInfoApp.userPic, imageFace, CommonConst.LOAD_TYPE_UIIMG);
             }
 
             float buttonHeight = Common.ScreenWidth / 16;

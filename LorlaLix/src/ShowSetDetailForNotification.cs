@@ -57,7 +57,7 @@ namespace LorlaLix
                 MyImageView myImageView = new MyImageView(Controller);
                 myImageView.ClearBackgroundColor();
                 myImageView.SetFrame(0, tempCount, Common.ScreenWidth, CommonConst.INTERVAL * 3);
-                BaseService.ShowUriPictureAsync(notificationEntity.minPic, myImageView, "1");
+                BaseService.ShowUriPictureAsync(notificationEntity.minPic, myImageView, CommonConst.LOAD_TYPE_UIIMG);
                 ScrollView.AddSubview(myImageView);
                 tempCount = myImageView.GetRectPosition() + CommonConst.INTERVAL;
             }
@@ -76,7 +76,7 @@ namespace LorlaLix
                 MyImageView myImageView = new MyImageView(Controller);
                 myImageView.ClearBackgroundColor();
                 myImageView.SetFrame(CommonConst.INTERVAL, tempCount, Common.ScreenWidth - 2 * CommonConst.INTERVAL, Common.ScreenWidth);
-                BaseService.ShowUriPictureAsync(notificationEntity.bigPic, myImageView, "1");
+                BaseService.ShowUriPictureAsync(notificationEntity.bigPic, myImageView, CommonConst.LOAD_TYPE_UIIMG);
                 ScrollView.AddSubview(myImageView);
             }
 

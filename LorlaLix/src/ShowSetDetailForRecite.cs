@@ -1038,7 +1038,7 @@ namespace LorlaLix
                                 imgSearch.ClearBackgroundColor();
                                 imgSearch.SetFrame((float)(2.5 * CommonConst.INTERVAL), CommonConst.INTERVAL / 4, (float)(3.5 * CommonConst.INTERVAL), (float)(3.5 * CommonConst.INTERVAL));
                                 addPicSpace = 4 * CommonConst.INTERVAL;
-                                BaseService.ShowUriPictureAsync(listInfo[i].picPath, imgSearch, "1", true);
+                                BaseService.ShowUriPictureAsync(listInfo[i].picPath, imgSearch, CommonConst.LOAD_TYPE_UIIMG, true);
                                 itemLine.AddSubview(imgSearch);
                             }
 
@@ -1324,7 +1324,7 @@ namespace LorlaLix
                     MyImageView imgSearch = new MyImageView(Controller);
                     imgSearch.ClearBackgroundColor();
                     imgSearch.SetFrame(Common.ScreenWidth / 4, heightOfNow, Common.ScreenWidth / 2, Common.ScreenWidth / 2);
-                    BaseService.ShowUriPictureAsync(entity.picPath, imgSearch, "1");
+                    BaseService.ShowUriPictureAsync(entity.picPath, imgSearch, CommonConst.LOAD_TYPE_UIIMG);
                     ReciteDetailView.AddSubview(imgSearch);
 
                     heightOfNow = imgSearch.GetRectPosition() + CommonConst.INTERVAL;

@@ -87,7 +87,7 @@ namespace LorlaLix
             if (Common.UserInfoApp != null && !string.IsNullOrEmpty(Common.UserInfoApp.userPic))
             {
                 //得到图网上的图片
-                BaseService.ShowUriPictureAsync(Common.UserInfoApp.userPic, userPic, "1");
+                BaseService.ShowUriPictureAsync(Common.UserInfoApp.userPic, userPic, CommonConst.LOAD_TYPE_UIIMG);
             } else
             {
                 userPic.SetImageFromFile(Resource.Drawable.user);

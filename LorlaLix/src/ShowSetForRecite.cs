@@ -342,7 +342,7 @@ namespace LorlaLix
             MyImageView photoImage = new MyImageView(Controller);
             photoImage.ClearBackgroundColor();
             photoImage.SetFrame((Common.ScreenWidth - width) / 2, CommonConst.INTERVAL * 2 + CommonConst.INTERVAL * 2 / 20, width, width);
-            BaseService.ShowUriPictureAsync(grpInfo.onlineGrpPic, photoImage, "1");
+            BaseService.ShowUriPictureAsync(grpInfo.onlineGrpPic, photoImage, CommonConst.LOAD_TYPE_UIIMG);
             photoImage.CreateCircle(width, width);
             BackgroundView.AddSubview(photoImage);
 
@@ -534,7 +534,7 @@ namespace LorlaLix
             itemBtn.SetBorderInfo(CommonConst.INTERVAL / 20, Android.Graphics.Color.LightGray, 0);
             itemBtn.objData = entity;
             itemBtn.SetBackgroundImage(Resource.Mipmap.no_photo2);
-            BaseService.ShowUriPictureAsync(entity.onlineGrpPic, itemBtn, "3");
+            BaseService.ShowUriPictureAsync(entity.onlineGrpPic, itemBtn, CommonConst.LOAD_TYPE_UIBTN);
             itemBtn.SetFrame((bookShelfView.LayoutParameters.Width / 3 - rightTableTrItemHeight) / 2 + n * (bookShelfView.LayoutParameters.Width / 3), rightTableTrWidth - rightTableTrItemWidth - CommonConst.INTERVAL / 2, rightTableTrItemHeight, rightTableTrItemWidth);
 
             // 点击事件

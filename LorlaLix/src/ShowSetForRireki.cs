@@ -73,7 +73,7 @@ namespace LorlaLix
             bookPicImage.SetFrame(interval, 0, oneItemHeight, oneItemHeight * 1.5f);
             bookPicImage.SetBorderInfo(INTERVAL / 20, Color.Gray, INTERVAL * 5 / 20);                             // 设置边框类型
             bookPicImage.SetImageFromFile(Resource.Drawable.book_nopic);
-            BaseService.ShowUriPictureAsync(entity.bookPic, bookPicImage, "2");
+            BaseService.ShowUriPictureAsync(entity.bookPic, bookPicImage, CommonConst.LOAD_TYPE_UIIMG_FULL);
             oneRirekiView.AddSubview(bookPicImage);
 
             // 番号

@@ -187,7 +187,7 @@ namespace LorlaLix
             smallPic.SetBorderInfo(CommonConst.INTERVAL / 20, Android.Graphics.Color.LightGray);
             smallPic.objData = entity;
             smallPic.SetBackgroundImage(Resource.Drawable.sampleAll);
-            BaseService.ShowUriPictureAsync(entity.bookPic, smallPic, "3");
+            BaseService.ShowUriPictureAsync(entity.bookPic, smallPic, CommonConst.LOAD_TYPE_UIBTN);
             smallPic.SetBackgroundImageMode(Android.Widget.ImageView.ScaleType.FitXy);
             smallPic.SetFrame(y * (itemWidth + interval) + interval, HeightOfHead + (float)(1.5 * CommonConst.INTERVAL) + x * (itemHeight + interval + lineWidth + tvHeight) + interval, itemWidth, itemHeight);
             smallPic.Click += bookPicBtn_Click;
@@ -217,7 +217,7 @@ namespace LorlaLix
             smallPic.objData = entity;
             smallPic.SetBackgroundImage(Resource.Drawable.sampleAll);
             smallPic.SetBackgroundImageMode(Android.Widget.ImageView.ScaleType.FitCenter);
-            BaseService.ShowUriPictureAsync(entity.bookPic, smallPic, "3");
+            BaseService.ShowUriPictureAsync(entity.bookPic, smallPic, CommonConst.LOAD_TYPE_UIBTN);
             smallPic.SetFrame((float)(x * (itemWidth + interval)), 0, (float)itemWidth, (float)itemHeight);
             smallPic.Click += bookPicBtn_Click;
             scrollView.AddSubview(smallPic);

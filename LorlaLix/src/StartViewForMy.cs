@@ -50,7 +50,7 @@ namespace LorlaLix
             userView.AddSubview(userPic);
             if (Common.IsLogin && !string.IsNullOrEmpty(Common.UserInfoApp.userPic))
             {
-                BaseService.ShowUriPictureAsync(Common.UserInfoApp.userPic, userPic, "1");
+                BaseService.ShowUriPictureAsync(Common.UserInfoApp.userPic, userPic, CommonConst.LOAD_TYPE_UIIMG);
             }
             else
             {

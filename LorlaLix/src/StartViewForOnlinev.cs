@@ -175,7 +175,7 @@ namespace LorlaLix
 
             picView.SetBorderInfo(CommonTool.CommonConst.INTERVAL / 20, Android.Graphics.Color.LightGray);
 
-            BaseService.ShowUriPictureAsync(entity.onlineGrpPic, picView, "2");
+            BaseService.ShowUriPictureAsync(entity.onlineGrpPic, picView, CommonTool.CommonConst.LOAD_TYPE_UIIMG_FULL);
 
             picView.SetFrame(space_width, 1.5f * CommonTool.CommonConst.INTERVAL + HeightOfHead + i * ((float)height + space_width) + space_width, (float)width, (float)height);
 
@@ -270,7 +270,7 @@ namespace LorlaLix
 
             btnDetailListInfo.SetImageWithFile(Resource.Drawable.b9b9b9);
 
-            BaseService.ShowUriPictureAsync(entity.bookPic, btnDetailListInfo, "3");
+            BaseService.ShowUriPictureAsync(entity.bookPic, btnDetailListInfo, CommonTool.CommonConst.LOAD_TYPE_UIBTN);
 
             btnDetailListInfo.SetFrame(space_v * ((float)width + space_width), 0, (float)width, (float)height);
 
