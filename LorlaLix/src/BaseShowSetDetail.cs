@@ -104,47 +104,47 @@ namespace LorlaLix
                 return;
             }
 
-            if ("5".Equals(ScreenMode))
+            if (CommonConst.START_FOR_HELP.Equals(ScreenMode))
             {
                 //显示HELP
                 ShowSetDetailForHelp showSetDetailForHelp = new ShowSetDetailForHelp(View, this);
 
 
             }
-            else if ("6".Equals(ScreenMode))
+            else if (CommonConst.START_FOR_FEEDBACK.Equals(ScreenMode))
             {
                 //显示FEEDBAck
                 ShowSetDetailForFeedback showSetDetailForFeedback = new ShowSetDetailForFeedback(View, this);
 
 
             }
-            else if ("7".Equals(ScreenMode))
+            else if (CommonConst.START_FOR_PRIVACY.Equals(ScreenMode))
             {
                 //显示PRIVACY
                 ShowSetDetailForPrivacy showSetDetailForPrivacy = new ShowSetDetailForPrivacy(View, this);
 
 
             }
-            else if ("8".Equals(ScreenMode))
+            else if (CommonConst.START_FOR_NOTIFICATION.Equals(ScreenMode))
             {
                 //显示Notification 信息详细画面
                 ShowSetDetailForNotification showSetDetailForNotification = new ShowSetDetailForNotification(View, this);
 
 
             }
-            else if ("9".Equals(ScreenMode))
+            else if (CommonConst.START_FOR_LANGUAGE.Equals(ScreenMode))
             {
                 //显示语言选择 信息详细画面
                 ShowSetDetailForLanguage showSetDetailForLanguage = new ShowSetDetailForLanguage(View, this);
 
             }
-            else if ("13".Equals(ScreenMode))
+            else if (CommonConst.START_FOR_CHANGE_NICKNAME.Equals(ScreenMode))
             {
                 //显示设置昵称
                 ShowSetDetailForChgNickName showSetDetailForChgNickName = new ShowSetDetailForChgNickName(View, this);
 
             }
-            else if ("14".Equals(ScreenMode))
+            else if (CommonConst.START_FOR_CHANGE_HEADPIC.Equals(ScreenMode))
             {
                 //设置头像
 

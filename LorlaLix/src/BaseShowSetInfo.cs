@@ -96,15 +96,15 @@ namespace LorlaLix
                 return;
             }
 
-            if("0".Equals(ScreenMode))
+            if(CommonConst.START_FOR_READ_FEEDBACK.Equals(ScreenMode))
             {
                 new ShowSetInfoForReadFeedback(View, this);
             }
-            else if ("1".Equals(ScreenMode))
+            else if (CommonConst.START_FOR_WRITE_FEEDBACK.Equals(ScreenMode))
             {
                 new ShowSetInfoForWriteFeedback(View, this);
             }
-            else if ("2".Equals(ScreenMode))
+            else if (CommonConst.START_FOR_SET_HELP.Equals(ScreenMode))
             {
                 new ShowSetInfoForHelp(View, this);
             }

@@ -482,7 +482,7 @@ namespace LorlaLix
                                     homeWorkBtn.SetBackgroundImage(Resource.Drawable.res_icon_01);
                                     homeWorkBtn.Click += delegate
                                     {
-                                        Controller.ScreenMode = "12";
+                                        Controller.ScreenMode = CommonConst.START_FOR_HOMEWORK;
                                         Controller.ObjectData = mastInfo;
                                         Controller.PerformSegue("to_hwk", Controller);
                                     };

@@ -416,7 +416,7 @@ namespace LorlaLix
                                     btnHomework.SetFrame(HeadView.LayoutParameters.Width - CommonConst.INTERVAL * 9 / 2, 0, CommonConst.INTERVAL, CommonConst.INTERVAL);
                                     btnHomework.SetBackgroundImage(Resource.Mipmap.ic_pencil);
                                     btnHomework.Click += (object sender, EventArgs e) => {
-                                        Controller.ScreenMode = "12";
+                                        Controller.ScreenMode = CommonConst.START_FOR_HOMEWORK;
                                         Controller.ObjectData = mastInfo;
                                         Controller.PerformSegue("to_hwk", Controller);
                                     };

@@ -178,7 +178,7 @@ namespace LorlaLix
                         btnHomework.SetBackgroundImage(Resource.Drawable.ico_memo_blue);
                         btnHomework.Click += delegate(object sender, EventArgs e)
                         {
-                            Controller.ScreenMode = "12";
+                            Controller.ScreenMode = CommonConst.START_FOR_HOMEWORK;
                             Controller.ObjectData = mastInfo;
                             Controller.PerformSegue("to_hwk", Controller);
                         };

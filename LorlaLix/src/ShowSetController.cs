@@ -68,39 +68,39 @@ namespace LorlaLix
             sr.SetRecognitionListener(this);
             classForTranslator = null;
             classForDictionary = null;
-            if ("1".Equals(ScreenMode))
+            if (CommonConst.START_FOR_VERSION.Equals(ScreenMode))
             {
                 ShowSetForVersion classForVersion = new ShowSetForVersion(View, this,
                                         CrossFunction.GetTitleByWebPage(
                                         Common.PageIsWebInfo.showSetForVersion.isShowStatus, Common.PageIsWebInfo.showSetForVersion.title, LANG.getString("LANG_VERSION_INFO")));
             }
-            else if ("2".Equals(ScreenMode))
+            else if (CommonConst.START_FOR_ABOUTUS.Equals(ScreenMode))
             {
                 ShowSetForAboutUs classForAboutUs = new ShowSetForAboutUs(View, this,
                                         CrossFunction.GetTitleByWebPage(
                                         Common.PageIsWebInfo.showSetForAboutUs.isShowStatus, Common.PageIsWebInfo.showSetForAboutUs.title, LANG.getString("LANG_ABOUT_US")));
             }
-            else if ("3".Equals(ScreenMode))
+            else if (CommonConst.START_FOR_SETTING.Equals(ScreenMode))
             {
                 classForSetting = new ShowSetForSetting(View, this,
                                         CrossFunction.GetTitleByWebPage(
                                         Common.PageIsWebInfo.showSetForSetting.isShowStatus, Common.PageIsWebInfo.showSetForSetting.title, LANG.getString("LANG_USER_SETTING")));
             }
-            else if ("4".Equals(ScreenMode))
+            else if (CommonConst.START_FOR_INFORMATION.Equals(ScreenMode))
             {
                 classForInformation = new ShowSetForInformation(View, this,
                                         CrossFunction.GetTitleByWebPage(
                                         Common.PageIsWebInfo.showSetForInformation.isShowStatus, Common.PageIsWebInfo.showSetForInformation.title, LANG.getString("LANG_USER_HELP")));
             }
-            else if ("8".Equals(ScreenMode))
+            else if (CommonConst.START_FOR_NOTIFICATION.Equals(ScreenMode))
             {
                 ShowSetForNotification classForNotification = new ShowSetForNotification(View, this, 
                     CrossFunction.GetTitleByWebPage(
                                         Common.PageIsWebInfo.showSetForNotification.isShowStatus, Common.PageIsWebInfo.showSetForNotification.title, LANG.getString("LANG_TITLE_NOTIFICATION")));
             }
-            else if ("10".Equals(ScreenMode) || "11".Equals(ScreenMode))
+            else if (CommonConst.START_FOR_DICTIONARY.Equals(ScreenMode) || CommonConst.START_FOR_TRANSLATOR.Equals(ScreenMode))
             {
-                if ("10".Equals(ScreenMode))
+                if (CommonConst.START_FOR_DICTIONARY.Equals(ScreenMode))
                 {
                     classForDictionary = new ShowSetForDictionary(View, this, 
                     CrossFunction.GetTitleByWebPage(
@@ -124,17 +124,17 @@ namespace LorlaLix
                                         Common.PageIsWebInfo.showSetForRecite.isShowStatus, Common.PageIsWebInfo.showSetForRecite.title, LANG.getString("LANG_RECITE_INFO")));
                 InputData = ObjectData;
             }
-            else if ("7".Equals(ScreenMode))
+            else if (CommonConst.START_FOR_PRIVACY.Equals(ScreenMode))
             {
                 ShowSetForPrivacy classForPrivacy = new ShowSetForPrivacy(View, this);
             }
-            else if ("5".Equals(ScreenMode))
+            else if (CommonConst.START_FOR_PERSONAL.Equals(ScreenMode))
             {
                 ShowSetForPersonal classForPersonal = new ShowSetForPersonal(View, this,
                     CrossFunction.GetTitleByWebPage(
                                         Common.PageIsWebInfo.showSetForPersonal.isShowStatus, Common.PageIsWebInfo.showSetForPersonal.title, LANG.getString("LANG_SET_TTL_PERSONAL")));
             }
-            else if ("16".Equals(ScreenMode))
+            else if (CommonConst.START_FOR_SHOW_RIREKI.Equals(ScreenMode))
             {
                 ShowSetForRireki classForRireki = new ShowSetForRireki(View, this, 
                     CrossFunction.GetTitleByWebPage(

@@ -141,7 +141,7 @@ namespace LorlaLix
             {
                 case 0:
                     // 此处弹出相册选择图片框
-                    Controller.ScreenMode = "15";                   // 表示选择个人头像
+                    Controller.ScreenMode = CommonConst.START_FOR_SEL_AVATAR;                   // 表示选择个人头像
                     Controller.PerformSegue("to_open_folder", Controller);
 
                     break;

@@ -85,7 +85,7 @@ namespace LorlaLix
             }
 
             //打开反馈详细页面
-            Controller.ScreenMode = "1";
+            Controller.ScreenMode = CommonConst.START_FOR_WRITE_FEEDBACK;
             Controller.PerformSegue("to_set_info", Controller);
         }
 
@@ -149,7 +149,7 @@ namespace LorlaLix
 
             Controller.ObjectData = btn.objData;
 
-            Controller.ScreenMode = "0";
+            Controller.ScreenMode = CommonConst.START_FOR_READ_FEEDBACK;
             Controller.PerformSegue("to_set_info", Controller);
 
         }

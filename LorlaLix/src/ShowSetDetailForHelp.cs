@@ -89,7 +89,7 @@ namespace LorlaLix
             //画面参数
             Controller.ObjectData = btn.objData;
             //打开详细一页
-            Controller.ScreenMode = "2";
+            Controller.ScreenMode = CommonConst.START_FOR_SET_HELP;
             Controller.PerformSegue("to_set_info", Controller);
 
         }

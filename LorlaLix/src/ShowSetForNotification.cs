@@ -117,7 +117,7 @@ namespace LorlaLix
             NotificationEntity entity = (NotificationEntity)button.objData;
 
             this.Controller.ObjectData = entity;
-            this.Controller.ScreenMode = "8"; //Notification Detail
+            this.Controller.ScreenMode = CommonConst.START_FOR_NOTIFICATION; //Notification Detail
             this.Controller.PerformSegue("to_set_detail", this.Controller);
 
             // update isRead in file

@@ -109,7 +109,7 @@ namespace LorlaLix
             UserInfoEntity userEntity = (UserInfoEntity)button.objData;
 
             Controller.ObjectData = userEntity;
-            Controller.ScreenMode = "14";
+            Controller.ScreenMode = CommonConst.START_FOR_CHANGE_HEADPIC;
             Controller.PerformSegue("to_set_detail", Controller);
         }
 
@@ -157,7 +157,7 @@ namespace LorlaLix
             UserInfoEntity userEntity = (UserInfoEntity)button.objData;
 
             Controller.ObjectData = userEntity;
-            Controller.ScreenMode = "13";
+            Controller.ScreenMode = CommonConst.START_FOR_CHANGE_NICKNAME;
             Controller.PerformSegue("to_set_detail", Controller);
         }
 

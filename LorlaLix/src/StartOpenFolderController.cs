@@ -16,7 +16,6 @@ namespace LorlaLix
     public class StartOpenFolderController : BaseController
     {
         private const int REQUEST_PICK = 3;
-        private const string SCREEN_MODE_AVATAR = "15";
 
         /// <summary>
         /// 選んだ頭像（呼び出し元が読んだら null にする）
@@ -57,7 +56,7 @@ namespace LorlaLix
                     bitmap = BitmapFactory.DecodeStream(stream);
                 }
 
-                if (SCREEN_MODE_AVATAR.Equals(ScreenMode) && bitmap != null)
+                if (CommonTool.CommonConst.START_FOR_SEL_AVATAR.Equals(ScreenMode) && bitmap != null)
                 {
                     // 頭像は正方形に切り取り、縮めて戻す
                     using (Stream stream = ContentResolver.OpenInputStream(data.Data))

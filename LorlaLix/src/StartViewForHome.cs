@@ -128,21 +128,21 @@ namespace LorlaLix
             if ("0".Equals(type)) {
                 Controller.PerformSegue("to_open_folder", Controller);
             } else if ("rireki".Equals(type)) {
-                Controller.ScreenMode = "16";
+                Controller.ScreenMode = CommonConst.START_FOR_SHOW_RIREKI;
                 Controller.PerformSegue("to_set", Controller);
             } else if ("map".Equals(type)) {
                 Controller.PerformSegue("to_map", Controller);
             } else if ("dic".Equals(type)) {
-                Controller.ScreenMode = "10";
+                Controller.ScreenMode = CommonConst.START_FOR_DICTIONARY;
                 Controller.PerformSegue("to_set", Controller);
             } else if ("trans".Equals(type)) {
-                Controller.ScreenMode = "11";
+                Controller.ScreenMode = CommonConst.START_FOR_TRANSLATOR;
                 Controller.PerformSegue("to_set", Controller);
             } else if ("recite".Equals(type)) {
                 Controller.ScreenMode = "recite";
                 Controller.PerformSegue("to_set", Controller);
             } else if ("12".Equals(type)) {
-                Controller.ScreenMode = "12";
+                Controller.ScreenMode = CommonConst.START_FOR_HOMEWORK;
                 Controller.ObjectData = FileSystemForHomework.ReadJsonForHwkBookInfo(CommonFileNameConst.JSON_PATH_HOMEWORK);
                 Controller.PerformSegue("to_hwk", Controller);
             }

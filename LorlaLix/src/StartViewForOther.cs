@@ -114,19 +114,19 @@ namespace LorlaLix
             //辞書
             else if (obj.toolType.Equals("dic"))
             {
-                Controller.ScreenMode = "10";//Set
+                Controller.ScreenMode = CommonConst.START_FOR_DICTIONARY;//Set
                 Controller.PerformSegue("to_set", Controller);
             }
             //翻訳
             else if (obj.toolType.Equals("trans"))
             {
-                Controller.ScreenMode = "11";//Set
+                Controller.ScreenMode = CommonConst.START_FOR_TRANSLATOR;//Set
                 Controller.PerformSegue("to_set", Controller);
             }
             //家庭学習支援
             else if (obj.toolType.Equals("12"))
             {
-                Controller.ScreenMode = "12";
+                Controller.ScreenMode = CommonConst.START_FOR_HOMEWORK;
                 //家庭学習サポートサイトのJSON FILE調べ
                 Controller.ObjectData = FileSystemForHomework.ReadJsonForHwkBookInfo(CommonFileNameConst.JSON_PATH_HOMEWORK);
                 Controller.PerformSegue("to_hwk", Controller);
