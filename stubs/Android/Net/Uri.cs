@@ -24,9 +24,3 @@ namespace Android.Net
         public override string ToString() => text;
     }
 }
-
-namespace Android.Net.Wifi
-{
-    // using のための名前空間 (アプリは何も呼ばない)
-    public class WifiManager : Java.Lang.Object { WifiManager() { } }
-}

@@ -1,5 +1,4 @@
-// Stand-in for the Android platform (Mono.Android): Android.Text (Html, InputTypes, TextUtils, layouts) and the
-// namespaces Android.Text.Style / Android.Text.Method that the app imports. Text is kept, never measured.
+// Stand-in for the Android platform (Mono.Android): Android.Text (Html, InputTypes, TextUtils, layouts). Text is kept, never measured.
 using System;
 using System.Text.RegularExpressions;
 using Android.Graphics;
@@ -73,14 +72,4 @@ namespace Android.Text
             Width = width;
         }
     }
-}
-
-namespace Android.Text.Style
-{
-    public abstract class CharacterStyle : Java.Lang.Object { }
-}
-
-namespace Android.Text.Method
-{
-    public abstract class BaseMovementMethod : Java.Lang.Object { }
 }
